@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class HeavyInfantry : JumpEnemy 
+{
+	public override void Init()
+	{
+		base.Init();
+		_healthMax = _health = 3.5f;
+		
+		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+	}
+	
+	public override TorreNor.Box _GetCollider()
+	{
+		if (_phase == JUMP_ENEMY_PHASE.JUMP)
+		{
+			return new TorreNor.Box(new Vector2(transform.position.x - 0.5f * CONST.CELL_RADIUS, transform.position.y),
+			new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 1.5f * CONST.CELL_RADIUS));
+		}
+		else
+		{
+			return new TorreNor.Box(new Vector2(transform.position.x - 0.5f * CONST.CELL_RADIUS, transform.position.y),
+			new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 1.3f * CONST.CELL_RADIUS));
+		}
+	}
+}

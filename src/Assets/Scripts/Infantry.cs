@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class Infantry : JumpEnemy 
+{
+	public override void Init()
+	{
+		base.Init();
+		_healthMax = _health = 2.5f;
+		
+		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+	}
+	
+	public override TorreNor.Box _GetCollider()
+	{
+		return new TorreNor.Box(new Vector2(transform.position.x - 0.4f * CONST.CELL_RADIUS, transform.position.y),
+		new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 1.0f * CONST.CELL_RADIUS));
+	}
+	
+	protected override void NextPhase(bool blend)
+	{
+		if (_phase == JUMP_ENEMY_PHASE.ATTACK_START)
+		{
+			Boom.Show(transform.position, 2f * CONST.CELL_RADIUS, 4.1f, false, 0, false);
+			Destroy(gameObject);
+		}
+		
+		base.NextPhase(blend);
+	}
+	
+	public override void ApplyDamage(float value, bool burn)
+	{
+		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < 10000f)) return;
+		
+		bool cond = (_health > 0 && !_isEating) &&
+					((int) _phase >= 0 && (int) _phase <= 2);
+		
+		bool condInf = (_health > 0 && !_isEating) &&
+					(_phase == JUMP_ENEMY_PHASE.ATTACK_START);
+		
+		base.ApplyDamage(value, burn);
+		
+		if (cond && _health <= 0.0)
+		{
+			APvDZ_Progress.IncParam(ACHIEVEMENT.DESCENT);
+		}
+		
+		if (condInf && _health <= 0.0)
+		{
+			APvDZ_Progress.IncParam(ACHIEVEMENT.INFANTRY_GRENADE);
+		}
+	}
+}

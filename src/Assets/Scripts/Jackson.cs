@@ -1,0 +1,123 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Jackson : JumpEnemy 
+{
+	bool _spc = false;
+	public AudioClip specSound;
+	
+	public override void Init()
+	{
+		base.Init();
+		_healthMax = _health = 13;
+		
+		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+		
+		animLength[6] = (1f + (Random.value - 0.5f) * 0.3f) / 0.5f * 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[6]].speed = anim[_animName[6]].length / animLength[6];	
+	}
+	
+	public override TorreNor.Box _GetCollider()
+	{
+		return new TorreNor.Box(new Vector2(transform.position.x - 0.4f * CONST.CELL_RADIUS, transform.position.y),
+		new Vector2(transform.position.x + 0.2f * CONST.CELL_RADIUS, transform.position.y + 1.4f * CONST.CELL_RADIUS));
+	}
+	
+	protected override float PlayAnim(int anim, float time, bool blend)
+	{
+		if (_spc && anim == 2) anim = 6;
+		
+		return base.PlayAnim(anim, time, blend);
+	}
+	
+	protected override bool StartSpecial()
+	{
+		if (!_spc && _health < 0.5f * _healthMax) 
+		{
+			_spc = true;
+				
+			_phase = JUMP_ENEMY_PHASE.SPECIAL_START;
+		
+			PlayAnim(10, _time);
+			
+			PlaySound(specSound);
+			
+			return true;
+		}
+		
+		return false;
+	}
+	
+	protected override void StartSpecialEnd()
+	{
+		_phase = JUMP_ENEMY_PHASE.SPECIAL_END;
+		
+		NextPhase(false);
+		
+		ComicsText.Appearance(GetCollider().center + CONST.CELL_RADIUS * Vector2.up, COMICS_TEXT.FLASH);
+	}
+	
+	protected override void StartMoveToCell(Node node)
+	{
+		if (!_spc)
+		{
+			base.StartMoveToCell(node);
+			return;
+		}
+		
+		var path = null as List<Node>;
+		path = _currentNode.shelfNodes[(int)_target];
+		if (path.Count <= 0) path = _currentNode.shelfNodes[1 - (int)_target]; //to other place
+		
+		var justNeighbour = null as Node;
+		foreach (var n in path)
+		{
+			if (n.shelf == _currentNode.shelf) justNeighbour = n;
+		}
+		
+		if (justNeighbour != null)
+		{
+			_nextNode = justNeighbour;
+			
+			if (_currentNode.shelf == _nextNode.shelf)
+			{
+				_phase = JUMP_ENEMY_PHASE.MOVE_TO_CELL;
+				PlayAnim(2, _time);
+			}
+			else
+			{
+				_phase = JUMP_ENEMY_PHASE.JUMP_START;
+				PlayAnim(3, _time);
+			}
+		}
+		else
+		{
+			base.StartMoveToCell(node);
+		}
+	}
+	
+	public override void ApplyDamage(float value, bool burn)
+	{
+		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < 10000f)) return;
+		
+		bool cond = (_health > 0 && !_isEating) && _spc;
+		
+		base.ApplyDamage(value, burn);
+		
+		if (cond && _health <= 0.0)
+		{
+			APvDZ_Progress.IncParam(ACHIEVEMENT.FAST_JACKSON);
+		}
+	}
+	
+	public override void OnDestroy()
+	{
+		base.OnDestroy();
+		
+		if (_isEating)
+		{
+			APvDZ_Progress.IncParam(ACHIEVEMENT.THRILLER);
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public enum ACHIEVEMENT
+{
+    NO = -1,
+
+    TOMATO = 0,
+    PUMPKIN,
+    CUCUMBER,
+    CORN,
+
+    CAPTAIN,
+    ZOMBOPOLEON,
+    DYSON,
+    KING,
+    DRACULA,
+
+    BONUS,
+    PEAS_AMMO,
+    EARTHQUAKE,
+    RED_PUMPKIN,
+    HEALTH,
+    INFANTRY_GRENADE,
+
+    PILOT_SLOW,
+    GODLIKE,
+    LAST_HERO,
+    INVINCIBLE,
+
+    FAST_JACKSON,
+    CUT_LIANE,
+    DESCENT,
+    NOSEDIVE,
+    POISON,
+
+    CEMETERY,
+    THRILLER,
+    FIREWORK,
+    ICE_GRAVE,
+    SLOW_QUICK,
+	PRIDE,
+
+	WICK,
+	POLKAN,
+
+	ALL
+}

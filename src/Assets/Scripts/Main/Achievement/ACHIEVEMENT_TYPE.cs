@@ -1,0 +1,6 @@
+public enum ACHIEVEMENT_TYPE
+{
+    INSTANT = 0,
+    LEVEL,
+    GAME
+}

@@ -1,0 +1,7 @@
+public enum AM_INIT_ERROR
+{
+	OK = 0,
+	WAS_INIT,
+	INITIALIZING,
+	NOT_SUPPORTED
+}

@@ -1,0 +1,12 @@
+public enum BOSS_ENEMY_ANIM
+{
+	NO = -1,
+    IDLE,
+    DAMAGE,
+    PILOT,
+    SPECIAL,
+    DEATH,
+    RETIRE,
+
+    ALL
+}

@@ -1,0 +1,27 @@
+public enum APvDZ_ITEM
+{
+    HANDFUL = 0,
+    POUCH,
+    POT,
+    CHEST,
+    HEAP,
+
+    DONATE_3,
+    DONATE_5,
+
+    UPGRADE,
+
+    SECRET_1,
+    SECRET_2,
+    SECRET_3,
+
+    DISCOUNT_PARTIAL,
+    DISCOUNT_COMPLETE,
+    DISCOUNT_GROUP,
+    DISCOUNT_PACK,
+    DISCOUNT_POUCH,
+    DISCOUNT_POT,
+    DISCOUNT_CHEST,
+
+    ALL
+}

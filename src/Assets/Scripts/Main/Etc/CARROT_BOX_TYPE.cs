@@ -1,0 +1,6 @@
+public enum CARROT_BOX_TYPE
+{
+    NO = -1,
+    COINS,
+    GADGET
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate bool ClickDelegate(IF_ACTION action, int value);

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EarhtQuakeButton : IF_ButtonColor1x1
+{
+    public override InputElementBase Press(UnityEngine.Vector2 position)
+    {
+        return null;
+    }
+}

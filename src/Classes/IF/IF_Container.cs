@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class IF_Container : IF_ElementSized
+{
+    public Material mat;
+    private MeshFilter _meshFilter;
+    private Mesh _mesh;
+
+    public override void Init(Vector2 center, Vector2 size, int depth)
+    {
+        base.Init(center, size, depth);
+
+        if(mat != null)
+        {
+            _meshFilter = gameObject.AddComponent<MeshFilter>();
+            MeshRenderer rend = gameObject.AddComponent<MeshRenderer>();
+            _mesh = new Mesh();
+            float uvy = size.y/size.x;
+        
+            _mesh.vertices = new Vector3[]{
+            new Vector3(-size.x,  size.y, 0)*0.5f,
+            new Vector3(-size.x, -size.y, 0)*0.5f,
+            new Vector3( size.x, -size.y, 0)*0.5f,
+            new Vector3( size.x,  size.y, 0)*0.5f
+            };
+
+            _mesh.uv = new Vector2[]{
+            new Vector2(0, uvy), 
+            new Vector2(0, 0), 
+            new Vector2(1, 0), 
+            new Vector2(1, uvy)
+            };
+
+            _mesh.triangles = new int[]{0, 3, 2, 2, 1, 0};
+
+            _mesh.RecalculateBounds();
+
+            _meshFilter.mesh = _mesh;
+            rend.material = mat;
+        }
+    }
+}

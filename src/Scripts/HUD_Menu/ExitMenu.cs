@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ExitMenu : BaseMenu
+{
+    public void Quit()
+    {
+        Application.Quit();
+    }
+}
