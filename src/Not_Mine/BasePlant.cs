@@ -5,6 +5,7 @@ using System.Collections.Generic;
 public class BasePlant : MonoBehaviour
 {
 	public  const float SIZE = 0.8f;
+	protected const float FACING_RIGHT_ANGLE_PART = 0.85f;
 
 	public Transform[] upgrade;
 	public UPGRADE_ENTITY upgradeEntity = UPGRADE_ENTITY.FERTILIZER;

@@ -9,7 +9,7 @@ public class HintMenu : WaitMenu
 
 	public void Show(int index, BaseMenu backMenu, Action<bool> callback = null)
 	{
-		Show(null, null, waiting: false, showReferral: false, showWindow: true, backMenu, callback);
+		Show(null, null, false, false, true, backMenu, callback);
 		for (int i = 0; i < hintList.Length; i++)
 		{
 			hintList[i].SetActive(i == index);

@@ -247,6 +247,9 @@ public class Discount
 
     public static Discount[] list {get{ return _list; }}
 
+    // store prices of APvDZ_ITEM.DISCOUNT_PARTIAL..DISCOUNT_CHEST (BaseMenu.OnProductPricesReceived), "Buy" until they come
+    public static string[] prices = Enumerable.Repeat(LocalizedTexts.GetValue(TEXT_ID.BUY_BUTTON), 7).ToArray();
+
     private static void Load() {
         string data = PlayerPrefs.GetString(KEY, null);
         if (string.IsNullOrEmpty(data)) _list = null;

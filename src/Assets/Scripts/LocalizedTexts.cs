@@ -353,6 +353,50 @@ public class LocalizedTexts {
 						"Wanna keep\nthe outfit forever?\nHurry up to buy and win!","Wollen Sie das Outfit für\nimmer behalten? \nBeeilen Sie sich, zu kaufen \nund zu gewinnen!","Vous voulez garder\nla tenue pour toujours ?\nDépêchez-vous, achetez \net gagnez !","¿Quieres mantener\nel equipo para siempre? \n¡Date prisa y compra y gana!","Desideri tenerlo\nper sempre? Affrettati\nad acquistarlo e vinci!", "Хочешь оставить\nэкипировку навсегда? \nСпеши купить, чтобы победить!",string.Empty, "이 의상을 영원히 갖고\n싶으시다고요? \n어서 사 입고 게임에서 이기세요!",    "この装備をずっと使い\n続けたいでしょうか。\n急いで購入し、勝利しましょう。","Wanna keep\nthe outfit forever?\nHurry up to buy and win!"),          //Laboratory description
             new LocalizedText(
 						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
-						"Loading...","Wird geladen...","Chargement...","Cargando...","Caricamento...", "Загрузка...",string.Empty, "로드 중...", "ロード中...", "加载中...")         //Loading button title (new)
+						"Loading...","Wird geladen...","Chargement...","Cargando...","Caricamento...", "Загрузка...",string.Empty, "로드 중...", "ロード中...", "加载中..."),         //Loading button title (new)
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Cancel","Abbrechen","Annuler","Cancelar","Annulla","Отмена","取消","취소","キャンセル","取消"),          //Cancel
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Insufficient medals!","Nicht genug Medaillen!","Médailles insuffisantes !","¡Medallas insuficientes!","Medaglie insufficienti!","Недостаточно медалей!","獎章不足！","메달이 부족합니다!","メダルが足りません！","奖章不足！"),          //Insufficient medals!
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"You don't have enough medals.\nDo you want to buy more?","Du hast nicht genug Medaillen.\nMöchtest du mehr kaufen?","Vous n'avez pas assez de médailles.\nVoulez-vous en acheter ?","No tienes suficientes medallas.\n¿Quieres comprar más?","Non hai abbastanza medaglie.\nVuoi comprarne altre?","У вас недостаточно медалей.\nЖелаете купить ещё?","你的獎章不足。\n要購買更多嗎？","메달이 부족합니다.\n더 구매하시겠습니까?","メダルが足りません。\nもっと購入しますか？","你的奖章不足。\n要购买更多吗？"),          //You don't have enough medals.\nDo you want to buy more?
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Available from level #","Verfügbar ab Level #","Disponible au niveau #","Disponible desde el nivel #","Disponibile dal livello #","Доступно с уровня #","從第 # 關開始提供","레벨 #부터 이용 가능","レベル#から利用可能","从第 # 关开始提供"),          //Available from level #
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Rank 2","Rang 2","Rang 2","Rango 2","Grado 2","Звание 2","等級 2","계급 2","ランク2","等级 2"),          //Rank 2
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Rank 3","Rang 3","Rang 3","Rango 3","Grado 3","Звание 3","等級 3","계급 3","ランク3","等级 3"),          //Rank 3
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"First aid","Erste Hilfe","Premiers soins","Primeros auxilios","Kit medico","Первая помощь","急救","응급 처치","応急手当","急救"),          //First aid
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Slowdown","Verlangsamung","Ralentissement","Ralentización","Rallentamento","Замедление","減速","감속","スローダウン","减速"),          //Slowdown
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Airstrike","Luftangriff","Frappe aérienne","Ataque aéreo","Attacco aereo","Авиаудар","空襲","공습","空爆","空袭"),          //Airstrike
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Pouch of coins","Beutel Münzen","Bourse de pièces","Bolsa de monedas","Borsa di monete","Мешочек монет","一袋金幣","동전 주머니","コインの袋","一袋金币"),          //Pouch of coins
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Pot of coins","Topf Münzen","Pot de pièces","Olla de monedas","Pentola di monete","Горшок монет","一罐金幣","동전 항아리","コインの壺","一罐金币"),          //Pot of coins
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Chest of coins","Truhe Münzen","Coffre de pièces","Cofre de monedas","Forziere di monete","Сундук монет","一箱金幣","동전 상자","コインの宝箱","一箱金币"),          //Chest of coins
+            new LocalizedText(
+						//EN,   DE,     FR,     ES,     IT,   RU,   CH,   KO,   JN,   CH2
+						"Hot deals","Heiße Angebote","Offres spéciales","Ofertas especiales","Offerte speciali","Горячие предложения","熱門優惠","핫딜","お得な情報","热门优惠")          //Hot deals
         };
+
+    public static string GetValue(TEXT_ID id)
+    {
+        return values[(int)id].values[(int)Localization_APvDZ.language];
+    }
 }

@@ -90,8 +90,8 @@ public class ShopPlantsTab : MonoBehaviour
                 if (APvDZ_Progress.GetLevelPoints(0, 2) <= 0)
                 {
                     shopPlantsSlot2.back.sprite = backSprites[1];
-                    GameObject[] toDisable = shopPlantsSlot2.toDisable;
-                    foreach (GameObject gameObject2 in toDisable)
+                    GameObject[] toDisable2 = shopPlantsSlot2.toDisable;
+                    foreach (GameObject gameObject2 in toDisable2)
                     {
                         gameObject2.SetActive(false);
                     }

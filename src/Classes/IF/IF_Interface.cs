@@ -6,6 +6,12 @@ public class IF_Interface : InputElementBase
     public static IF_MENU_ID menuID = IF_MENU_ID.SPLASH;
     public AudioClip[] clickSound;
     public AudioSource clickSource;
+    public EarhtQuakeButton earthQuake;
+    public IF_Menu fadeMenu;
+    public IF_Text[] levelNumber;
+    public SpecialButton[] specButton;
+    public HintBack[] specHint;
+    public IF_ImageMulti1x1[] tempUpgradePlantIcon;
 
     public virtual void Init(Vector2 size)
     {
@@ -26,7 +32,13 @@ public class IF_Interface : InputElementBase
         }
     }
 
-    public virtual void ClickSound(int soundId)
+    public virtual bool SetHint(int index) { return false; }
+    public virtual void AfterUpgrade() { }
+    public virtual void SetBoss(BOSS_TYPE bossType) { }
+    public virtual void SetProgress(float value) { }
+    public virtual void ShowGotAchievement() { }
+
+    public virtual void ClickSound(int soundId = 0)
     {
         if(soundId >= 0)
         {

@@ -213,7 +213,7 @@ public class Enemies : MonoBehaviour
         else if (type == ENEMY_TYPE.CARROT_BOMBER_GADGET || type == ENEMY_TYPE.CARROT_BOMBER_COIN)
         {
             baseEnemy = Instantiate(Prefabs.enemyPrefabs[6]) as BaseEnemy;
-            (baseEnemy as CarrotBomber).boxType = type == ENEMY_TYPE.CARROT_BOMBER_GADGET ? CARROT_BOX_TYPE.GADGET : CARROT_BOX_TYPE.COIN;
+            (baseEnemy as CarrotBomber).boxType = type == ENEMY_TYPE.CARROT_BOMBER_GADGET ? CARROT_BOX_TYPE.GADGET : CARROT_BOX_TYPE.COINS;
         }
         else
         {

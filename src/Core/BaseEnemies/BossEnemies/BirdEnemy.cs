@@ -1,21 +1,5 @@
 using UnityEngine;
 
-public enum BIRD_ENEMY_PHASE
-{
-	NO = -1,
-	MOVE,
-	SPECIAL_START = 2,
-	SPECIAL_LOOP,
-	SPECIAL_END,
-	ATTACK_START,
-	ATTACK_LOOP,
-	DEATH,
-
-	PREPEAR_FALL,
-	START_FALL,
-	FALL,
-}
-
 public class BirdEnemy : BaseEnemy
 {
 	protected static readonly string[] _animName = new string[] { "mov", "mov2", "spc_start", "spc_loop", "spc_end", "at", "at_loop", "death" };

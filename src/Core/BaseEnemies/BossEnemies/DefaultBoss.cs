@@ -1,14 +1,5 @@
 using UnityEngine;
 
-public enum BOSS_TYPE
-{
-	NONE,
-	PLANT,
-	PUMPKIN,
-	SKELETON,
-	ASTRONAUTS,
-}
-
 public class DefaultBoss : BaseEnemy
 {
 	static string[] _problemText = new string[]

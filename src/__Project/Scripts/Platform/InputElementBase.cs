@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 public class InputElementBase : MonoBehaviour
 {
+    public enum PRIORITY { INTERFACE, BONUS, EMENY, NO }
+
     public static List<InputElementBase> all = new List<InputElementBase>();
 
     public static void Add(InputElementBase inputElement)

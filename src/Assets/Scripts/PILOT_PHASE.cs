@@ -1,9 +1,9 @@
-public enum BOMBER_PHASE
+public enum PILOT_PHASE
 {
     NO = -1,
     MOVE,
     DESCENT,
+    ESCAPE,
     DEATH_START,
-    DEATH_LOOP,
-    ESCAPE
+    DEATH_LOOP
 }

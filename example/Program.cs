@@ -1,0 +1,45 @@
+// The start: plays Unity's part (screen, language, scenes, frames, touches and keys read from standard input).
+using System;
+using System.Globalization;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Host.SetScreen(args.Length > 1 ? int.Parse(args[0]) : 1280, args.Length > 1 ? int.Parse(args[1]) : 800);
+        if (args.Length > 2) Host.language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[2], true);
+        Host.prefsPath = Path.Combine(Here(), "player.prefs");
+        Scenes.Register();
+        Host.LoadScene("00_boot");
+        string line;
+        while (!Host.quit && (line = Console.ReadLine()) != null)
+        {
+            string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0) continue;
+            try
+            {
+                switch (w[0])
+                {
+                    case "tap": Host.Tap(F(w[1]), F(w[2])); Host.Frames(2); break;
+                    case "drag": Host.Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), 10); Host.Frames(10); break;
+                    case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Host.Frame(); break;
+                    case "frames": Host.Frames(Math.Max(1, int.Parse(w[1]))); break;
+                    case "show": Host.Frame(); Console.WriteLine(ShowScreen.Show()); break;
+                    case "quit": return;
+                    default: Console.WriteLine("commands: tap X Y | drag X1 Y1 X2 Y2 | key NAME | frames N | show | quit"); break;
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("bad command: " + line);
+            }
+        }
+    }
+
+    static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    static string Here([CallerFilePath] string path = "") => Path.GetDirectoryName(path);
+}

@@ -1,0 +1,6 @@
+public enum ROCKET_PHASE
+{
+    NO = -1,
+    STAY,
+    FLY
+}

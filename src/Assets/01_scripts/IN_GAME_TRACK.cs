@@ -1,0 +1,5 @@
+public enum IN_GAME_TRACK
+{
+    MAIN = 0,
+    LOSE
+}

@@ -1,0 +1,6 @@
+public enum CaptainSounds
+{
+    WOUND = 0,
+    SIGH,
+    ATTACK
+}

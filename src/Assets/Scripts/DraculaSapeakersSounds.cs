@@ -1,0 +1,4 @@
+public enum DraculaSapeakersSounds
+{
+    RAGE = 2
+}

@@ -1,0 +1,5 @@
+public enum ENEMY_SOUND
+{
+    DEATH = 0,
+    ATTACK
+}

@@ -1,0 +1,4 @@
+public enum LEVEL_TYPE
+{
+    NORMAL = 0
+}

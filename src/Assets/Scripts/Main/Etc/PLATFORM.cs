@@ -1,0 +1,6 @@
+public enum PLATFORM
+{
+    ANDROID = 0,
+    AMAZON,
+    IGDI
+}

@@ -1,0 +1,15 @@
+// One shared instance of a plain class, made on first use
+public class Singleton<T> where T : class, new()
+{
+    private static T _instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (_instance == null)
+                _instance = new T();
+            return _instance;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+public enum STAT_ITEM
+{
+    UNDEFINED = -1,
+    SUNFLOWER_1,
+    SUNFLOWER_2,
+    TOMATO_1,
+    TOMATO_2,
+    PUMPKIN_1,
+    PUMPKIN_2,
+    PEAS_1,
+    PEAS_2,
+    CUCUMBER_1,
+    CUCUMBER_2,
+    CORN_1,
+    CORN_2,
+    PEPPER_1,
+    PEPPER_2,
+    FIRST_AID,
+    FIRST_AID_3,
+    UNTOUCHABLE,
+    UNTOUCHABLE_3,
+    AIRSTRIKE,
+    AIRSTRIKE_3,
+    SALE,
+    UPGRADE_ALL,
+    BOOST_DAMAGE
+}

@@ -1,0 +1,4 @@
+public enum LOCATIONS
+{
+    DEMO = -31
+}

@@ -1,0 +1,7 @@
+public enum LISTENER_1
+{
+    NO = -1,
+    PUMPKIN,
+    CORN,
+    PEPPER
+}

@@ -1,0 +1,5 @@
+public enum FLY_ENEMY_PHASE
+{
+    MOVE = 0,
+    ATTACK
+}

@@ -1,0 +1,6 @@
+public enum PLATE_PHASE
+{
+    NO = -1,
+    THROW,
+    STAY
+}

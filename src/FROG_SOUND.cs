@@ -1,0 +1,7 @@
+public enum FROG_SOUND
+{
+    JUMP = 0,
+    ATTACK,
+    CHEW,
+    SPLIT
+}

@@ -1,0 +1,15 @@
+public enum GORILLA_PHASE
+{
+    NO = -1,
+    MOVE,
+    JUMP_START,
+    JUMP_END,
+    CHANGE,
+    SPECIAL_START,
+    SPECIAL_LOOP,
+    ATTACK_START,
+    ATTACK_END,
+    DEATH_START,
+    DEATH_START_2,
+    DEATH_LOOP
+}

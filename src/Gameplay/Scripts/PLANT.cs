@@ -1,0 +1,10 @@
+public enum PLANT
+{
+    SUNFLOWER = 0,
+    TOMATO,
+    PUMPKIN,
+    PEAS,
+    CUCUMBER,
+    CORN,
+    PEPPER
+}

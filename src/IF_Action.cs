@@ -1,0 +1,7 @@
+public enum IF_Action
+{
+    DEBUG_MONEY = 100,
+    CLICK_FREE_GOLD,
+    CLICK_REMOVE_ADS,
+    CLICK_WATCH_VIDEO
+}

@@ -1,0 +1,16 @@
+public enum PLANT_PHASE
+{
+    NO = -1,
+    IDLE,
+    AIM_START,
+    AIM_LOOP,
+    ATTACK,
+    ATTACK_LOOP,
+    DETACHMENT = ATTACK_LOOP,
+    ATTACK_AFTER = ATTACK_LOOP,
+    ATTACK_END,
+    RELOAD_START,
+    RELOAD_LOOP,
+    RELOAD_END,
+    VICTORY
+}

@@ -1,0 +1,18 @@
+public enum ZOMBOPOLEON_PHASE
+{
+    NO = -1,
+    RELOAD_START,
+    RELOAD_LOOP,
+    RELOAD_END,
+    SPECIAL_1,
+    SPECIAL_2,
+    ATTACK_MISS_START,
+    ATTACK_MISS_END,
+    ATTACK_1_START,
+    ATTACK_1_END,
+    ATTACK_2_START,
+    ATTACK_2_END,
+    DEATH,
+    RETIRE,
+    ALL
+}

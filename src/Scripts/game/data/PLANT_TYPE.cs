@@ -1,0 +1,11 @@
+public enum PLANT_TYPE
+{
+    MELON = 0,
+    TOMATO,
+    PUMPKIN,
+    PEAS,
+    CUCUMBER,
+    CORN,
+    PEPPER,
+    NONE
+}
