@@ -370,7 +370,7 @@ public class InterfaceLogicMainMenu : MonoBehaviour
         }
         Facebook.instance.getMe((error, me) => 
         {
-            var www = new WWW("http://api.promo-service.example/promo/pm_use.php?code=" + code + "&uid=" + SystemInfo.deviceUniqueIdentifier + (string.IsNullOrEmpty(error) ? "&fbid=" + me.id : string.Empty));
+            var www = new WWW(APvDZ_Platform.promoURL + "?code=" + code + "&uid=" + SystemInfo.deviceUniqueIdentifier + (string.IsNullOrEmpty(error) ? "&fbid=" + me.id : string.Empty));
 			while (!www.isDone) Thread.Sleep(10);
 			if (string.IsNullOrEmpty (www.error))
 			{

@@ -77,7 +77,7 @@ public static class CONST
     public static readonly int[] PARASHUTE_ENEMY_PENALTY = new int[] { 5, 5, 5, 5, 5, 5 };
 
     // Carrot boxes: gadgets for the plants and the fertilizer.
-    public const int FERTILIZER_COUNT = 3;
+    public const int FERTILIZER_COUNT = 2;
     public static readonly int GADGET_MAX_LEVEL = 3;
     // Index: gadget level - 1.
     public static readonly float[] SUNFLOWER_SECRET_ADD_DAMAGE = new float[] { 0.5f, 0.5f, 1f };

@@ -29,6 +29,7 @@ public class IF_Text : IF_ElementVisible
 	}
 
 	public Vector2 SetText(string text) {
+		this.text = text;
 		float sc = Mathf.Pow(2f, scale);
 		if (InterfaceAPvDZ.isAsia) {
 			sc *= isBig ? 2.48f : 1.77f;

@@ -23,4 +23,6 @@ public static class APvDZ_Platform
     public static string unityAdsAppId = "APVDZ_LOCAL";
     // purchase receipts are checked here (RequestsServer.ValidatePurchase)
     public static string validateURL = "http://127.0.0.1/apvdz/validate";
+    // promo codes are redeemed here (EARN_COINS)
+    public static string promoURL = "http://127.0.0.1/apvdz/promo/pm_use.php";
 }

@@ -114,7 +114,7 @@ public static class Upgrade
     public static void UnSpendLife(int count, bool save = false)
     {
         DateTime now = DateTime.UtcNow;
-        DateTime time = maxLifesTime.AddSeconds(-count * LIFE_SECONDS);
+        DateTime time = (maxLifesTime > now ? maxLifesTime : now).AddSeconds(-count * LIFE_SECONDS);
         maxLifesTime = time > now ? time : now;
         if (save)
             PlayerPrefs.Save();
