@@ -2,6 +2,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -13,7 +14,7 @@ public static class Program
         if (args.Length > 2) Host.language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[2], true);
         Host.prefsPath = Path.Combine(Here(), "player.prefs");
         Scenes.Register();
-        Host.LoadScene("00_boot");
+        Host.LoadScene(args.Length > 3 ? args[3] : "00_boot");
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null)
         {
@@ -26,13 +27,14 @@ public static class Program
                     case "tap": Host.Tap(F(w[1]), F(w[2])); Host.Frames(2); break;
                     case "drag": Host.Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), 10); Host.Frames(10); break;
                     case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Host.Frame(); break;
+                    case "click": Host.Click(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Selectable>().First(b => b.gameObject.name == w[1] && b.gameObject.activeInHierarchy)); Host.Frames(2); break;
                     case "frames": Host.Frames(Math.Max(1, int.Parse(w[1]))); break;
                     case "show": Host.Frame(); Console.WriteLine(ShowScreen.Show()); break;
                     case "quit": return;
-                    default: Console.WriteLine("commands: tap X Y | drag X1 Y1 X2 Y2 | key NAME | frames N | show | quit"); break;
+                    default: Console.WriteLine("commands: tap X Y | drag X1 Y1 X2 Y2 | key NAME | click NAME | frames N | show | quit"); break;
                 }
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidOperationException)
             {
                 Console.WriteLine("bad command: " + line);
             }

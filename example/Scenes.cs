@@ -5,6 +5,9 @@ public static class Scenes
 {
     public static void Register()
     {
-        // TODO: Host.scenes["00_boot"], "01_menu_logic", "02_back_N" (N = 1..4), "02_game", "04_intro", "05_final", "interface"
+        Host.scenes["00_boot"] = BootScene.Build;
+        Host.scenes["01_menu_logic"] = MenuScene.Build;
+        LevelScenes.Register();
+        InterfaceScene.Register();
     }
 }

@@ -65,6 +65,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 				}
 				return false;
 			
+			case IF_ACTION.SHOP_BUY:
 			case IF_ACTION._GAMEOVER_RESTART:
 				return _Click(IF_ACTION.GAMEOVER, 2);
 			

@@ -26,10 +26,8 @@ public enum IF_MENU_ID
     MIX_ERROR_NO_LIFE,
     MIX_ERROR_NO_VIDEO,
     MIX_GET_MORE_LIFE_VIDEO,
-    MIX_LEVEL_LOSE,
     MIX_LEVEL_TO_SHOP_LEVEL,
     MIX_LEVEL_TO_SHOP_PLANT,
-    MIX_LEVEL_WIN,
     MIX_NO_LIFE,
     MM_DISCOUNT_OFFER,
     MM_DISCOUNT_SUCCESS,
@@ -42,7 +40,6 @@ public enum IF_MENU_ID
     SCREEN_HOLIDAYS,
     SCREEN_ICON_LOADING,
     SCREEN_INSTRUCTION,
-    SCREEN_INTERFACE,
     SCREEN_LEVELS,
     SCREEN_MAIN_MENU,
     SCREEN_NOT_ENOUGH,
@@ -68,5 +65,9 @@ public enum IF_MENU_ID
     WinCorrect,
     WinPopup,
     WinWrong,
-    _AD
+    _AD,
+    // the names other parts of the game give the same screens
+    MIX_LEVEL_LOSE = END_LEVEL_LOSE,
+    MIX_LEVEL_WIN = END_LEVEL_WIN,
+    SCREEN_INTERFACE = IN_GAME
 }
