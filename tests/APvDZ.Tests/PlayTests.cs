@@ -206,6 +206,10 @@ public class PlayTests
         Assert.Equal(zombie, BaseEnemy.all[0].transform.position);
         Game.Tap(IF_ACTION.GAMEOVER, 1);
         Assert.True(Shows(IF_MENU_ID.IN_GAME) && !GameLogic.isPause);
+        // the app losing focus pauses the same way
+        UnityEngine.Object.FindObjectOfType<GameLogic>().OnApplicationPause(true);
+        Assert.True(Shows(IF_MENU_ID.PAUSE) && GameLogic.isPause);
+        Game.Tap(IF_ACTION.GAMEOVER, 1);
 
         Fertilizer.MakeDamage(0);
         Game.Tap(IF_ACTION.GAMEOVER, 0);

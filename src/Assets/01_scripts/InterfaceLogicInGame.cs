@@ -69,6 +69,9 @@ public class InterfaceLogicInGame : MonoBehaviour
 			case IF_ACTION._GAMEOVER_RESTART:
 				return _Click(IF_ACTION.GAMEOVER, 2);
 			
+			case IF_ACTION.PAUSE:
+				return _Click(IF_ACTION.GAMEOVER, 0);
+			
 			case IF_ACTION.GAMEOVER:
 				switch (value)
 				{

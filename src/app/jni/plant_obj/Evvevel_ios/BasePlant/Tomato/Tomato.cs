@@ -5,7 +5,7 @@ public class Tomato : BasePlant {
 	public Tomato():base () {}
 
 	public override void Init(){
-		param = new PlantParameter((byte)0,10,2,0.0f,0.30f);
+		param = new PlantParameter((byte)0,10,(byte)(GetType() == typeof(Pumpkin) ? 1 : 2),0.0f,0.30f);
 		base.Init();
 	}
 //========================================		
@@ -37,7 +37,7 @@ public class Tomato : BasePlant {
 	}
 //========================================		
 	public override BaseAmmo MakeShot (){
-		GameLogic.ShotTomato();
+		if (GetType() == typeof(Tomato)) GameLogic.ShotTomato();
 		BaseAmmo ammo = base.MakeShot ();
 		ammo.Throw(GetVelocity());
 		return ammo;
