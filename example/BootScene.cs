@@ -55,8 +55,10 @@ public static class BootScene
         _iface.locationsContainer = Map(IF_MENU_ID.LEVELS);
         Map(IF_MENU_ID.LEVEL_LOCATION);
         Map(IF_MENU_ID.SCREEN_LEVELS);
+        Map(IF_MENU_ID.WOOD);
         Briefing(cam.transform);
         Unlock();
+        Achievements();
         Shops();
         LivesShop();
         Purchase();
@@ -94,6 +96,7 @@ public static class BootScene
         Transform m = M(id);
         Ui.Button("Back", m, -440, -250, 100, 80, IF_ACTION.NONE, 0, IF_MENU_ID.MENU_GAME, esc: true, text: "<");
         Ui.Button("Shop", m, 440, -250, 120, 80, IF_ACTION.GO_TO_SHOP, 1, IF_MENU_ID.SHOP_COIN, label: TEXT_ID.SHOP);
+        Ui.Button("Connect", m, 440, 250, 120, 80, IF_ACTION.UPLOAD_SCORES, 0, label: TEXT_ID.CONNECT);
         ScrollContainer scroll = Ui.El<ScrollContainer>("Scroll", m, 0, 0, 0, 0);
         LocationsContainer map = Ui.El<LocationsContainer>("Locations", scroll.transform, 0, 0, 1024, 1024);
         scroll.container = map;
@@ -145,15 +148,15 @@ public static class BootScene
         map.hole.mat = Ui.Mat();
     }
 
-    // a level on the map: level n (0..119) along the map, in the locations' local units (a screen height is 10.24)
+    // a level on the map: level n (0..119) along the map, in the locations' local units (a screen height is 10.24); its button on the same object, first (taps reach it, and the map's "Click" after the intro)
     static LevelButton Level(Transform parent, int n)
     {
-        LevelButton b = Ui.El<LevelButton>("Level" + (n + 1), parent, 0, 0, 0, 0);
+        LevelButton b = Ui.Go("Level" + (n + 1), parent, typeof(Collider), typeof(IF_Button3D), typeof(LevelButton)).GetComponent<LevelButton>();
         b.transform.localPosition = new Vector3(-5.12f + (n + 0.5f) * 2.048f, n % 2 == 0 ? -1.5f : 1.5f, 0);
         b.back = Ui.Multi("Back", b.transform, 0, 0, 100, 100);
         b.stars = Ui.Multi("Stars", b.transform, 0, 40, 100, 30);
         b.number = Ui.Text("Number", b.transform, 0, 0, TEXT_ID.NO, (n + 1).ToString());
-        b.button = Ui.Go("Button", b.transform, typeof(Collider), typeof(IF_Button3D)).GetComponent<IF_Button3D>();
+        b.button = b.GetComponent<IF_Button3D>();
         b.button.action = IF_ACTION.LEVEL_START;
         b.button.value = n;
         return b;
@@ -172,6 +175,35 @@ public static class BootScene
         _iface.levelDescription = new[] { Ui.Text("Caption", m, 0, -180, TEXT_ID.NO), Ui.Text("Text", m, 0, -60, TEXT_ID.NO) };
         Ui.Button("Play", m, 0, 200, 260, 80, IF_ACTION.LEVEL_START, -1, label: TEXT_ID.PLAY);
         Ui.Button("Close", m, 380, -250, 80, 80, IF_ACTION.NONE, 0, IF_MENU_ID.LEVELS, esc: true, text: "X");
+        Scores(m);
+    }
+
+    // the friends' best scores of the level: five places (a frame with the place, name and score, avatar, or an invite), connect to Facebook or challenge the friends
+    static void Scores(Transform m)
+    {
+        Scores s = Ui.El<IF_ElementSized>("Scores", m, 0, 90, 800, 100).gameObject.AddComponent<Scores>();
+        Ui.Text("Caption", s.transform, 0, -70, TEXT_ID.HIGH_SCORES);
+        s.places = new IF_Text[5];
+        s.nameANDscores = new IF_Text[5];
+        s.avatars = new MeshRenderer[5];
+        s.frames = new GameObject[5];
+        s.addButton = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            IF_ElementSized frame = Ui.El<IF_ElementSized>("Frame" + i, s.transform, -320 + i * 160, 0, 150, 100);
+            s.frames[i] = frame.gameObject;
+            s.places[i] = Ui.Text("Place", frame.transform, -55, -35, TEXT_ID.NO);
+            s.nameANDscores[i] = Ui.Text("NameScore", frame.transform, 20, 0, TEXT_ID.NO);
+            s.avatars[i] = Ui.Go("Avatar", frame.transform, typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+            s.avatars[i].sharedMaterial = Ui.Mat();
+            s.frames[i].SetActive(false);
+            s.addButton[i] = Ui.Button("Invite" + i, s.transform, -320 + i * 160, 0, 150, 100, IF_ACTION.UPLOAD_SCORES, 1, label: TEXT_ID.INVITE).gameObject;
+            s.addButton[i].SetActive(false);
+        }
+        s.fb = new[] { Ui.Button("Challenge", s.transform, 300, 110, 260, 60, IF_ACTION.UPLOAD_SCORES, 1, label: TEXT_ID.CHALLENGE_FRIENDS).gameObject, Ui.Button("Connect", s.transform, 300, 110, 260, 60, IF_ACTION.UPLOAD_SCORES, 2, label: TEXT_ID.CONNECT).gameObject };
+        s.spinnerFb = Ui.Go("Spinner", s.transform);
+        s.spinnerFb.SetActive(false);
+        s.defaultAva = new Texture2D(64, 64);
     }
 
     // the lock of a location without enough stars
@@ -183,6 +215,28 @@ public static class BootScene
         Ui.Button("Close", m, 0, 150, 200, 70, IF_ACTION.NONE, 0, IF_MENU_ID.LEVELS, esc: true, label: TEXT_ID.DONE);
     }
 
+    // the achievements list: one line (the container copies it for every achievement in CONST.ACHIEVEMENT_ORDER), small until tapped, then open with its description and the posting buttons
+    static void Achievements()
+    {
+        Transform m = M(ACHIEVEMENTS);
+        IF_ContainerAchievement c = Ui.El<IF_ContainerAchievement>("Container", m, 0, 20, 600, 400);
+        c.pos = Ui.El<IF_ElementSized>("Scroller", m, 330, 20, 30, 400).transform;
+        IF_ButtonAchievement b = Ui.El<IF_ButtonAchievement>("Item", c.transform, 0, 0, 580, 140, IF_ANCHOR.UpperCenter);
+        b.progress = Ui.El<IF_Circle>("Progress", b.transform, -240, -28, 76, 76);
+        b.icon = Ui.Multi("Icon", b.transform, -240, -28, 64, 64);
+        b.icon.rect = new Rect[33];
+        b.caption = Ui.Text("Caption", b.transform, -40, -28, TEXT_ID.NO);
+        b.arrow = Ui.Multi("Arrow", b.transform, 260, -28, 30, 30);
+        b.description = Ui.Text("Description", b.transform, -60, 30, TEXT_ID.NO);
+        b.fButton = Ui.Button("Facebook", b.transform, 140, 30, 90, 50, IF_ACTION.POST_FACEBOOK, text: "f");
+        b.fCheck = Ui.Multi("FacebookCheck", b.transform, 170, 30, 30, 30);
+        b.tButton = Ui.Button("Twitter", b.transform, 240, 30, 90, 50, IF_ACTION.POST_TWITTER, text: "t");
+        b.tCheck = Ui.Multi("TwitterCheck", b.transform, 270, 30, 30, 30);
+        c.list = new[] { b };
+        _iface.achievementContainer = c;
+        Ui.Button("Back", m, -440, -250, 100, 80, IF_ACTION.NONE, 0, IF_MENU_ID.MENU_GAME, esc: true, text: "<");
+    }
+
     // the shops: plants (and the super upgrades), power-ups and coins; the main menu's ids and the names ShopLogic returns to
     static void Shops()
     {
@@ -191,7 +245,7 @@ public static class BootScene
         int[] coins = { 14, 15, 16, 17, 18, 28, 29, 30 };
         Shop(IF_MENU_ID.SHOP_PLANT, plants, IF_MENU_ID.SHOP_SPECIAL);
         _iface.specHint = new HintBack[5];
-        _iface.specHint[4] = Hint(M(IF_MENU_ID.SHOP_PLANT), 0, -80, TEXT_ID.HINT_TAP_BUY);
+        _iface.specHint[4] = Ui.Hint("Hint", M(IF_MENU_ID.SHOP_PLANT), 0, -80, TEXT_ID.HINT_TAP_BUY);
         Shop(IF_MENU_ID.SHOP_SPECIAL, specs, IF_MENU_ID.SHOP_COIN);
         Shop(IF_MENU_ID.SHOP_COIN, coins, IF_MENU_ID.SHOP_PLANT);
         Shop(IF_MENU_ID.SCREEN_SHOP, plants, IF_MENU_ID.SHOP_SPECIAL);
@@ -234,17 +288,6 @@ public static class BootScene
         return b;
     }
 
-    // a tutorial hint: the frame, the darkening with its hole, the arrow and the text
-    static HintBack Hint(Transform parent, float x, float y, TEXT_ID text)
-    {
-        HintBack h = Ui.El<HintBack>("Hint", parent, x, y, 300, 100);
-        h.text = Ui.Text("Text", h.transform, 0, 0, text);
-        h.all = Ui.El<IF_Image3x3Hole>("All", h.transform, 0, 0, 1024, 640);
-        h.hole = Ui.El<IF_Image3x3>("Hole", h.transform, 0, 0, 100, 100);
-        h.arrow = Ui.El<IF_Image1x1>("Arrow", h.transform, 0, 60, 40, 40);
-        return h;
-    }
-
     // out of lives: a video, full lives for coins, or wait
     static void LivesShop()
     {
@@ -277,24 +320,25 @@ public static class BootScene
         _iface.failBack = Ui.Button("Back", m, 0, 150, 200, 70, IF_ACTION.NONE, esc: true, label: TEXT_ID.DONE);
     }
 
-    // popups with a text and a close button (alerts, waiting)
+    // popups with a text and a close button back to where the code returns (alerts), or without (waiting)
     static void Popups()
     {
-        Popup(IF_MENU_ID.WAIT, TEXT_ID.PROC_WAIT, false);
-        Popup(IF_MENU_ID.SCREEN_ICON_LOADING, TEXT_ID.PROC_REQUEST, false);
-        Popup(IF_MENU_ID.LOADING, TEXT_ID.LOADING, false);
-        Popup(IF_MENU_ID.ALERT_NO_INTERNET, TEXT_ID.NO_INTERNET, true);
-        Popup(IF_MENU_ID.SCREEN_NO_INTERNET, TEXT_ID.NO_INTERNET, true);
-        Popup(IF_MENU_ID.ALERT_CANTLOAD, TEXT_ID.PROC_FAIL, true);
-        Popup(IF_MENU_ID.ALERT_CHICKEN, TEXT_ID.NO_OFFERS, true);
-        Popup(IF_MENU_ID.SCREEN_OPEN_OFFERS_FAIL, TEXT_ID.NO_OFFERS, true);
+        Popup(IF_MENU_ID.WAIT, TEXT_ID.PROC_WAIT);
+        Popup(IF_MENU_ID.SCREEN_ICON_LOADING, TEXT_ID.PROC_REQUEST);
+        Popup(IF_MENU_ID.LOADING, TEXT_ID.LOADING);
+        Popup(IF_MENU_ID.ALERT_NO_INTERNET, TEXT_ID.NO_INTERNET, IF_ACTION.NONE, IF_MENU_ID.SHOP_LIFE);
+        Popup(IF_MENU_ID.SCREEN_NO_INTERNET, TEXT_ID.NO_INTERNET, IF_ACTION.NONE, IF_MENU_ID.SCREEN_SHOP_COINS);
+        Popup(IF_MENU_ID.ALERT_CANTLOAD, TEXT_ID.PROC_FAIL, IF_ACTION.GO_TO_MENU);
+        Popup(IF_MENU_ID.ALERT_CHICKEN, TEXT_ID.NO_OFFERS, IF_ACTION.NONE, IF_MENU_ID.SHOP_LIFE);
+        Popup(IF_MENU_ID.SCREEN_OPEN_OFFERS_FAIL, TEXT_ID.NO_OFFERS, IF_ACTION.NONE, IF_MENU_ID.SCREEN_SHOP_COINS);
     }
 
-    static void Popup(IF_MENU_ID id, TEXT_ID text, bool close)
+    // the lives shop is itself a popup; GO_TO_MENU goes back to the menu the code remembered
+    static void Popup(IF_MENU_ID id, TEXT_ID text, IF_ACTION close = IF_ACTION.NONE, IF_MENU_ID back = IF_MENU_ID.NONE)
     {
         Transform m = M(id);
         Ui.Text("Text", m, 0, -50, text);
-        if (close) Ui.Button("Close", m, 0, 100, 200, 70, IF_ACTION.NONE, 0, IF_MENU_ID.NONE, esc: true, label: TEXT_ID.DONE);
+        if (close != IF_ACTION.NONE || back != IF_MENU_ID.NONE) Ui.Button("Close", m, 0, 100, 200, 70, close, 0, back, back == IF_MENU_ID.SHOP_LIFE, esc: true, label: TEXT_ID.DONE);
     }
 
     // hot deals: the two deal buttons of the main menu, the offer and its success

@@ -51,12 +51,12 @@ public static class GameMenus
             b.flashElements = new IF_ElementVisible[0];
             b.specLabel = Ui.Text("Count", b.transform, 30, 30, TEXT_ID.NO);
             b.specDot = Ui.El<IF_Image1x1>("Dot", b.transform, 30, 30, 30, 30);
-            b.specHint = Hint("Hint", m, -450 + i * 100, 120, TEXT_ID.HINT_FIRST_AID + i, false);
+            b.specHint = Ui.Hint("Hint", m, -450 + i * 100, 120, TEXT_ID.HINT_FIRST_AID + i, false);
             iface.specButton[i] = b;
         }
         for (int k = 0; k < 3; k++)
             iface.specHint[k] = iface.specButton[2 - k].specHint;
-        iface.hints = Enumerable.Range(0, 16).Select(i => Hint("Hint" + i, m, 0, -100, TEXT_ID.HINT, i % 2 == 0)).ToArray();
+        iface.hints = Enumerable.Range(0, 16).Select(i => Ui.Hint("Hint" + i, m, 0, -100, TEXT_ID.HINT, i % 2 == 0)).ToArray();
         iface.progressBar = Ui.El<IF_Image3x1>("Progress", m, 0, -280, 400, 30);
         iface.waveMarks = Enumerable.Range(0, 5).Select(i => Ui.El<IF_ElementVisible>("Wave" + i, iface.progressBar.transform, 0, 0, 20, 30)).ToArray();
         iface.bossIcon = Ui.Multi("Boss", m, 240, -280, 60, 60);
@@ -116,7 +116,7 @@ public static class GameMenus
         Ui.Button("Map", m, 150, 180, 240, 80, IF_ACTION.GAMEOVER_LEVEL, value + 1, esc: true, text: "Map");
         Ui.Button("Shop", m, 400, 180, 160, 80, IF_ACTION.SHOP, 0, IF_MENU_ID.SHOP_PLANT, label: TEXT_ID.SHOP);
         if (value == 0)
-            iface.specHint[3] = Hint("ShopHint", m, 400, 60, TEXT_ID.HINT_PROMOTE, true);
+            iface.specHint[3] = Ui.Hint("ShopHint", m, 400, 60, TEXT_ID.HINT_PROMOTE, true);
     }
 
     // the laboratory: the plant upgraded for the level (popup in play), then the offer to keep it after the win
@@ -196,17 +196,5 @@ public static class GameMenus
         for (int i = 0; i < 3; i++)
             Ui.Button("Coins" + i, iface.donateButton, -200 + i * 200, -160, 180, 70, IF_ACTION.PURCHASE_COIN, i, text: CONST.PRICE_COINS[i] + "☭");
         iface.loadingText = Ui.Text("Loading", M(IF_MENU_ID.LOADER), 0, 0, TEXT_ID.LOADING);
-    }
-
-    // a tutorial hint: the frame, the darkening with its hole, the arrow and the text
-    static HintBack Hint(string name, Transform parent, float x, float y, TEXT_ID text, bool left)
-    {
-        HintBack h = Ui.El<HintBack>(name, parent, x, y, 300, 100);
-        h.isLeft = left;
-        h.text = Ui.Text("Text", h.transform, 0, 0, text);
-        h.all = Ui.El<IF_Image3x3Hole>("All", h.transform, 0, 0, 1024, 640);
-        h.hole = Ui.El<IF_Image3x3>("Hole", h.transform, 0, 0, 100, 100);
-        h.arrow = Ui.El<IF_Image1x1>("Arrow", h.transform, 0, 60, 40, 40);
-        return h;
     }
 }

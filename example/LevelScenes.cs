@@ -160,6 +160,9 @@ public static class LevelScenes
         string[] clips = Clips(typeof(T));
         if (clips != null)
             enemy.anim = Anim(enemy.gameObject, clips.Except(without).ToArray());
+        enemy.smr = Ui.Go("Body", enemy.transform).AddComponent<SkinnedMeshRenderer>();
+        enemy.smr.sharedMaterial = Mat();
+        enemy.smr.sharedMesh = new Mesh();
         enemy.smrAdd = new SkinnedMeshRenderer[0];
         enemy.slowdownObject = Ui.Go("Slowdown", enemy.transform);
         enemy.freezeObject = Ui.Go("Freeze", enemy.transform, typeof(ParticleSystem));

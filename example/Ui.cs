@@ -67,4 +67,16 @@ public static class Ui
         menu.id = id;
         return menu;
     }
+
+    // a tutorial hint: the frame, the darkening with its hole, the arrow and the text
+    public static HintBack Hint(string name, Transform parent, float x, float y, TEXT_ID text, bool left = false)
+    {
+        HintBack h = El<HintBack>(name, parent, x, y, 300, 100);
+        h.isLeft = left;
+        h.text = Text("Text", h.transform, 0, 0, text);
+        h.all = El<IF_Image3x3Hole>("All", h.transform, 0, 0, 1024, 640);
+        h.hole = El<IF_Image3x3>("Hole", h.transform, 0, 0, 100, 100);
+        h.arrow = El<IF_Image1x1>("Arrow", h.transform, 0, 60, 40, 40);
+        return h;
+    }
 }

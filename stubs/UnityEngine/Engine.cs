@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
+        public static NetworkReachability internetReachability => Host.internetReachability;
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static SystemLanguage systemLanguage => Host.language;
         public static int targetFrameRate { get; set; } = -1;

@@ -14,6 +14,7 @@ namespace UnityEngine
         public static float deltaTime = 1f / 60f;
         public static SystemLanguage language = SystemLanguage.English;
         public static bool quit;
+        public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
         public static List<string> openedUrls = new List<string>();
         public static List<Exception> errors = new List<Exception>();
         static string _prefsPath;
@@ -121,6 +122,7 @@ namespace UnityEngine
             PlayerPrefs._values.Clear();
             _prefsPath = null;
             quit = false;
+            internetReachability = NetworkReachability.NotReachable;
             Random.InitState(0);
         }
 

@@ -21,6 +21,15 @@ public class MenuTests
         for (int i = 0; i < CONST.MAX_LIFE_COUNT; i++) Upgrade.SpendLife();
     }
 
+    // from the map, the first level's briefing and its play button
+    static void PlayTheFirstLevel(System.Action prefs)
+    {
+        Game.Boot(prefs: prefs);
+        Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
+        Game.Tap(IF_ACTION.LEVEL_START, 0);
+        Game.Tap(IF_ACTION.LEVEL_START, -1);
+    }
+
     static string Label(IF_ACTION action, int value)
     {
         return ShowScreen.Buttons().First(b => b.action == action.ToString() && b.value == value).label;
@@ -29,6 +38,25 @@ public class MenuTests
     static string Text(TEXT_ID id)
     {
         return LocalizedTexts.values[(int)id].values[(int)Localization_APvDZ.language];
+    }
+
+    static string[] Desc(ACHIEVEMENT id)
+    {
+        return AchievementDesc.list[(int)id].description[(int)Localization_APvDZ.language].Split('\n');
+    }
+
+    // the colour the element is drawn in
+    static Color Tint(IF_ElementVisible e)
+    {
+        return e.GetComponent<MeshFilter>().sharedMesh.colors[0];
+    }
+
+    // taps the button with this label (an achievement line by its caption)
+    static void TapLabel(string label)
+    {
+        ShowScreen.Button b = ShowScreen.Buttons().First(x => x.label == label);
+        Host.Tap(b.rect.center.x, b.rect.center.y);
+        Host.Frames(3);
     }
 
     // J1
@@ -91,17 +119,11 @@ public class MenuTests
     [Fact]
     public void TheBriefingsPlayStartsTheLevelOrWithNoLivesOpensTheLivesShop()
     {
-        Game.Boot(prefs: NoLives);
-        Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, -1);
+        PlayTheFirstLevel(NoLives);
         Assert.Equal(IF_MENU_ID.SHOP_LIFE, IF_Menu.activePopup.id);
         Assert.Null(Object.FindObjectOfType<GameLogic>());
 
-        Game.Boot(prefs: NoIntro);
-        Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, -1);
+        PlayTheFirstLevel(NoIntro);
         Assert.NotNull(Object.FindObjectOfType<GameLogic>());
         Assert.Equal(0, GameLogic.levelLocationNumber);
     }
@@ -110,18 +132,12 @@ public class MenuTests
     [Fact]
     public void NoRewardedVideoGivesNoLives()
     {
-        Game.Boot(prefs: NoLives);
-        Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, -1);
+        PlayTheFirstLevel(NoLives);
         Assert.False(Game.Tap(IF_ACTION.BUY_LIFE_VIDEO).disabled);
         Assert.Equal(IF_MENU_ID.ALERT_NO_INTERNET, IF_Menu.activePopup.id);
         Assert.Equal(0, Upgrade.GetLifes());
 
-        Game.Boot(prefs: () => { NoLives(); PlayerPrefs.SetString("RewardedVideoTime", System.DateTime.UtcNow.Ticks.ToString()); PlayerPrefs.SetInt("RewardedVideoCount", 51); });
-        Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, 0);
-        Game.Tap(IF_ACTION.LEVEL_START, -1);
+        PlayTheFirstLevel(() => { NoLives(); PlayerPrefs.SetString("RewardedVideoTime", System.DateTime.UtcNow.Ticks.ToString()); PlayerPrefs.SetInt("RewardedVideoCount", 51); });
         Assert.True(ShowScreen.Buttons().First(b => b.action == IF_ACTION.BUY_LIFE_VIDEO.ToString()).disabled);
     }
 
@@ -164,7 +180,7 @@ public class MenuTests
         Assert.Empty(Host.errors);
     }
 
-    // J17: the like and the follow are checked first; without an answer there are no free coins
+    // J17: without internet the no-internet screen; with it the like needs the server, the follow the binding, and neither answers: no free coins
     [Fact]
     public void FreeCoinsNeedTheLikeOrFollowChecked()
     {
@@ -173,10 +189,71 @@ public class MenuTests
         // the like and follow lines are further down the list
         IF_Interface.Click(IF_ACTION.BUY_COIN, -2);
         Assert.Equal(IF_MENU_ID.SCREEN_NO_INTERNET, IF_Menu.activePopup.id);
-        Game.Tap(IF_ACTION.NONE);
+
+        Host.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        IF_Interface.Click(IF_ACTION.BUY_COIN, -2);
+        Assert.Equal(IF_MENU_ID.SCREEN_SHOP_COINS, IF_Menu.active.id);
         IF_Interface.Click(IF_ACTION.BUY_COIN, -3);
+        Assert.Null(IF_Menu.activePopup);
         Assert.Equal(0, Upgrade.GetCoins());
         Assert.False(PlayerPrefs.HasKey("apvdz_fb_like") || PlayerPrefs.HasKey("apvdz_tw_follow"));
+        Assert.Empty(Host.errors);
+    }
+
+    // J21: progress earned in play shows on the achievements screen; a post fails (no internet, then not signed in) and is not recorded
+    [Fact]
+    public void AnEarnedAchievementShowsItsProgressAndAFailedPostIsNotRecorded()
+    {
+        ACHIEVEMENT id = ACHIEVEMENT.INFANTRY_GRENADE;
+        Game.Boot(prefs: NoIntro);
+        for (int i = 0; i < 9; i++) APvDZ_Progress.IncParam(id);
+        Game.Tap(IF_ACTION.CLICK_DEBUG, 1);
+        Assert.Equal(BootScene.ACHIEVEMENTS, IF_Menu.active.id);
+        IF_ButtonAchievement line = Iface.achievementContainer.list.First(b => b.index == (int)id);
+        Assert.NotEqual(Color.white, Tint(line.icon));
+        TapLabel("<");
+        APvDZ_Progress.IncParam(id);
+        Assert.Contains(id, APvDZ_Progress.newAchievements);
+        Game.Tap(IF_ACTION.CLICK_DEBUG, 1);
+        Assert.Equal(Color.white, Tint(line.icon));
+        Assert.Equal(Desc(id)[3] + "\n" + Desc(id)[4], line.description.text);
+
+        // down the list, the line opens with its posting buttons
+        Host.Drag(640, 150, 640, 650, 20);
+        Host.Frames(120);
+        TapLabel(Desc(id)[0]);
+        Assert.Same(line, Iface.achievementContainer.currentOpen);
+        Game.Tap(IF_ACTION.POST_FACEBOOK, (int)id);
+        Assert.Equal(IF_MENU_ID.ALERT_CANTLOAD, IF_Menu.activePopup.id);
+        Game.Tap(IF_ACTION.GO_TO_MENU);
+        Assert.Null(IF_Menu.activePopup);
+        Host.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Assert.False(Game.Tap(IF_ACTION.POST_FACEBOOK, (int)id).disabled);
+        Assert.False(Game.Tap(IF_ACTION.POST_TWITTER, (int)id).disabled);
+        Assert.Null(IF_Menu.activePopup);
+        Assert.False(APvDZ_Progress.WasPostedFacebook(id) || APvDZ_Progress.WasPostedTwitter(id));
+        Assert.False(ShowScreen.Buttons().First(b => b.action == IF_ACTION.POST_FACEBOOK.ToString() && b.value == (int)id).disabled);
+        Assert.False(line.fCheck.renderer.enabled || line.tCheck.renderer.enabled);
+        Assert.Empty(Host.errors);
+    }
+
+    // J22: the server and the social binding fail: no friends on the map, only the player's own line in the level's scores
+    [Fact]
+    public void FacebookFriendsWithoutTheServerShowNoFriends()
+    {
+        Game.Boot(prefs: NoIntro);
+        Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
+        Game.Tap(IF_ACTION.UPLOAD_SCORES, 0);
+        Game.Tap(IF_ACTION.LEVEL_START, 0);
+        Game.Tap(IF_ACTION.UPLOAD_SCORES, 2);
+        IF_Interface.Click(IF_ACTION.UPLOAD_SCORES, 1);
+        Host.Frames(3);
+        Assert.Equal(IF_MENU_ID.INGAME, IF_Menu.activePopup.id);
+        Assert.Contains(Text(TEXT_ID.ME) + "\n0", ShowScreen.Texts());
+        Assert.Equal(new[] { true, false, false, false, false }, Object.FindObjectOfType<Scores>().frames.Select(f => f.activeSelf));
+        Assert.Equal(2, ShowScreen.Buttons().First(b => b.action == IF_ACTION.UPLOAD_SCORES.ToString()).value);
+        Assert.All(Iface.locationsContainer.friendAvatars, f => Assert.False(f.transform.parent.gameObject.activeSelf));
+        Assert.Empty(Host.errors);
     }
 
     // J24

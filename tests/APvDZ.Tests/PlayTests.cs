@@ -61,6 +61,13 @@ public class PlayTests
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
+    // plays on at 20 frames a second until the first T comes
+    static T Come<T>() where T : Component
+    {
+        Host.deltaTime = 0.05f;
+        return Wait<T>(600);
+    }
+
     // J5: a drag aims the plant and it fires; the waves beaten: the win screen counts the stars, the next level opens on the map
     [Fact]
     public void ALevelIsPlayedToTheWinAndOpensTheNextLevel()
@@ -107,8 +114,7 @@ public class PlayTests
     public void AGourmetLevelCountsItsBoxes()
     {
         Start(71);
-        Host.deltaTime = 0.05f;
-        AeroEnemy box = Wait<AeroEnemy>(400);
+        AeroEnemy box = Come<AeroEnemy>();
         BaseAmmo.ammo = (box._id + 1) % 6;
         box.ApplyDamage(10f);
         Assert.Equal(0f, GameLogic.currentBoxPoints);
@@ -129,8 +135,7 @@ public class PlayTests
     public void TapsOnTheBonusAndTheGoodPilotDoTheirWork()
     {
         Start(0);
-        Host.deltaTime = 0.05f;
-        Aerobox box = Wait<Aerobox>(400);
+        Aerobox box = Come<Aerobox>();
         Host.Frames(20);
         TapAt(box.transform.position);
         Assert.True(box == null);
@@ -140,11 +145,52 @@ public class PlayTests
         Until(() => bonus == null, 10);
 
         Start(7);
-        Host.deltaTime = 0.05f;
-        GoodPilotBase pilot = Wait<GoodPilotBase>(400);
+        GoodPilotBase pilot = Come<GoodPilotBase>();
         Until(() => Mathf.Abs(pilot.transform.position.x) < 3f, 200);
         TapAt(pilot.transform.position + Vector3.up * 0.2f);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<PilotAmmo>());
+        Assert.Empty(Host.errors);
+    }
+
+    // J8: taps on the enemies: the bird in its trick falls, the frog eats a zombie and spits a bonus, a lit wick blows up the kamikaze and the pyrotechnist
+    [Fact]
+    public void TapsOnTheBirdTheFrogAndTheWicksDoTheirWork()
+    {
+        Start(68);
+        SturdyFellow bird = Come<SturdyFellow>();
+        Until(() => bird.anim["spc_loop"].enabled, 600);
+        TapAt(bird.GetCollider().center);
+        Assert.False(bird.anim["spc_loop"].enabled);
+        Until(() => bird == null, 100);
+        Frog frog = Wait<Frog>(600);
+        Until(() => frog.anim["idle"].enabled || frog.anim["idle2"].enabled || frog.anim["idle3"].enabled, 100);
+        BaseEnemy[] prey = BaseEnemy.all.Where(e => e.CanEat()).ToArray();
+        TapAt(frog.transform.position + Vector3.up * 0.5f * CONST.CELL_SIZE.y);
+        BaseEnemy eaten = prey.Single(e => !e.CanEat());
+        Until(() => eaten == null, 100);
+        Wait<Bonus>(100);
+        Assert.Empty(Host.errors);
+
+        Start(13);
+        Kamikaze kamikaze = Come<Kamikaze>();
+        Host.Frame();
+        // (after the wick's Start) lit as a new enemy's first sight does (JumpEnemy.StartMoveInCell), it shows its hint, and takes a tap when it has burnt a while
+        kamikaze.wick._MustFire();
+        Until(() => Iface.hints[5].IsActive(), 200);
+        Host.Frames(20);
+        TapAt(kamikaze.wick.center.position);
+        Assert.True(kamikaze == null);
+        Assert.Empty(Host.errors);
+
+        Start(41);
+        Until(() => Shows(IF_MENU_ID.WEAPON_UPGRADE), 400);
+        Game.Tap(IF_ACTION.GAMEOVER, 1);
+        // its first sight lights the wick (JumpEnemy.StartMoveInCell)
+        Pyrotechnist pyro = Come<Pyrotechnist>();
+        Until(() => pyro.WickEnabled(), 600);
+        TapAt(pyro.GetComponentsInChildren<PyrotechnistWick>(false)[0].transform.position);
+        Assert.True(pyro.fire.emit);
+        Until(() => pyro == null, 100);
         Assert.Empty(Host.errors);
     }
 
@@ -153,8 +199,7 @@ public class PlayTests
     public void ACarrotBoxReachingItsGoalGivesAGadget()
     {
         Start(36);
-        Host.deltaTime = 0.05f;
-        Wait<CarrotBox>(600);
+        Come<CarrotBox>();
         Until(() => CarrotBox.takenBox.Count > 0, 2000);
         Assert.Equal(CARROT_BOX_TYPE.GADGET, CarrotBox.takenBox[0]);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<BasePlant>(), p => p.glow != null && p.glow.name.StartsWith("Gadget1"));
@@ -318,9 +363,9 @@ public class PlayTests
         Until(() => Shows(IF_MENU_ID.GUI_SHOP_COIN), 600);
         Game.Tap(IF_ACTION.PLAY);
         Until(() => UnityEngine.Object.FindObjectOfType<InterfaceLogicMainMenu>() != null, 200);
-        // the map then moves to the first level (LocationsContainer clears the flag, the menu waits for it)
-        Assert.True(CameraHorFOV.needAnim);
-        CameraHorFOV.needAnim = false;
+        // the map (WOOD) opens its hole, clears the flag and opens the first level's briefing (LocationsContainer.Hole)
+        Until(() => Shows(IF_MENU_ID.INGAME), 200);
+        Assert.False(CameraHorFOV.needAnim);
 
         Start(90);
         Enemies.ApplyDamageBoss(10000f);
