@@ -101,6 +101,12 @@ namespace UnityEngine
 
         public static void Key(KeyCode key) { _keys.Add(key); }
 
+        // the device takes the focus from the app or gives it back: every script hears it
+        public static void Pause(bool pause) { foreach (MonoBehaviour m in Behaviours()) if (m && m._awoken) _Send(m, "OnApplicationPause", pause); }
+
+        // the app ends: every script hears it, then the store is written
+        public static void Quit() { foreach (MonoBehaviour m in Behaviours()) if (m && m._awoken) _Call(m, "OnApplicationQuit"); PlayerPrefs.Save(); }
+
         public static bool Click(Selectable s)
         {
             if (!s || !s.interactable || !s.enabled || !s.gameObject.activeInHierarchy) return false;

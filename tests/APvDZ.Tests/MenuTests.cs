@@ -319,9 +319,9 @@ public class MenuTests
     public void RemindersScheduledOnPauseAreCancelledOnResume()
     {
         Game.Boot(prefs: () => { NoIntro(); Upgrade.SpendLife(); });
-        InputManager.Instance.OnApplicationPause(true);
+        Host.Pause(true);
         Assert.Equal(CONST.NOTIFICATION_PERIOD.Length + 1, EtceteraAndroid.pendingNotifications.Count);
-        InputManager.Instance.OnApplicationPause(false);
+        Host.Pause(false);
         Assert.Empty(EtceteraAndroid.pendingNotifications);
     }
 

@@ -252,7 +252,7 @@ public class PlayTests
         Game.Tap(IF_ACTION.GAMEOVER, 1);
         Assert.True(Shows(IF_MENU_ID.IN_GAME) && !GameLogic.isPause);
         // the app losing focus pauses the same way
-        UnityEngine.Object.FindObjectOfType<GameLogic>().OnApplicationPause(true);
+        Host.Pause(true);
         Assert.True(Shows(IF_MENU_ID.PAUSE) && GameLogic.isPause);
         Game.Tap(IF_ACTION.GAMEOVER, 1);
 
