@@ -93,19 +93,23 @@ public class PlayTests
         Assert.Empty(Host.errors);
     }
 
-    // J6: a boss that retires on its early level ends the level as a win
+    // J6: a boss that gets away on its early level ends the level as a win; killed on its last level it earns its achievement
     [Fact]
-    public void ABossLevelEndsWhenTheBossRetires()
+    public void ABossLevelEndsWhenTheBossRetiresOrDies()
     {
         Start(9);
         Assert.True(Enemies.bossHealthPercent >= 1f);
         Enemies.ApplyDamageBoss(1000f);
-        Assert.True(GameLogic.isEnd || !GameLogic.isLose);
+        Until(() => Shows(IF_MENU_ID.END_LEVEL_WIN), 400);
+        Assert.True(APvDZ_Progress.GetLevelPoints(0, 9) > 0);
+        Assert.Equal(0f, APvDZ_Progress.GetAchievementProgress((int)ACHIEVEMENT.CAPTAIN));
+
+        Start(29);
+        Enemies.ApplyDamageBoss(1000f);
         Until(() => Shows(GameMenus.GOT_ACHIEVEMENT), 400);
         Assert.Equal(ACHIEVEMENT.CAPTAIN, (ACHIEVEMENT)Iface.socialButton[0].value);
         Game.Tap(IF_ACTION.MIX_ACHIEVEMENTS_BACK);
         Assert.True(Shows(IF_MENU_ID.END_LEVEL_WIN));
-        Assert.True(APvDZ_Progress.GetLevelPoints(0, 9) > 0);
         Assert.Empty(Host.errors);
     }
 

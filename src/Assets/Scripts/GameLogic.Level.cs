@@ -58,7 +58,8 @@ public partial class GameLogic
 
 	static void WinAchievements()
 	{
-		switch( bossType )
+		// a caged plant is saved by the win; a boss counts only where it is killed, not where it gets away
+		switch( CONST.MUST_BOSS_RETIRE( bossType, locationNumber, levelNumber ) ? BOSS_TYPE.NONE : bossType )
 		{
 			case BOSS_TYPE.TOMATO: APvDZ_Progress.IncParam( ACHIEVEMENT.TOMATO ); break;
 			case BOSS_TYPE.PUMPKIN: APvDZ_Progress.IncParam( ACHIEVEMENT.PUMPKIN ); break;
