@@ -216,6 +216,7 @@ public class InterfaceLogicMainMenu : MonoBehaviour
                 ShopLogic.BuySuper(value, true);
                 break;
 
+            case IF_ACTION.BUY_NOT_ENOUGH:
             case IF_ACTION.BUY_COIN:
                 ShopLogic.BuyCoin(value, true);
                 break;

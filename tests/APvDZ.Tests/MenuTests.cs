@@ -162,6 +162,10 @@ public class MenuTests
         Game.Tap(IF_ACTION.BUY_PLANT, 0);
         Assert.Equal(IF_MENU_ID.SCREEN_NOT_ENOUGH, IF_Menu.activePopup.id);
         Assert.Equal(1, Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER));
+        // the offered coin pack goes to the store, which answers unpaid
+        Game.Tap(IF_ACTION.BUY_NOT_ENOUGH);
+        Assert.Equal(IF_MENU_ID.SCREEN_OPEN_MARKET_FAIL, IF_Menu.activePopup.id);
+        Assert.Equal(0, Upgrade.GetCoins());
         Assert.Empty(Host.errors);
     }
 

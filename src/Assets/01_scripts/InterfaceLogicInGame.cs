@@ -336,6 +336,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 				ShopLogic.BuySuper(value, true);
 				break;
 			
+			case IF_ACTION.BUY_NOT_ENOUGH:
 			case IF_ACTION.SHOP_COIN:
 				ShopLogic.BuyCoin(value, true);
 				break;
