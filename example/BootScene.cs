@@ -1,6 +1,7 @@
 // The start: the boot scene "00_boot": the camera with InputManager, its RetinaResource and the IF interface with a menu for every IF_MENU_ID (the main menu, map, briefing, shops and popups here; the in-game contents in GameMenus).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class BootScene
@@ -87,6 +88,9 @@ public static class BootScene
         Ui.Button("Exit", m, 440, -250, 80, 80, IF_ACTION.CLICK_EXIT, esc: true, text: "X");
         Ui.Button("DebugMoney", m, -400, -250, 160, 60, (IF_ACTION)IF_Action.DEBUG_MONEY, text: "+1000");
         Ui.Button("DebugReset", m, -220, -250, 160, 60, IF_ACTION.RESET, text: "Reset");
+        Ui.Button("FullGame", m, -300, 100, 200, 70, (IF_ACTION)IF_Action.CLICK_REMOVE_ADS, (int)APvDZ_Progress.ONCEUPGRADE.BUY_GAME_LITE_IN_MENU, text: "Full game");
+        Ui.Button("Restore", m, -300, 190, 200, 70, (IF_ACTION)IF_Action.CLICK_REMOVE_ADS, 6, text: "Restore");
+        Ui.Button("GameServices", m, 300, 100, 200, 70, IF_ACTION.PLAY_GAMESERVICES, 0, text: "Play Games");
         if (first) _iface.discount = Ui.El<DiscountMB>("Discount", m, 0, 0, 300, 100);
     }
 
@@ -212,7 +216,9 @@ public static class BootScene
         Transform m = M(UNLOCK);
         _iface.unlockCaption = Ui.Text("Caption", m, 0, -120, TEXT_ID.UNLOCK);
         _iface.unlockLabel = Ui.Text("Stars", m, 0, 0, TEXT_ID.NO);
-        Ui.Button("Close", m, 0, 150, 200, 70, IF_ACTION.NONE, 0, IF_MENU_ID.LEVELS, esc: true, label: TEXT_ID.DONE);
+        Ui.Button("BuyUnlock", m, -150, 80, 240, 70, IF_ACTION.BUY_SPEC, 8, text: CONST.PRICE_SPEC[8] + "☭");
+        Ui.Button("FullGame", m, 150, 80, 240, 70, (IF_ACTION)IF_Action.CLICK_REMOVE_ADS, (int)APvDZ_Progress.ONCEUPGRADE.BUY_GAME_LITE, text: "Full game");
+        Ui.Button("Close", m, 0, 180, 200, 70, IF_ACTION.NONE, 0, IF_MENU_ID.LEVELS, esc: true, label: TEXT_ID.DONE);
     }
 
     // the achievements list: one line (the container copies it for every achievement in CONST.ACHIEVEMENT_ORDER), small until tapped, then open with its description and the posting buttons
@@ -237,23 +243,22 @@ public static class BootScene
         Ui.Button("Back", m, -440, -250, 100, 80, IF_ACTION.NONE, 0, IF_MENU_ID.MENU_GAME, esc: true, text: "<");
     }
 
-    // the shops: plants (and the super upgrades), power-ups and coins; the main menu's ids and the names ShopLogic returns to
+    // the shops: plants (and the super upgrades), power-ups and coins; first the level's two (containerShop[0], [1]: back to the level's screen), then the main menu's (back to the menu)
     static void Shops()
     {
         int[] plants = { 0, 1, 2, 3, 4, 5, 6, 26, 27 };
         int[] specs = { 7, 8, 9, 10, 11, 12, 13 };
         int[] coins = { 14, 15, 16, 17, 18, 28, 29, 30 };
+        Shop(IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT, plants, IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL, IF_ACTION.BACK);
+        Shop(IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL, specs.Concat(coins).ToArray(), IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT, IF_ACTION.BACK);
         Shop(IF_MENU_ID.SHOP_PLANT, plants, IF_MENU_ID.SHOP_SPECIAL);
         _iface.specHint = new HintBack[5];
         _iface.specHint[4] = Ui.Hint("Hint", M(IF_MENU_ID.SHOP_PLANT), 0, -80, TEXT_ID.HINT_TAP_BUY);
         Shop(IF_MENU_ID.SHOP_SPECIAL, specs, IF_MENU_ID.SHOP_COIN);
         Shop(IF_MENU_ID.SHOP_COIN, coins, IF_MENU_ID.SHOP_PLANT);
-        Shop(IF_MENU_ID.SCREEN_SHOP, plants, IF_MENU_ID.SHOP_SPECIAL);
-        Shop(IF_MENU_ID.SCREEN_INSTRUCTION, specs, IF_MENU_ID.SHOP_COIN);
-        Shop(IF_MENU_ID.SCREEN_SHOP_COINS, coins, IF_MENU_ID.SHOP_PLANT);
     }
 
-    static void Shop(IF_MENU_ID id, int[] items, IF_MENU_ID next)
+    static void Shop(IF_MENU_ID id, int[] items, IF_MENU_ID next, IF_ACTION back = IF_ACTION.GO_TO_MENU)
     {
         Transform m = M(id);
         IF_ContainerShop c = Ui.El<IF_ContainerShop>("Container", m, 0, 20, 600, 400);
@@ -261,7 +266,7 @@ public static class BootScene
         c.list = new IF_ButtonShop[items.Length];
         for (int i = 0; i < items.Length; i++) c.list[i] = ShopItem(c.transform, items[i]);
         _shops.Add(c);
-        _shopBack.Add(Ui.Button("Back", m, -440, -250, 100, 80, IF_ACTION.GO_TO_MENU, 0, esc: true, text: "<"));
+        _shopBack.Add(Ui.Button("Back", m, -440, -250, 100, 80, back, 0, esc: true, text: "<"));
         Ui.Button("Next", m, 440, -250, 100, 80, IF_ACTION.NONE, 0, next, text: ">");
     }
 
@@ -331,6 +336,7 @@ public static class BootScene
         Popup(IF_MENU_ID.ALERT_CANTLOAD, TEXT_ID.PROC_FAIL, IF_ACTION.GO_TO_MENU);
         Popup(IF_MENU_ID.ALERT_CHICKEN, TEXT_ID.NO_OFFERS, IF_ACTION.NONE, IF_MENU_ID.SHOP_LIFE);
         Popup(IF_MENU_ID.SCREEN_OPEN_OFFERS_FAIL, TEXT_ID.NO_OFFERS, IF_ACTION.NONE, IF_MENU_ID.SCREEN_SHOP_COINS);
+        Popup(IF_MENU_ID.C11_INTERNET_PROBLEM, TEXT_ID.NO_INTERNET, IF_ACTION.BACK);
     }
 
     // the lives shop is itself a popup; GO_TO_MENU goes back to the menu the code remembered
@@ -360,7 +366,7 @@ public static class BootScene
         d.buy = Ui.El<IF_ButtonColor3x1>("Buy", m, 0, 200, 260, 80);
         d.buy.action = IF_ACTION.BUY_COIN;
         d.price = Ui.Text("Price", d.buy.transform, 0, 0, TEXT_ID.NO);
-        Ui.Button("Close", m, 380, -250, 80, 80, IF_ACTION.NONE, 0, IF_MENU_ID.MENU_GAME, esc: true, text: "X");
+        Ui.Button("Close", m, 380, -250, 80, 80, IF_ACTION.BUY_NO_ADS, 0, IF_MENU_ID.LEVELS, esc: true, text: "X");
         m = M(IF_MENU_ID.MM_DISCOUNT_SUCCESS);
         Ui.Text("Caption", m, 0, -250, TEXT_ID.CONGRATULATIONS);
         Slots(m, out d.onePlantSuccess, out d.leftPlantSuccess, out d.rightPlantSuccess, out d.powerUpSuccess, out d.powerUpCountSuccess, out d.coinSuccess, out d.coinCountSuccess);

@@ -75,6 +75,7 @@ public static class GameMenus
         Ui.Button("Restart", m, 0, 40, 260, 80, IF_ACTION.MIX_LEVEL_START, 100, RESTART, true, label: TEXT_ID.POPUP_RESTART_HEADER);
         Ui.Button("Exit", m, 0, 140, 260, 80, IF_ACTION.MIX_LEVEL_START, 101, EXIT, true, label: TEXT_ID.POPUP_EXIT2MAIN_HEADER);
         Ui.Button("Music", m, -440, 250, 80, 80, IF_ACTION.MUSIC, text: "M");
+        Ui.Button("BuyCoins", m, 400, 250, 200, 70, IF_ACTION.BUY_COINS_LINK, text: "Full game");
         iface.restartLabel = Question(RESTART, IF_ACTION.MIX_LEVEL_START);
         iface.exitLabel = Question(EXIT, IF_ACTION.MIX_LEVEL_TO_MENU);
     }
@@ -114,7 +115,9 @@ public static class GameMenus
         result.stampAnim.AddClip("stamp", 0.33f);
         Ui.Button("Again", m, -150, 180, 240, 80, IF_ACTION.GAMEOVER_LEVEL, value, label: TEXT_ID.PLAY);
         Ui.Button("Map", m, 150, 180, 240, 80, IF_ACTION.GAMEOVER_LEVEL, value + 1, esc: true, text: "Map");
-        Ui.Button("Shop", m, 400, 180, 160, 80, IF_ACTION.SHOP, 0, IF_MENU_ID.SHOP_PLANT, label: TEXT_ID.SHOP);
+        Ui.Button("Shop", m, 400, 180, 160, 80, IF_ACTION.SHOP, 0, IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT, label: TEXT_ID.SHOP);
+        Ui.Button("Scores", m, -400, 100, 180, 70, IF_ACTION.MIX_RATING, 0, label: TEXT_ID.HIGH_SCORES);
+        Ui.Button("Invite", m, -400, 180, 180, 70, IF_ACTION.MIX_RATING, 1, label: TEXT_ID.INVITE);
         if (value == 0)
             iface.specHint[3] = Ui.Hint("ShopHint", m, 400, 60, TEXT_ID.HINT_PROMOTE, true);
     }
@@ -151,11 +154,15 @@ public static class GameMenus
     static void Offer(InterfaceAPvDZ iface)
     {
         Transform m = M(IF_MENU_ID.C08_LOSE_TRY_OFFER);
-        iface.offerCaption = new[] { Ui.Text("WinCaption", m, 0, -200, TEXT_ID.OFFER_WIN), Ui.Text("LoseCaption", m, 0, -200, TEXT_ID.OFFER_LOSE) };
+        iface.offerCaption = new[] { Ui.Text("WinCaption", m, 0, -200, TEXT_ID.SHOPPING_TIME), Ui.Text("LoseCaption", m, 0, -200, TEXT_ID.IS_IT_HARD) };
         iface.offerText = Ui.Text("Text", m, 0, -100, TEXT_ID.NO);
         iface.offerIcon = Ui.Multi("Icon", m, 0, 20, 120, 120);
         iface.offerButton = Ui.Button("Shop", m, -140, 180, 240, 80, IF_ACTION.SHOP, label: TEXT_ID.SHOP);
-        iface.offerClose = new[] { Ui.Button("Close", m, 140, 180, 240, 80, IF_ACTION.NONE, esc: true, label: TEXT_ID.LATER) };
+        // the close shows a countdown before it can be pressed
+        IF_ButtonClose close = Ui.El<IF_ButtonClose>("Close", m, 140, 180, 240, 80);
+        close.timer = Ui.Text("Timer", close.transform, 0, 0, TEXT_ID.NO);
+        close.button = Ui.Button("Button", close.transform, 0, 0, 240, 80, IF_ACTION.NONE, esc: true, label: TEXT_ID.LATER);
+        iface.offerClose = new[] { close.button };
     }
 
     // no charge of a power-up left in play: buy one or three, or go on without
@@ -180,6 +187,7 @@ public static class GameMenus
         Transform m = M(GOT_ACHIEVEMENT);
         iface.achievementMenu = _menus[GOT_ACHIEVEMENT];
         iface.achievementIcon = Ui.Multi("Icon", m, 0, -120, 120, 120);
+        iface.achievementIcon.rect = new Rect[33];
         iface.achievementText = new[] { Ui.Text("Caption", m, 0, -20, TEXT_ID.NO), Ui.Text("Text", m, 0, 40, TEXT_ID.NO) };
         iface.socialButton = new[] { Ui.Button("Facebook", m, -140, 140, 200, 70, IF_ACTION.MIX_POSTING_FACEBOOK, text: "f"), Ui.Button("Twitter", m, 140, 140, 200, 70, IF_ACTION.MIX_POSTING_TWITTER, text: "t") };
         Ui.Button("Next", m, 0, 230, 200, 70, IF_ACTION.MIX_ACHIEVEMENTS_BACK, esc: true, label: TEXT_ID.DONE);

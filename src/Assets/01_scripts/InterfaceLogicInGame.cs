@@ -341,6 +341,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 				ShopLogic.BuyCoin(value, true);
 				break;
 			
+			case IF_ACTION.GO_TO_MENU:
 			case IF_ACTION.BACK:
 				if (IF_Menu.activePopup != null && IF_Menu.activePopup.id == IF_MENU_ID.C11_INTERNET_PROBLEM)
 				{

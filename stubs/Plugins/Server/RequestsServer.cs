@@ -1,4 +1,4 @@
-// Stand-in for RequestsServer, the game's client of its own server (friends' scores and avatars, invites, purchase checks): the server never answers, every callback gets failure.
+// Stand-in for RequestsServer, the game's client of its own server (friends' scores and avatars, invites, purchase checks): the server never answers, every callback gets failure, and the scores get the no-friends answer (the player's own).
 using System;
 using UnityEngine;
 
@@ -12,6 +12,7 @@ public class RequestsServer
     public void GetScoresAndAvatars(bool scores, bool avatars, Action<bool> callback)
     {
         Debug.Log("RequestsServer.GetScoresAndAvatars: no answer");
+        Scores.SetScores(null);
         if (callback != null) callback(false);
     }
 

@@ -91,6 +91,7 @@ public class CameraHorFOV : MonoBehaviour
 			case IF_ACTION.PURCHASE_COIN:
 				ShopLogic.BuyCoin(value, true);
 				break;
+			case IF_ACTION.GO_TO_MENU:
 			case IF_ACTION.DONATE_COIN:
 				FlurryBinding.LogEvent("No_Donate");
 				IF_Menu.Activate(IF_MENU_ID.GUI_SHOP_COIN);

@@ -554,6 +554,9 @@ public class ShopLogic {
 	}
 	
 	public static void RestoreUpgrade(int notEnoughtGroup) {
+		ShopLogic.notEnoughtGroup = notEnoughtGroup;
+		IF_Menu.Activate(IF_MENU_ID.SCREEN_ICON_LOADING, true);
+		APvDZ_Purchase.Restore(delegate(bool success) { BuyCallback(success, (int)APvDZ_ITEM.UPGRADE); });
 	}
 	
 	public static void BuyCoins(int value) {
