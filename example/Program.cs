@@ -14,7 +14,9 @@ public static class Program
         if (args.Length > 2) Host.language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[2], true);
         Host.prefsPath = Path.Combine(Here(), "player.prefs");
         Scenes.Register();
-        Host.LoadScene(args.Length > 3 ? args[3] : "00_boot");
+        // a scene to start in is loaded once the boot scene has built what it keeps across loads (InputManager and its interface) and opened its menu
+        Host.LoadScene("00_boot");
+        if (args.Length > 3) { Host.Frames(2); Host.LoadScene(args[3]); }
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null)
         {
