@@ -67,10 +67,10 @@ public static class InterfaceScene
         controller.menus = new BaseMenu[] { main, shop, map, briefing, achievements, exit, pause, life, hotDeal, buyPowerup, wait, health, success, loading };
     }
 
-    // the level map: a button for each level (back: its briefing), and the briefing with Play
+    // the level map: a button for each level (the level itself: its briefing, refused while locked), and the briefing with Play
     static BaseMenu Map(BaseMenu main, WaitMenu wait, WaitMenu health, BaseMenu loading, out BriefingMenu briefing)
     {
-        BaseMenu map = Menu<BaseMenu>("MapMenu", false, main);
+        MapMenu map = Menu<MapMenu>("MapMenu", false, main);
         BriefingMenu menu = briefing = Menu<BriefingMenu>("BriefingMenu", false, map);
         menu.caption = Label("Caption", menu.transform);
         menu.missionCaption = Label("MissionCaption", menu.transform);
@@ -82,12 +82,13 @@ public static class InterfaceScene
         menu.waitMenu = wait;
         Button("Play", menu.transform, TEXT_ID.PLAY, menu.Play);
         Button("Back", menu.transform, TEXT_ID.CANCEL, menu.ClickBackButton);
+        map.levels = new LevelButtonNew[AllBriefing.list.Length];
         for (int i = 0; i < AllBriefing.list.Length; i++)
         {
             int index = i;
-            LevelButtonNew level = Ui.Go("Level" + (i + 1), map.transform, typeof(LevelButtonNew)).GetComponent<LevelButtonNew>();
+            LevelButtonNew level = map.levels[i] = Ui.Go("Level" + (i + 1), map.transform, typeof(LevelButtonNew)).GetComponent<LevelButtonNew>();
             level.index = i;
-            level.back = Button("Button", level.transform, TEXT_ID.NO, () => menu.Setup(index), () => menu.OpenWithBack(map));
+            level.back = Button(null, level.transform, TEXT_ID.NO, () => menu.Setup(index), () => menu.OpenWithBack(map));
             level.stars = Many(3, k => Img("Star", Ui.Go("Star" + k, level.transform).transform));
             level.number = Label("Number", level.transform, TEXT_ID.NO, (i + 1).ToString());
         }

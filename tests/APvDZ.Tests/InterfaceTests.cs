@@ -139,13 +139,31 @@ public class InterfaceTests
         Assert.Empty(Host.errors);
     }
 
+    // J2, J4, J5 as the example starts it: a level opens when the previous one has points and its location is open; the briefing's Play starts it
+    [Fact]
+    public void MapRefusesLockedLevelsAndTheBriefingStartsTheLevel()
+    {
+        Game.Boot(prefs: () => { PlayerPrefs.SetInt("apvdz_points_0_0", 1); PlayerPrefs.SetInt("apvdz_points_0_29", 1); });
+        Host.LoadScene("interface");
+        Host.Frame();
+        Click("Play");
+        Assert.True(Find<LevelButtonNew>("Level2").back.interactable);
+        Assert.False(Find<LevelButtonNew>("Level3").back.interactable);
+        Assert.False(Find<LevelButtonNew>("Level31").back.interactable);
+        Click("Level1");
+        Click("Play", Menu<BriefingMenu>());
+        Host.Frames(3);
+        Assert.NotNull(Object.FindObjectOfType<GameLogic>());
+        Assert.Empty(Host.errors);
+    }
+
     [Fact]
     public void MedalPurchaseForLivesComesBackUnpaid()
     {
         Load();
         while (Upgrade.GetLifes() > 0) Upgrade.SpendLife();
         Click("Play");
-        Click("Button", Find<LevelButtonNew>("Level1"));
+        Click("Level1");
         Click("Play", Menu<BriefingMenu>());
         Click("Yes");
         AMAlerts.Press(1);
