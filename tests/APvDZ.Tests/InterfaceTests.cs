@@ -208,7 +208,7 @@ public class InterfaceTests
     }
 
     [Fact]
-    public void AchievementsTabShowsProgress()
+    public void AchievementsTabShowsProgressAndPosts()
     {
         Load();
         APvDZ_Progress.IncParam(ACHIEVEMENT.TOMATO);
@@ -222,6 +222,17 @@ public class InterfaceTests
         Assert.False(half.toDisable[0].activeSelf);
         Assert.True(Host.Click(half.GetComponent<Button>()));
         Assert.True(half.toDisable[0].activeSelf);
+
+        // the posts reach the social binding, which is not signed in: not recorded, still offered
+        Assert.True(Host.Click(tab.slots[(int)ACHIEVEMENT.TOMATO].GetComponent<Button>()));
+        System.IO.TextWriter err = System.Console.Error;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.Console.SetError(log);
+        try { Click("Facebook"); Click("Twitter"); }
+        finally { System.Console.SetError(err); }
+        Assert.Contains("FaceBookWallPost: not signed in", log.ToString());
+        Assert.Contains("TwitterWallPost: not signed in", log.ToString());
+        Assert.True(Find<Button>("Facebook").interactable && Find<Button>("Twitter").interactable);
         Assert.Empty(Host.errors);
     }
 

@@ -8,12 +8,49 @@ public class AchievementsMenu : BaseMenu
 
     int _clickCount;
 
+    // as InterfaceLogicMainMenu posts an achievement, then the tab shows the answer with the achievement open
     public void PostFacebook(int value)
     {
+        FlurryBinding.LogEvent("Facebook_menu");
+        ACHIEVEMENT id = (ACHIEVEMENT)value;
+        if (InterfaceLogicMainMenu.fPosting || APvDZ_Progress.WasPostedFacebook(id)) return;
+        InterfaceLogicMainMenu.fPosting = true;
+        if (SocialIntegrationBinding.FaceBookWallPost(Message(id) + "\nin \"Zombie Harvest\"\n#zombieharvest", APvDZ_Platform.social_link[2] + APvDZ_Progress.GetAchievementFileName(id) + ".png", APvDZ_Platform.social_link[1], delegate(bool res)
+        {
+            if (res) APvDZ_Progress.PostFacebook(id);
+            InterfaceLogicMainMenu.fPosting = false;
+            Refresh(value);
+        })) Refresh(value);
+        else InterfaceLogicMainMenu.fPosting = false;
     }
 
     public void PostTwitter(int value)
     {
+        FlurryBinding.LogEvent("Twitter_menu");
+        ACHIEVEMENT id = (ACHIEVEMENT)value;
+        if (InterfaceLogicMainMenu.tPosting || APvDZ_Progress.WasPostedTwitter(id)) return;
+        InterfaceLogicMainMenu.tPosting = true;
+        if (SocialIntegrationBinding.TwitterWallPost(Message(id) + "\n#ZombieHarvest", APvDZ_Progress.GetAchievementFileName(id) + ".png", APvDZ_Platform.social_link[0], delegate(bool res)
+        {
+            if (res) APvDZ_Progress.PostTwitter(id);
+            InterfaceLogicMainMenu.tPosting = false;
+            Refresh(value);
+        })) Refresh(value);
+        else InterfaceLogicMainMenu.tPosting = false;
+    }
+
+    static string Message(ACHIEVEMENT id)
+    {
+        string[] postText = AchievementDesc.list[(int)id].description[(int)Localization_APvDZ.language].Split('\n');
+        string message = LocalizedTexts.values[64].values[(int)Localization_APvDZ.language] + " " + postText[1];
+        if (!string.IsNullOrEmpty(postText[2])) message += " " + postText[2];
+        return message;
+    }
+
+    void Refresh(int value)
+    {
+        achievementsTab.Setup();
+        achievementsTab.Foldout(value);
     }
 
     public void Start()
