@@ -139,13 +139,31 @@ public class InterfaceTests
         Assert.Empty(Host.errors);
     }
 
+    // J2, J4, J5 as the example starts it: a level opens when the previous one has points and its location is open; the briefing's Play starts it
+    [Fact]
+    public void MapRefusesLockedLevelsAndTheBriefingStartsTheLevel()
+    {
+        Game.Boot(prefs: () => { PlayerPrefs.SetInt("apvdz_points_0_0", 1); PlayerPrefs.SetInt("apvdz_points_0_29", 1); });
+        Host.LoadScene("interface");
+        Host.Frame();
+        Click("Play");
+        Assert.True(Find<LevelButtonNew>("Level2").back.interactable);
+        Assert.False(Find<LevelButtonNew>("Level3").back.interactable);
+        Assert.False(Find<LevelButtonNew>("Level31").back.interactable);
+        Click("Level1");
+        Click("Play", Menu<BriefingMenu>());
+        Host.Frames(3);
+        Assert.NotNull(Object.FindObjectOfType<GameLogic>());
+        Assert.Empty(Host.errors);
+    }
+
     [Fact]
     public void MedalPurchaseForLivesComesBackUnpaid()
     {
         Load();
         while (Upgrade.GetLifes() > 0) Upgrade.SpendLife();
         Click("Play");
-        Click("Button", Find<LevelButtonNew>("Level1"));
+        Click("Level1");
         Click("Play", Menu<BriefingMenu>());
         Click("Yes");
         AMAlerts.Press(1);
@@ -190,7 +208,7 @@ public class InterfaceTests
     }
 
     [Fact]
-    public void AchievementsTabShowsProgress()
+    public void AchievementsTabShowsProgressAndPosts()
     {
         Load();
         APvDZ_Progress.IncParam(ACHIEVEMENT.TOMATO);
@@ -204,6 +222,17 @@ public class InterfaceTests
         Assert.False(half.toDisable[0].activeSelf);
         Assert.True(Host.Click(half.GetComponent<Button>()));
         Assert.True(half.toDisable[0].activeSelf);
+
+        // the posts reach the social binding, which is not signed in: not recorded, still offered
+        Assert.True(Host.Click(tab.slots[(int)ACHIEVEMENT.TOMATO].GetComponent<Button>()));
+        System.IO.TextWriter err = System.Console.Error;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.Console.SetError(log);
+        try { Click("Facebook"); Click("Twitter"); }
+        finally { System.Console.SetError(err); }
+        Assert.Contains("FaceBookWallPost: not signed in", log.ToString());
+        Assert.Contains("TwitterWallPost: not signed in", log.ToString());
+        Assert.True(Find<Button>("Facebook").interactable && Find<Button>("Twitter").interactable);
         Assert.Empty(Host.errors);
     }
 
