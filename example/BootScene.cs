@@ -92,6 +92,8 @@ public static class BootScene
         Ui.Button("Restore", m, -300, 190, 200, 70, (IF_ACTION)IF_Action.CLICK_REMOVE_ADS, 6, text: "Restore");
         Ui.Button("GameServices", m, 300, 100, 200, 70, IF_ACTION.PLAY_GAMESERVICES, 0, text: "Play Games");
         if (first) _iface.discount = Ui.El<DiscountMB>("Discount", m, 0, 0, 300, 100);
+        // the full game's failure returns here from a level too (ShopLogic.BuyCallback): the way out of the level
+        if (id == IF_MENU_ID.SCREEN_MAIN_MENU) Ui.Button("ToMap", m, 380, 250, 160, 70, IF_ACTION.MIX_LEVEL_TO_MENU, 0, IF_MENU_ID.MENU_GAME, text: "Map");
     }
 
     // the world map: a scroll container moving the four locations of thirty level buttons each
