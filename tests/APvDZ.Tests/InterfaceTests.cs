@@ -18,9 +18,9 @@ public class InterfaceTests
     }
 
     // the first level in play (the IF path), the scene beside it as a uGUI level holds its screens
-    static void Play()
+    static void Play(System.Action prefs = null)
     {
-        Game.Boot(prefs: () => PlayerPrefs.SetInt("was_intro", 1));
+        Game.Boot(prefs: () => { PlayerPrefs.SetInt("was_intro", 1); prefs?.Invoke(); });
         IF_Interface.Click(IF_ACTION.LEVEL_START, 0);
         IF_Interface.Click(IF_ACTION.LEVEL_START, -1);
         Host.Frames(3);
@@ -162,8 +162,12 @@ public class InterfaceTests
     {
         // the deals are kept in memory: none left from other tests
         while (Discount.list.Length > 0) { Discount.StartNext(); Discount.Use(0); }
+        // the last life runs out in play: the day's deal
+        Play(() => { for (int i = 1; i < CONST.MAX_LIFE_COUNT; i++) Upgrade.SpendLife(); });
+        Host.deltaTime = 0.25f;
+        Host.Frames(64);
+        Assert.Single(Discount.list);
         Load();
-        Assert.True(Discount.Add(false, 0));
         Discount.StartNext();
         try
         {
@@ -175,6 +179,7 @@ public class InterfaceTests
             HotDealMenu menu = Menu<HotDealMenu>();
             Assert.Same(menu, BaseMenu.activePopupMenu);
             Assert.Equal("-" + deal.value + "%", menu.discountValue.text);
+            Assert.InRange(deal.value, 1, 99);
             Assert.Equal(Discount.prices[deal.type == Discount.TYPE.COINS ? 4 + deal.slots[0].description : (int)deal.type], menu.price.text);
             Assert.Matches(@"^0[1-8]:[0-5]\d$", menu.timer.text);
             Click("Buy", menu);

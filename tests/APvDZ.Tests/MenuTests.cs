@@ -141,6 +141,22 @@ public class MenuTests
         Assert.True(ShowScreen.Buttons().First(b => b.action == IF_ACTION.BUY_LIFE_VIDEO.ToString()).disabled);
     }
 
+    // J14: all the lives for the 5000 coins that the game's text names, refused with fewer
+    [Fact]
+    public void AllLivesAreBoughtForTheirCoinsAndRefusedWhenShort()
+    {
+        PlayTheFirstLevel(() => { NoLives(); Upgrade.AddCoins(4999); });
+        Game.Tap(IF_ACTION.BUY_SPEC, 7);
+        Assert.Equal(IF_MENU_ID.SCREEN_NOT_ENOUGH, IF_Menu.activePopup.id);
+        Assert.Equal(0, Upgrade.GetLifes());
+
+        PlayTheFirstLevel(() => { NoLives(); Upgrade.AddCoins(5000); });
+        Game.Tap(IF_ACTION.BUY_SPEC, 7);
+        Assert.Equal(CONST.MAX_LIFE_COUNT, Upgrade.GetLifes());
+        Assert.Equal(0, Upgrade.GetCoins());
+        Assert.Empty(Host.errors);
+    }
+
     // J15
     [Fact]
     public void ThePlantShopSellsAnUpgradeForCoinsAndOffersCoinsWhenShort()

@@ -308,7 +308,7 @@ public class PlayTests
     public void TheLaboratoryUpgradeIsLentThenSold()
     {
         int level = CONST.TEMP_UPGRADE_LEVEL[(int)UPGRADE_ENTITY.SUNFLOWER];
-        Start(level, () => Upgrade.AddCoins(10000));
+        Start(level, () => Upgrade.AddCoins(CONST.PRICE_PLANT[0] + CONST.PRICE_PLANT[8]));
         Until(() => Shows(IF_MENU_ID.WEAPON_UPGRADE), 400);
         Assert.True(GameLogic.isPause);
         Assert.Equal(2, Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER));

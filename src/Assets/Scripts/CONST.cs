@@ -26,11 +26,11 @@ public static class CONST
     // Coins: index UPGRADE_ENTITY (level 1 upgrade), 7 - upgrade all plants; 8 + UPGRADE_ENTITY (level 2 upgrade), 15 - boost damage.
     public static readonly int[] PRICE_PLANT = new int[] {
         300, 400, 800, 600, 700, 500, 1000, 5000,
-        900, 1200, 2400, 1800, 2100, 1500, 3000, 4000 };
+        12000, 13000, 17000, 15000, 16000, 14000, 19000, 4000 };
     // Coins: first aid x1, x3, untouchable x1, x3, airstrike x1, x3, sale (x5 each), max lives, next location.
-    public static readonly int[] PRICE_SPEC = new int[] { 100, 250, 150, 375, 200, 500, 2000, 500, 3000 };
+    public static readonly int[] PRICE_SPEC = new int[] { 100, 250, 150, 375, 200, 500, 2000, 5000, 3000 };
     // Coins in a pack: index APvDZ_ITEM (HANDFUL .. HEAP).
-    public static readonly int[] PRICE_COINS = new int[] { 1000, 3000, 7500, 20000, 50000 };
+    public static readonly int[] PRICE_COINS = new int[] { 1000, 7500, 25000, 50000, 100000 };
     // Medals in a stack: index APvDZ_ITEM - APvDZ_ITEM.STACK.
     public static readonly int[] MEDAL_PRICE = new int[] { 5, 15, 50 };
     // Charges added to spec i by the BuyPowerupMenu item value: index i * 7 + value.

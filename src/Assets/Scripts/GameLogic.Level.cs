@@ -41,6 +41,7 @@ public partial class GameLogic
 			{
 				isHightScore = points > APvDZ_Progress.GetLevelPoints( locationNumber, levelNumber );
 				APvDZ_Progress.SetLevelPoints( locationNumber, levelNumber, points );
+				Discount.Add( true, locationNumber );
 			}
 			WinAchievements();
 		}

@@ -111,6 +111,8 @@ public partial class GameLogic:MonoBehaviour
 					_lifeSpent = true;
 					if( locationNumber >= 0 )
 						Upgrade.SpendLife();
+					if( locationNumber >= 0 && Upgrade.GetLifes() <= 0 )
+						Discount.Add( false, locationNumber );
 					Debug.Log( "SpendLife" );
 				}
 
