@@ -356,7 +356,7 @@ public static class BootScene
         d.buttons = new DiscountMB.DiscountButton[2];
         for (int i = 0; i < 2; i++)
         {
-            IF_ButtonColor1x1 back = Ui.Button("Deal" + i, d.transform, -70 + i * 140, 0, 120, 80, IF_ACTION.RESET_SPECIAL_OFFER, i);
+            IF_ButtonColor1x1 back = Ui.Button("Deal" + i, d.transform, -70 + i * 140, -50, 120, 80, IF_ACTION.RESET_SPECIAL_OFFER, i);
             d.buttons[i] = new DiscountMB.DiscountButton { back = back, icon = Ui.Multi("Icon", back.transform, 0, 0, 80, 80) };
         }
         Transform m = M(IF_MENU_ID.MM_DISCOUNT_OFFER);

@@ -100,12 +100,16 @@ public class MenuTests
     [Fact]
     public void TheNextLocationUnlocksOnlyWithEnoughStars()
     {
-        Game.Boot(prefs: () => { NoIntro(); APvDZ_Progress.SetLevelPoints(0, 29, 1); });
+        Game.Boot(prefs: () => { NoIntro(); APvDZ_Progress.SetLevelPoints(0, 29, 1); Upgrade.AddCoins(CONST.PRICE_SPEC[8]); });
         Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
         Game.Tap(IF_ACTION.UNLOCK_NEXT_LOCATION, 1);
         Assert.Equal(BootScene.UNLOCK, IF_Menu.activePopup.id);
         Assert.Contains(APvDZ_Progress.GetStarCount() + "/60", ShowScreen.Texts());
         Assert.False(Upgrade.WasLocationUnlocked(1));
+        // or for coins
+        Game.Tap(IF_ACTION.BUY_SPEC, 8);
+        Assert.True(Upgrade.WasLocationUnlocked(1));
+        Assert.Equal(0, Upgrade.GetCoins());
 
         Game.Boot(prefs: () => { NoIntro(); for (int j = 0; j < 30; j++) APvDZ_Progress.SetLevelPoints(0, j, 100000); });
         Assert.False(Upgrade.WasLocationUnlocked(1));
@@ -153,6 +157,7 @@ public class MenuTests
         PlayTheFirstLevel(() => { NoLives(); Upgrade.AddCoins(5000); });
         Game.Tap(IF_ACTION.BUY_SPEC, 7);
         Assert.Equal(CONST.MAX_LIFE_COUNT, Upgrade.GetLifes());
+        Assert.Null(IF_Menu.activePopup);
         Assert.Equal(0, Upgrade.GetCoins());
         Assert.Empty(Host.errors);
     }
@@ -182,6 +187,9 @@ public class MenuTests
         Game.Tap(IF_ACTION.BUY_NOT_ENOUGH);
         Assert.Equal(IF_MENU_ID.SCREEN_OPEN_MARKET_FAIL, IF_Menu.activePopup.id);
         Assert.Equal(0, Upgrade.GetCoins());
+        Game.Tap(IF_ACTION.NONE);
+        Game.Tap(IF_ACTION.GO_TO_MENU);
+        Assert.Equal(IF_MENU_ID.MENU_GAME, IF_Menu.active.id);
         Assert.Empty(Host.errors);
     }
 
@@ -197,6 +205,12 @@ public class MenuTests
         Assert.Equal(0, Upgrade.GetCoins());
         Game.Tap(IF_ACTION.CHANGE_BACK_ACTION);
         Assert.Equal(IF_MENU_ID.SCREEN_SHOP_COINS, IF_Menu.active.id);
+        // restoring the full game finds nothing: the failure, then the main menu
+        Game.Tap(IF_ACTION.GO_TO_MENU);
+        Game.Tap((IF_ACTION)IF_Action.CLICK_REMOVE_ADS, 6);
+        Assert.Equal(IF_MENU_ID.SCREEN_OPEN_MARKET_FAIL, IF_Menu.activePopup.id);
+        Game.Tap(IF_ACTION.NONE);
+        Assert.Equal(IF_MENU_ID.SCREEN_MAIN_MENU, IF_Menu.active.id);
         Assert.Empty(Host.errors);
     }
 
@@ -261,7 +275,7 @@ public class MenuTests
     [Fact]
     public void FacebookFriendsWithoutTheServerShowNoFriends()
     {
-        Game.Boot(prefs: NoIntro);
+        Game.Boot(prefs: () => { NoIntro(); APvDZ_Progress.SetLevelPoints(0, 0, 12345); });
         Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
         Game.Tap(IF_ACTION.UPLOAD_SCORES, 0);
         Game.Tap(IF_ACTION.LEVEL_START, 0);
@@ -269,10 +283,14 @@ public class MenuTests
         IF_Interface.Click(IF_ACTION.UPLOAD_SCORES, 1);
         Host.Frames(3);
         Assert.Equal(IF_MENU_ID.INGAME, IF_Menu.activePopup.id);
-        Assert.Contains(Text(TEXT_ID.ME) + "\n0", ShowScreen.Texts());
+        Assert.Contains(Text(TEXT_ID.ME) + "\n12345", ShowScreen.Texts());
         Assert.Equal(new[] { true, false, false, false, false }, Object.FindObjectOfType<Scores>().frames.Select(f => f.activeSelf));
         Assert.Equal(2, ShowScreen.Buttons().First(b => b.action == IF_ACTION.UPLOAD_SCORES.ToString()).value);
         Assert.All(Iface.locationsContainer.friendAvatars, f => Assert.False(f.transform.parent.gameObject.activeSelf));
+        // the next level's briefing shows its own score
+        IF_Interface.Click(IF_ACTION.LEVEL_START, 1);
+        Host.Frames(3);
+        Assert.Contains(Text(TEXT_ID.ME) + "\n0", ShowScreen.Texts());
         Assert.Empty(Host.errors);
     }
 

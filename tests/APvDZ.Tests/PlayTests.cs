@@ -228,6 +228,11 @@ public class PlayTests
         Assert.True(Shows(GameMenus.NEED_SPEC));
         Assert.True(GameLogic.isPause);
         Assert.Equal(CONST.PRICE_SPEC[0] + "☭", Iface.needSpecPrice[0].text);
+        // no coins for it: closing the offer of coins goes on with the level
+        Game.Tap(IF_ACTION.SHOP_NEED_SPEC, 0);
+        Assert.True(Shows(IF_MENU_ID.SCREEN_NOT_ENOUGH));
+        Game.Tap(IF_ACTION.OFFERPAL_SHOW_FULL_SCREEN_CLOSE);
+        Assert.True(Shows(IF_MENU_ID.IN_GAME) && !GameLogic.isPause);
         Assert.Empty(Host.errors);
     }
 
@@ -276,6 +281,75 @@ public class PlayTests
         Game.Tap(IF_ACTION.MIX_LEVEL_TO_MENU, 0);
         Until(() => UnityEngine.Object.FindObjectOfType<InterfaceLogicMainMenu>() != null, 100);
         Assert.False(GameLogic.inGame);
+        Assert.Empty(Host.errors);
+    }
+
+    // J14: out of lives, Restart offers them; bought, the level starts again
+    [Fact]
+    public void RestartWithoutLivesSellsThemAndStartsAgain()
+    {
+        Start(0, () => Upgrade.AddCoins(CONST.PRICE_SPEC[7]));
+        for (int i = 0; i < CONST.MAX_LIFE_COUNT; i++) Upgrade.SpendLife();
+        Game.Tap(IF_ACTION.GAMEOVER, 0);
+        Game.Tap(IF_ACTION.MIX_LEVEL_START, 100);
+        Game.Tap(IF_ACTION.MIX_LEVEL_START, 0);
+        Assert.True(Shows(IF_MENU_ID.MIX_NO_LIFE));
+        Game.Tap(IF_ACTION.SHOP_SPEC, 7);
+        Assert.Equal(CONST.MAX_LIFE_COUNT, Upgrade.GetLifes());
+        Until(() => Shows(IF_MENU_ID.IN_GAME) && IF_Menu.activePopup == null && !GameLogic.isPause, 100);
+        Assert.Empty(Host.errors);
+    }
+
+    // J13: "save me" without the coins: closing the offer of coins, or the store's failure, gives the level up as lost
+    [Fact]
+    public void SaveMeWithoutCoinsGivesTheLevelUp()
+    {
+        foreach (IF_ACTION answer in new[] { IF_ACTION.OFFERPAL_SHOW_FULL_SCREEN_CLOSE, IF_ACTION.BUY_NOT_ENOUGH })
+        {
+            Start(0);
+            for (int i = 0; i < 6; i++) Fertilizer.MakeDamage((byte)(i % 2));
+            Host.Frames(10);
+            Game.Tap(IF_ACTION.GAMEOVER, 3);
+            Game.Tap(answer);
+            if (answer == IF_ACTION.BUY_NOT_ENOUGH) Game.Tap(IF_ACTION.RESUME, 2);
+            Until(() => Shows(IF_MENU_ID.END_LEVEL_LOSE), 200);
+            Assert.True(GameLogic.isLose);
+            Assert.Equal(0, APvDZ_Progress.GetLevelPoints(0, 0));
+        }
+        Assert.Empty(Host.errors);
+    }
+
+    // J15 in a level: the win screen's shop sells for coins, and back from the shop the purchase returned to is the win screen
+    [Fact]
+    public void TheLevelsShopSellsAndGoesBackToTheWinScreen()
+    {
+        Start(0, () => Upgrade.AddCoins(CONST.PRICE_PLANT[0]));
+        Win();
+        Game.Tap(IF_ACTION.SHOP, 0);
+        Assert.True(Shows(IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT));
+        Game.Tap(IF_ACTION.NONE);
+        Game.Tap(IF_ACTION.SHOP_PLANT, 0);
+        Assert.Equal(1, Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER));
+        Game.Tap(IF_ACTION.NONE);
+        Game.Tap(IF_ACTION.GO_TO_MENU);
+        Assert.True(Shows(IF_MENU_ID.END_LEVEL_WIN));
+        Assert.Empty(Host.errors);
+    }
+
+    // J21: an achievement got in play shows its icon; posting it without internet says so and goes back
+    [Fact]
+    public void AnAchievementGotInPlayShowsAndItsPostNeedsTheInternet()
+    {
+        Start(1);
+        APvDZ_Progress.IncParam(ACHIEVEMENT.TOMATO);
+        Enemies.StartWin();
+        GameLogic.GameOver(true);
+        Until(() => Shows(GameMenus.GOT_ACHIEVEMENT), 200);
+        Game.Tap(IF_ACTION.MIX_POSTING_FACEBOOK);
+        Assert.True(Shows(IF_MENU_ID.C11_INTERNET_PROBLEM));
+        Game.Tap(IF_ACTION.BACK);
+        Game.Tap(IF_ACTION.MIX_ACHIEVEMENTS_BACK);
+        Assert.True(Shows(IF_MENU_ID.END_LEVEL_WIN));
         Assert.Empty(Host.errors);
     }
 
@@ -335,6 +409,11 @@ public class PlayTests
         Assert.True(Iface.offerCaption[0].renderer.enabled);
         Assert.Contains(ShopDesc.list[2].offerName.values[0], Iface.offerText.text);
         Assert.Equal(IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT, Iface.offerButton.menuID);
+        Assert.Equal(LocalizedTexts.values[(int)TEXT_ID.SHOPPING_TIME].values[0], ((IF_Text)Iface.offerCaption[0]).text);
+        // its close waits out a countdown
+        Assert.False(Iface.offerClose[0].gameObject.activeSelf);
+        Host.Frames(300);
+        Assert.True(Iface.offerClose[0].gameObject.activeSelf);
         Assert.Empty(Host.errors);
     }
 
@@ -376,8 +455,15 @@ public class PlayTests
         Until(() => UnityEngine.Object.FindObjectOfType<CameraHorFOV>() != null, 600);
         Assert.Equal(Vector3.zero, Iface.donateButton.position);
         Until(() => Shows(IF_MENU_ID.GUI_SHOP_COIN), 700);
+        // a donation comes back unpaid: the coin shop, and back to the donation
+        Game.Tap(IF_ACTION.PURCHASE_COIN, 0);
+        Game.Tap(IF_ACTION.CHANGE_BACK_ACTION);
+        Assert.True(Shows(IF_MENU_ID.SHOP_COIN));
+        Game.Tap(IF_ACTION.GO_TO_MENU);
         Game.Tap(IF_ACTION.PLAY);
         Until(() => UnityEngine.Object.FindObjectOfType<InterfaceLogicMainMenu>() != null, 200);
+        Until(() => Shows(IF_MENU_ID.LOAD_LEVEL), 10);
+        Assert.Contains(ShowScreen.Buttons(), b => b.action == IF_ACTION.LEVEL_START.ToString());
         Assert.Empty(Host.errors);
     }
 }
