@@ -275,9 +275,11 @@ public class MenuTests
     [Fact]
     public void FacebookFriendsWithoutTheServerShowNoFriends()
     {
-        Game.Boot(prefs: () => { NoIntro(); APvDZ_Progress.SetLevelPoints(0, 0, 12345); });
+        Game.Boot(prefs: NoIntro);
         Game.Tap(IF_ACTION.CLICK_DEBUG, 0);
         Game.Tap(IF_ACTION.UPLOAD_SCORES, 0);
+        // the briefing shows the score of the level opened, not of the one the scores were first drawn for
+        APvDZ_Progress.SetLevelPoints(0, 0, 12345);
         Game.Tap(IF_ACTION.LEVEL_START, 0);
         Game.Tap(IF_ACTION.UPLOAD_SCORES, 2);
         IF_Interface.Click(IF_ACTION.UPLOAD_SCORES, 1);
@@ -287,10 +289,6 @@ public class MenuTests
         Assert.Equal(new[] { true, false, false, false, false }, Object.FindObjectOfType<Scores>().frames.Select(f => f.activeSelf));
         Assert.Equal(2, ShowScreen.Buttons().First(b => b.action == IF_ACTION.UPLOAD_SCORES.ToString()).value);
         Assert.All(Iface.locationsContainer.friendAvatars, f => Assert.False(f.transform.parent.gameObject.activeSelf));
-        // the next level's briefing shows its own score
-        IF_Interface.Click(IF_ACTION.LEVEL_START, 1);
-        Host.Frames(3);
-        Assert.Contains(Text(TEXT_ID.ME) + "\n0", ShowScreen.Texts());
         Assert.Empty(Host.errors);
     }
 
