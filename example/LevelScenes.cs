@@ -109,10 +109,10 @@ public static class LevelScenes
 
         p._enemyPrefabs = new BaseEnemy[]
         {
-            Enemy<Infantry>(), Enemy<HeavyInfantry>(), Kamikaze(), Enemy<Pilot>(), Enemy<RedBaron>(), Enemy<Carrot>(),
+            Enemy<Infantry>("at_loop"), Enemy<HeavyInfantry>(), Kamikaze(), Enemy<Pilot>(), Enemy<RedBaron>(), Enemy<Carrot>(),
             Enemy<CarrotBomber>(), Enemy<CarrotBomber>(), Gravedigger<Gravedigger>(), Gravedigger<SeniorGravedigger>(),
             Bird<Intelligent>(), Bird<Elusive>(), Bird<SturdyFellow>(), Pyrotechnist(), Enemy<Jackson>(),
-            Gorilla(false), Gorilla(true), Enemy<Dyson>(), CarrotBox(), Enemy<Infantry>(), Enemy<HeavyInfantry>(), AeroEnemy()
+            Gorilla(false), Gorilla(true), Enemy<Dyson>(), CarrotBox(), Enemy<Infantry>("at_loop"), Enemy<HeavyInfantry>(), AeroEnemy()
         };
         p._goodPilotBase = new GoodPilotBase[] { GoodPilot<PilotGood, PilotAmmo>(), GoodPilot<RedBaronGood, RedBaronAmmo>() };
         p._bossPrefabs = new DefaultBoss[] { null, Enemy<Captain>(), BossPlant(), Zombopoleon(), King(), Enemy<Dracula>() };

@@ -29,7 +29,7 @@ public class Boom : MonoBehaviour
 		TorreNor.Circle circle = new TorreNor.Circle( position, radius );
 		foreach( BaseEnemy enemy in BaseEnemy.all.ToArray() )
 		{
-			if( enemy.health > 0 && enemy.IsCollision( circle ).isExist )
+			if( enemy.health > 0 && enemy.transform.position != position && enemy.IsCollision( circle ).isExist )
 			{
 				enemy.ApplyDamage( damage, burn );
 				if( enemy.health <= 0 )
