@@ -112,10 +112,11 @@ public static class LevelScenes
             Enemy<Infantry>("at_loop"), Enemy<HeavyInfantry>(), Kamikaze(), Enemy<Pilot>(), Enemy<RedBaron>(), Enemy<Carrot>(),
             Enemy<CarrotBomber>(), Enemy<CarrotBomber>(), Gravedigger<Gravedigger>(), Gravedigger<SeniorGravedigger>(),
             Bird<Intelligent>(), Bird<Elusive>(), Bird<SturdyFellow>(), Pyrotechnist(), Enemy<Jackson>(),
-            Gorilla(false), Gorilla(true), Enemy<Dyson>(), CarrotBox(), Enemy<Infantry>("at_loop"), Enemy<HeavyInfantry>(), AeroEnemy()
+            Gorilla(false), Gorilla(true), Enemy<Dyson>(), CarrotBox(), Enemy<Infantry>("at_loop"), Enemy<HeavyInfantry>(), AeroEnemy(),
+            null, null, null, null, null, null, Enemy<CarrotBombNew>()
         };
         p._goodPilotBase = new GoodPilotBase[] { GoodPilot<PilotGood, PilotAmmo>(), GoodPilot<RedBaronGood, RedBaronAmmo>() };
-        p._bossPrefabs = new DefaultBoss[] { null, Enemy<Captain>(), BossPlant(), Zombopoleon(), King(), Enemy<Dracula>() };
+        p._bossPrefabs = new DefaultBoss[] { null, Enemy<Captain>(), BossPlant(), Zombopoleon(), King(), Dracula() };
     }
 
     static T Plant<T, A>(int ammoId) where T : BasePlant where A : BaseAmmo
@@ -270,6 +271,13 @@ public static class LevelScenes
         KingBoss boss = Enemy<KingBoss>();
         boss.bulletPosition = Ui.Go("BulletPosition", boss.transform).transform;
         boss.bulletPrefab = Enemy<KingBullet>();
+        return boss;
+    }
+
+    static Dracula Dracula()
+    {
+        Dracula boss = Enemy<Dracula>();
+        boss.fx = Pre<ParticleEmitter>("DraculaFx");
         return boss;
     }
 

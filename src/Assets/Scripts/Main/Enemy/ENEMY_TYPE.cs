@@ -28,5 +28,6 @@ public enum ENEMY_TYPE
     BOX_SUNFLOWER,
     BOX_PEAS,
     BOX_CORN,
-    WAVE
+    WAVE,
+    CARROT_BOMB
 }
