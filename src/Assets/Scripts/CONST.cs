@@ -185,7 +185,7 @@ public static class CONST
             {
                 for (int star = 0; star < 3; star++)
                 {
-                    result[location, level, star] = (1000 + 1000 * location + 50 * level) * (star + 2) / 2;
+                    result[location, level, star] = 14000 + 2000 * star + 500 * location;
                 }
             }
         }
