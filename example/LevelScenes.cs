@@ -103,8 +103,8 @@ public static class LevelScenes
 
         p._plantPrefabs = new BasePlant[]
         {
-            Plant<SunflowerAG, SunflowerAmmo>(3), Plant<Tomato, TomatoAmmo>(2), Plant<Pumpkin, TomatoAmmo>(-1), Plant<Peas, PeasAmmo>(4),
-            Plant<Cucumber, CucumberAmmo>(1), Plant<Corn, CornAmmo>(5), Plant<Pepper, PepperAmmo>(0), Plant<Eggplant, TomatoAmmo>(-1), Plant<Peas, PeasAmmo>(4)
+            Plant<SunflowerAG, SunflowerAmmo>(3, UPGRADE_ENTITY.SUNFLOWER), Plant<Tomato, TomatoAmmo>(2, UPGRADE_ENTITY.TOMATO), Plant<Pumpkin, TomatoAmmo>(-1, UPGRADE_ENTITY.PUMPKIN), Plant<Peas, PeasAmmo>(4, UPGRADE_ENTITY.PEAS),
+            Plant<Cucumber, CucumberAmmo>(1, UPGRADE_ENTITY.CUCUMBER), Plant<Corn, CornAmmo>(5, UPGRADE_ENTITY.CORN), Plant<Pepper, PepperAmmo>(0, UPGRADE_ENTITY.PEPPER), Plant<Eggplant, TomatoAmmo>(-1), Plant<Peas, PeasAmmo>(4, UPGRADE_ENTITY.PEAS)
         };
 
         p._enemyPrefabs = new BaseEnemy[]
@@ -119,9 +119,10 @@ public static class LevelScenes
         p._bossPrefabs = new DefaultBoss[] { null, Enemy<Captain>(), BossPlant(), Zombopoleon(), King(), Dracula() };
     }
 
-    static T Plant<T, A>(int ammoId) where T : BasePlant where A : BaseAmmo
+    static T Plant<T, A>(int ammoId, UPGRADE_ENTITY entity = UPGRADE_ENTITY.FERTILIZER) where T : BasePlant where A : BaseAmmo
     {
         T plant = Pre<T>(typeof(T).Name, typeof(MeshRenderer), typeof(AudioSource));
+        plant.upgradeEntity = entity;
         plant.anim = Anim(plant.gameObject, Clips(typeof(T)));
         plant.mouth = Ui.Go("Mouth", plant.transform).transform;
         plant.head_ = Ui.Go("Head", plant.transform).transform;
@@ -131,7 +132,10 @@ public static class LevelScenes
         plant.relSound = plant.deathSound = plant.attackSound = new AudioClip();
         plant.ammo = Ammo<A>(typeof(A).Name, ammoId);
         if ((object)plant is Corn corn)
+        {
             corn.head = Ui.Go("CornHead", plant.transform).AddComponent<SkinnedMeshRenderer>();
+            corn.head.sharedMesh = new Mesh { uv = new Vector2[61] };
+        }
         return plant;
     }
 
@@ -193,6 +197,8 @@ public static class LevelScenes
         PlateEnemy plate = Ui.Go("Plate", digger.transform, typeof(MeshRenderer), typeof(MeshFilter)).AddComponent<PlateEnemy>();
         plate.smrAdd = new SkinnedMeshRenderer[0];
         typeof(T).GetField("plate").SetValue(digger, plate);
+        digger.smrAdd = new[] { Ui.Go("ItemMesh", digger.transform).AddComponent<SkinnedMeshRenderer>(), Ui.Go("PlateMesh", digger.transform).AddComponent<SkinnedMeshRenderer>() };
+        foreach (SkinnedMeshRenderer smr in digger.smrAdd) smr.sharedMesh = new Mesh();
         return digger;
     }
 
