@@ -160,6 +160,8 @@ public class Bonus : InputElementBase
 			}
 			if(text != COMICS_TEXT.UNKNOWN)
 				ComicsText.Appearance(transform.position,text);
+			if(_fall)
+				APvDZ_Progress.IncParam(ACHIEVEMENT.BONUS);
 			GameLogic.TakeBonus(_type);
 			((Transform)GameObject.Instantiate(effect)).position = transform.position - Vector3.forward*0.5f;
 			GameObject.Destroy(gameObject);

@@ -78,6 +78,8 @@ public partial class GameLogic
 				wholeSacks++;
 		if( wholeSacks == 1 )
 			APvDZ_Progress.IncParam( ACHIEVEMENT.LAST_HERO );
+		if( PlateEnemy.GetCount() >= 4 )
+			APvDZ_Progress.IncParam( ACHIEVEMENT.CEMETERY );
 		if( !APvDZ_Progress.wasFertilizerDamage )
 			APvDZ_Progress.IncParam( ACHIEVEMENT.INVINCIBLE );
 	}

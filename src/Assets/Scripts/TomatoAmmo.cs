@@ -40,7 +40,9 @@ public class TomatoAmmo : BaseAmmo
 	{
 		base.Impact(enemy);
 
-		MakeSplashDamage(1, false);
+		int count = MakeSplashDamage(1, false);
+		if (plant is Pumpkin)
+			while (count-- > 0) APvDZ_Progress.IncParam(ACHIEVEMENT.RED_PUMPKIN);
 
 		if (Upgrade.GetValue(UPGRADE_ENTITY.TOMATO) > 1)
 		{
