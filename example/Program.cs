@@ -32,10 +32,11 @@ public static class Program
                     case "show": Host.Frame(); Console.WriteLine(ShowScreen.Show()); break;
                     case "alert": AMAlerts.Press(int.Parse(w[1])); Host.Frames(2); break;
                     case "prompt": if (w.Length > 1) EtceteraAndroidManager.promptFinishedWithText(string.Join(" ", w.Skip(1))); else EtceteraAndroidManager.promptCancelled(); Host.Frames(2); break;
+                    case "shake": Input.acceleration = new Vector3(0f, 3f, -1f); Host.Frame(); Input.acceleration = new Vector3(0f, 0f, -1f); Host.Frames(2); break;
                     case "pause": Host.Pause(true); Host.Frame(); break;
                     case "resume": Host.Pause(false); Host.Frame(); break;
                     case "quit": Host.quit = true; break;
-                    default: Console.WriteLine("commands: tap X Y | drag X1 Y1 X2 Y2 | key NAME | click NAME | frames N | alert N | prompt [TEXT] | pause | resume | show | quit"); break;
+                    default: Console.WriteLine("commands: tap X Y | drag X1 Y1 X2 Y2 | key NAME | click NAME | frames N | alert N | prompt [TEXT] | shake | pause | resume | show | quit"); break;
                 }
             }
             catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidOperationException)

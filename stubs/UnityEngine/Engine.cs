@@ -52,6 +52,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => _touches[index];
         public static bool GetKeyDown(KeyCode key) => _keysDown.Contains(key);
         public static DeviceOrientation deviceOrientation { get; internal set; } = DeviceOrientation.LandscapeLeft;
+        public static Vector3 acceleration { get; set; } = new Vector3(0f, 0f, -1f);
     }
 
     public static class Screen

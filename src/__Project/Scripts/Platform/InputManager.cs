@@ -191,6 +191,11 @@ public class InputManager : MonoBehaviour
             }
         }
         
+        if (Bonuses.canShake && Input.acceleration.sqrMagnitude >= 4f)
+        {
+            GameLogic.Earthquake();
+        }
+
         _deltaTime += deltaTime;
         bool moveTouch = false;
 
