@@ -80,7 +80,7 @@ public class ProgressTests
     [Fact]
     public void APowerUpChargeIsUsedOnlyWhenOneIsLeft()
     {
-        Host.Reset();
+        Game.Boot();
         Assert.False(Upgrade.UseSpec(1));
         Assert.Equal(-1, Upgrade.GetSpec(1));
 

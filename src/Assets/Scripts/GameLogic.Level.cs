@@ -36,6 +36,8 @@ public partial class GameLogic
 		if( win )
 		{
 			_this.plants.Victory();
+			foreach( SpecialButton sb in InputManager.Interface.specButton )
+				sb.WinLevel();
 			InterfaceLogicInGame.winCount++;
 			if( locationNumber >= 0 )
 			{

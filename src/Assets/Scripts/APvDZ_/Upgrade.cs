@@ -142,6 +142,8 @@ public static class Upgrade
 
     public static bool UseSpec(int id)
     {
+        if (SpecialButton.UseExtra(id))
+            return true;
         if (GetSpec(id) <= 0)
             return false;
         AddSpec(id, -1);
