@@ -137,6 +137,7 @@ public partial class GameLogic:MonoBehaviour
 					Upgrade.tempUpgrade = (UPGRADE_ENTITY)Array.IndexOf( CONST.TEMP_UPGRADE_LEVEL, levelLocationNumber );
 
 					InputManager.Interface.AfterUpgrade();
+					AfterUpgrade();
 					int[] plantIndexes = new int[] { 0, 1, 5, 3, 4, 2, 6 };
 					int index = plantIndexes[(int)Upgrade.tempUpgrade];
 					for( int i=0; i<6; i++ )
