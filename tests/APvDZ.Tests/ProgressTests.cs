@@ -91,6 +91,8 @@ public class ProgressTests
         Assert.True(Upgrade.UseSpec(1));
         Assert.False(Upgrade.UseSpec(1));
         Assert.Equal(0, Upgrade.GetSpec(1));
+        // (UseSpec asks the in-game buttons for lent charges) the game ends as a closed app would, for the tests that only reset the engine
+        foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
     }
 
     [Fact]
