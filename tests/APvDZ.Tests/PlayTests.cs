@@ -68,10 +68,14 @@ public class PlayTests
         return Wait<T>(600);
     }
 
-    // J5: a drag aims the plant and it fires; the waves beaten: the win screen counts the stars, the next level opens on the map
+    // J5: left alone, the zombies take the seeds; a drag aims the plant and it fires; the waves beaten: the win screen counts the stars, the next level opens on the map
     [Fact]
     public void ALevelIsPlayedToTheWinAndOpensTheNextLevel()
     {
+        Start(0);
+        Host.deltaTime = 0.05f;
+        Until(() => Fertilizer.GetCount() < 6, 1200);
+
         Start(0);
         Vector2 plant = PathClass.XYToCellBottom(1, 2) + Vector3.up * 0.4f;
         Vector2 from = plant / InputManager.pixelSize + InputManager.dimentions * 0.5f;
@@ -110,6 +114,15 @@ public class PlayTests
         Assert.Equal(ACHIEVEMENT.CAPTAIN, (ACHIEVEMENT)Iface.socialButton[0].value);
         Game.Tap(IF_ACTION.MIX_ACHIEVEMENTS_BACK);
         Assert.True(Shows(IF_MENU_ID.END_LEVEL_WIN));
+
+        // Dracula is hurt by the carrot bombs that reach him, and dies on his last level
+        Start(59);
+        CarrotBombNew bomb = Come<CarrotBombNew>();
+        Until(() => bomb == null, 600);
+        Assert.True(Enemies.bossHealthPercent < 1f);
+        Enemies.ApplyDamageBoss(1000f);
+        Until(() => Shows(GameMenus.GOT_ACHIEVEMENT), 400);
+        Assert.Equal(ACHIEVEMENT.DRACULA, (ACHIEVEMENT)Iface.socialButton[0].value);
         Assert.Empty(Host.errors);
     }
 
@@ -147,6 +160,14 @@ public class PlayTests
         Until(() => bonus.transform.position.y < 2f, 200);
         TapAt(bonus.transform.position);
         Until(() => bonus == null, 10);
+        Assert.True(APvDZ_Progress.GetAchievementProgress((int)ACHIEVEMENT.BONUS) > 0f);
+        // the earthquake bonus: a shake of the device drops the rocks
+        GameLogic.TakeBonus(BONUS_TYPE.EARTHQUAKE);
+        Input.acceleration = Vector3.up * 3f;
+        Host.Frame();
+        Input.acceleration = new Vector3(0f, 0f, -1f);
+        Assert.False(Bonuses.canShake);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<RockAmmo>());
 
         Start(7);
         GoodPilotBase pilot = Come<GoodPilotBase>();
@@ -228,6 +249,21 @@ public class PlayTests
         Assert.True(Shows(GameMenus.NEED_SPEC));
         Assert.True(GameLogic.isPause);
         Assert.Equal(CONST.PRICE_SPEC[0] + "☭", Iface.needSpecPrice[0].text);
+        Assert.Empty(Host.errors);
+    }
+
+    // J10, J11: the tutorial of 1-17 lends two first aids: a tap uses a lent one, the win keeps the one left
+    [Fact]
+    public void TheTutorialsLentPowerUpsAreUsedFirstAndKept()
+    {
+        Start(16);
+        SpecialButton firstAid = Iface.specButton[0];
+        Until(() => firstAid.specHint.IsActive(), 600);
+        TapAt(new Vector3(firstAid.transform.position.x + firstAid.GetCenter().x, firstAid.transform.position.y - firstAid.GetCenter().y));
+        Assert.False(Shows(GameMenus.NEED_SPEC));
+        Assert.Equal(6, Fertilizer.GetCount());
+        Win();
+        Assert.Equal(1, Upgrade.GetSpec(SpecialButton.FIRS_AID));
         Assert.Empty(Host.errors);
     }
 
