@@ -36,6 +36,8 @@ public partial class GameLogic
 		if( win )
 		{
 			_this.plants.Victory();
+			foreach( SpecialButton sb in InputManager.Interface.specButton )
+				sb.WinLevel();
 			InterfaceLogicInGame.winCount++;
 			if( locationNumber >= 0 )
 			{
@@ -79,6 +81,8 @@ public partial class GameLogic
 				wholeSacks++;
 		if( wholeSacks == 1 )
 			APvDZ_Progress.IncParam( ACHIEVEMENT.LAST_HERO );
+		if( PlateEnemy.GetCount() >= 4 )
+			APvDZ_Progress.IncParam( ACHIEVEMENT.CEMETERY );
 		if( !APvDZ_Progress.wasFertilizerDamage )
 			APvDZ_Progress.IncParam( ACHIEVEMENT.INVINCIBLE );
 	}
