@@ -13,6 +13,8 @@ public static class Game
         // the previous game ends as a closed app would: its scripts unsubscribe from the game's static events
         foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>())
             if (g && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
+        // and so do those of a game that a test ended without closing it (Host.Reset)
+        IF_Interface.Click = null;
         Host.Reset();
         Host.SetScreen(1280, 800);
         Host.language = language;
