@@ -51,8 +51,8 @@ public static class BootScene
         _shopBack = new List<IF_ButtonColor1x1>();
 
         // the main menu: the first one opened (MENU_GAME) and the names other screens return to
-        MainMenu(IF_MENU_ID.MENU_GAME, true);
-        foreach (IF_MENU_ID id in new[] { IF_MENU_ID.MAIN, IF_MENU_ID.MENU_MAIN, IF_MENU_ID.MainMenu, IF_MENU_ID.SCREEN_MAIN_MENU, IF_MENU_ID._AD }) MainMenu(id, false);
+        MainMenu(IF_MENU_ID.MENU_GAME);
+        foreach (IF_MENU_ID id in new[] { IF_MENU_ID.MAIN, IF_MENU_ID.MENU_MAIN, IF_MENU_ID.MainMenu, IF_MENU_ID.SCREEN_MAIN_MENU, IF_MENU_ID._AD }) MainMenu(id);
         _iface.locationsContainer = Map(IF_MENU_ID.LEVELS);
         Map(IF_MENU_ID.LEVEL_LOCATION);
         Map(IF_MENU_ID.SCREEN_LEVELS);
@@ -77,7 +77,7 @@ public static class BootScene
         return _menus[id].transform;
     }
 
-    static void MainMenu(IF_MENU_ID id, bool first)
+    static void MainMenu(IF_MENU_ID id)
     {
         Transform m = M(id);
         Ui.Button("Play", m, 0, 0, 260, 80, IF_ACTION.CLICK_DEBUG, 0, label: TEXT_ID.PLAY);
@@ -91,7 +91,6 @@ public static class BootScene
         Ui.Button("FullGame", m, -300, 100, 200, 70, (IF_ACTION)IF_Action.CLICK_REMOVE_ADS, (int)APvDZ_Progress.ONCEUPGRADE.BUY_GAME_LITE_IN_MENU, text: "Full game");
         Ui.Button("Restore", m, -300, 190, 200, 70, (IF_ACTION)IF_Action.CLICK_REMOVE_ADS, 6, text: "Restore");
         Ui.Button("GameServices", m, 300, 100, 200, 70, IF_ACTION.PLAY_GAMESERVICES, 0, text: "Play Games");
-        if (first) _iface.discount = Ui.El<DiscountMB>("Discount", m, 0, 0, 300, 100);
         // the full game's failure returns here from a level too (ShopLogic.BuyCallback): the way out of the level
         if (id == IF_MENU_ID.SCREEN_MAIN_MENU) Ui.Button("ToMap", m, 380, 250, 160, 70, IF_ACTION.MIX_LEVEL_TO_MENU, 0, IF_MENU_ID.MENU_GAME, text: "Map");
     }
@@ -252,7 +251,8 @@ public static class BootScene
         int[] specs = { 7, 8, 9, 10, 11, 12, 13 };
         int[] coins = { 14, 15, 16, 17, 18, 28, 29, 30 };
         Shop(IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT, plants, IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL, IF_ACTION.BACK);
-        Shop(IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL, specs.Concat(coins).ToArray(), IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT, IF_ACTION.BACK);
+        // the level's power-up lines in the order that the offer after a level opens them (InterfaceLogicInGame, SHOP: clck 0, 1 untouchable x1, x3; 2, 3 first aid; 4, 5 airstrike; 6 the sale)
+        Shop(IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL, new[] { 9, 10, 7, 8, 11, 12, 13 }.Concat(coins).ToArray(), IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT, IF_ACTION.BACK);
         Shop(IF_MENU_ID.SHOP_PLANT, plants, IF_MENU_ID.SHOP_SPECIAL);
         _iface.specHint = new HintBack[5];
         _iface.specHint[4] = Ui.Hint("Hint", M(IF_MENU_ID.SHOP_PLANT), 0, -80, TEXT_ID.HINT_TAP_BUY);
@@ -352,11 +352,13 @@ public static class BootScene
     // hot deals: the two deal buttons of the main menu, the offer and its success
     static void Discount()
     {
-        DiscountMB d = _iface.discount;
+        // the deal manager stands in the offer, so that its Update ticks the timer wherever the offer opens (over the main menu or the map); its two buttons stand in the main menu's lower right corner
+        DiscountMB d = _iface.discount = Ui.El<DiscountMB>("Discount", M(IF_MENU_ID.MM_DISCOUNT_OFFER), 0, 0, 300, 100);
         d.buttons = new DiscountMB.DiscountButton[2];
         for (int i = 0; i < 2; i++)
         {
-            IF_ButtonColor1x1 back = Ui.Button("Deal" + i, d.transform, -70 + i * 140, -50, 120, 80, IF_ACTION.RESET_SPECIAL_OFFER, i);
+            IF_ButtonColor1x1 back = Ui.Button("Deal" + i, M(IF_MENU_ID.MENU_GAME), -158 + i * 140, -20, 120, 80, IF_ACTION.RESET_SPECIAL_OFFER, i);
+            back.anchor = IF_ANCHOR.LowerRight;
             d.buttons[i] = new DiscountMB.DiscountButton { back = back, icon = Ui.Multi("Icon", back.transform, 0, 0, 80, 80) };
         }
         Transform m = M(IF_MENU_ID.MM_DISCOUNT_OFFER);

@@ -63,6 +63,8 @@ public static class GameMenus
         iface.carrotProgress = Ui.El<CarrotProgress>("Carrots", m, -300, -280, 40, 40);
         iface.carrotProgress.rectCheck = new Rect[3];
         iface.earthQuake = Ui.El<EarhtQuakeButton>("EarthQuake", m, 460, 160, 80, 80);
+        // dimmed until the earthquake bonus is taken (GameLogic.TakeBonus)
+        iface.earthQuake.SetDisable(true);
         iface.levelNumber = iface.levelNumber.Concat(new[] { Ui.Text("LevelNumber", m, -380, -280, TEXT_ID.NO) }).ToArray();
     }
 
@@ -104,7 +106,8 @@ public static class GameMenus
     static void EndLevel(InterfaceAPvDZ iface, IF_MENU_ID id, int value)
     {
         Transform m = M(id);
-        Ui.Text("Caption", m, 0, -250, TEXT_ID.WIN_LOSE_HEADER);
+        // the caption "Mission N", written with the in-level label at the level's start (GameLogic.PreStartLevel)
+        iface.levelNumber = iface.levelNumber.Concat(new[] { Ui.Text("Caption", m, 0, -250, TEXT_ID.NO) }).ToArray();
         WinLoseAnimation result = Ui.Go("Result", m, typeof(WinLoseAnimation)).GetComponent<WinLoseAnimation>();
         result.levelResultText = new[] { Ui.Text("Points", m, 0, -80, TEXT_ID.NO), Ui.Text("Coins", m, 0, -20, TEXT_ID.NO) };
         result.stars = Enumerable.Range(0, 3).Select(i => Ui.Go("Star" + i, m, typeof(LinearFillMesh)).GetComponent<LinearFillMesh>()).ToArray();

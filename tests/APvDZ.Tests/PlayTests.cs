@@ -85,6 +85,7 @@ public class PlayTests
         Host.deltaTime = 0.05f;
         Until(() => Shows(IF_MENU_ID.END_LEVEL_WIN), 2000);
         Assert.True(APvDZ_Progress.GetLevelPoints(0, 0) > 0);
+        Assert.Contains("Mission 1", ShowScreen.Texts());
         WinLoseAnimation result = Iface.GetComponentsInChildren<WinLoseAnimation>(false).Single();
         Until(() => result.levelResultText[0].text.EndsWith(" : " + APvDZ_Progress.GetLevelPoints(0, 0)), 400);
         Assert.True(result.stars[0].fill >= 1f);
@@ -161,11 +162,15 @@ public class PlayTests
         TapAt(bonus.transform.position);
         Until(() => bonus == null, 10);
         Assert.True(APvDZ_Progress.GetAchievementProgress((int)ACHIEVEMENT.BONUS) > 0f);
-        // the earthquake bonus: a shake of the device drops the rocks
+        // the earthquake bonus lights its button; a shake of the device drops the rocks, not while paused
+        Assert.True(ShowScreen.Buttons().Single(b => b.action == IF_ACTION.NONE.ToString()).disabled);
+        void Shake() { Input.acceleration = Vector3.up * 3f; Host.Frame(); Input.acceleration = new Vector3(0f, 0f, -1f); }
         GameLogic.TakeBonus(BONUS_TYPE.EARTHQUAKE);
-        Input.acceleration = Vector3.up * 3f;
-        Host.Frame();
-        Input.acceleration = new Vector3(0f, 0f, -1f);
+        Game.Tap(IF_ACTION.GAMEOVER, 0);
+        Shake();
+        Assert.True(Bonuses.canShake);
+        Game.Tap(IF_ACTION.GAMEOVER, 1);
+        Shake();
         Assert.False(Bonuses.canShake);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<RockAmmo>());
 
@@ -450,6 +455,16 @@ public class PlayTests
         Assert.False(Iface.offerClose[0].gameObject.activeSelf);
         Host.Frames(300);
         Assert.True(Iface.offerClose[0].gameObject.activeSelf);
+        Assert.Empty(Host.errors);
+
+        // with only first aid open, it is offered, and the offer's shop opens its line
+        Start(12, () => { InterfaceLogicInGame.winCount = 3; Upgrade.SetValue(UPGRADE_ENTITY.TOMATO, 1); Upgrade.SetValue(UPGRADE_ENTITY.PUMPKIN, 1); Upgrade.AddSpec(SpecialButton.FIRS_AID, 1); });
+        Win();
+        Game.Tap(IF_ACTION.GAMEOVER_LEVEL, 1);
+        Assert.Contains(ShopDesc.list[14].offerName.values[0], Iface.offerText.text);
+        Game.Tap(IF_ACTION.SHOP);
+        Assert.True(Shows(IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL));
+        Assert.Equal(7, Iface.containerShop[1].list.Single(b => b.isSmall > 0.5f).index);
         Assert.Empty(Host.errors);
     }
 

@@ -25,7 +25,7 @@ public static class CONST
 
     // Coins: index UPGRADE_ENTITY (level 1 upgrade), 7 - upgrade all plants; 8 + UPGRADE_ENTITY (level 2 upgrade), 15 - boost damage.
     public static readonly int[] PRICE_PLANT = new int[] {
-        300, 400, 800, 600, 700, 500, 1000, 5000,
+        300, 400, 800, 600, 700, 500, 1000, 32000,
         12000, 13000, 17000, 15000, 16000, 14000, 19000, 4000 };
     // Coins: first aid x1, x3, untouchable x1, x3, airstrike x1, x3, sale (x5 each), max lives, next location.
     public static readonly int[] PRICE_SPEC = new int[] { 100, 250, 150, 375, 200, 500, 2000, 5000, 3000 };

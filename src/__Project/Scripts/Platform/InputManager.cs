@@ -191,7 +191,7 @@ public class InputManager : MonoBehaviour
             }
         }
         
-        if (Bonuses.canShake && Input.acceleration.sqrMagnitude >= 4f)
+        if (Bonuses.canShake && !GameLogic.isPause && Input.acceleration.sqrMagnitude >= 4f)
         {
             GameLogic.Earthquake();
         }
