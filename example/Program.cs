@@ -41,7 +41,7 @@ public static class Program
                     default: Console.WriteLine("commands: tap X Y | drag X1 Y1 X2 Y2 | key NAME | click NAME | frames N | alert N | prompt [TEXT] | shake | pause | resume | show | quit"); break;
                 }
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidOperationException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidOperationException || e is OverflowException)
             {
                 Console.WriteLine("bad command: " + line);
             }

@@ -236,7 +236,7 @@ public class Frog : InputElementBase
 				return;
 			}
 			
-			node = list[(int)(UnityEngine.Random.value * list.Count)];
+			node = list[UnityEngine.Random.Range(0, list.Count)];
 			node.isBusy = true;
 			transform.position = PathClass.NodeToCellBottom(node) - Vector3.forward * 6.5f;
 		}

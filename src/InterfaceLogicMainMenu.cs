@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
@@ -371,8 +372,8 @@ public class InterfaceLogicMainMenu : MonoBehaviour
         }
         Facebook.instance.getMe((error, me) => 
         {
-            var www = new WWW(APvDZ_Platform.promoURL + "?code=" + code + "&uid=" + SystemInfo.deviceUniqueIdentifier + (string.IsNullOrEmpty(error) ? "&fbid=" + me.id : string.Empty));
-			while (!www.isDone) Thread.Sleep(10);
+            var www = new WWW(APvDZ_Platform.promoURL + "?code=" + WWW.EscapeURL(code) + "&uid=" + SystemInfo.deviceUniqueIdentifier + (string.IsNullOrEmpty(error) ? "&fbid=" + me.id : string.Empty));
+			StartCoroutine(WaitFor(www, () => {
 			if (string.IsNullOrEmpty (www.error))
 			{
                 var dict = Json.decode (www.text) as Dictionary<string, object>;
@@ -396,7 +397,14 @@ public class InterfaceLogicMainMenu : MonoBehaviour
                 else ReedemError("There has occurred a little error on the server!");
 			}
 			else ReedemError ("Something went wrong.\nPlease make sure you're connected to the internet and try again.");
+			}));
         });
+    }
+
+    private IEnumerator WaitFor(WWW www, Action done)
+    {
+        yield return www;
+        done();
     }
 
     private void ReedemError( string error )

@@ -329,7 +329,7 @@ public class JumpEnemy : BaseEnemy
 				}
 				if (nodes.Count > 0)
 				{
-					StartMoveToCell(nodes[(int)(Random.value * nodes.Count)]);
+					StartMoveToCell(nodes[Random.Range(0, nodes.Count)]);
 				}
 				else
 				{

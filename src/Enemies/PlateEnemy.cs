@@ -82,7 +82,7 @@ public class PlateEnemy : BaseEnemy
 		
 		if (cells.Count == 0) return false;
 		
-		node = cells[(int)(Random.value * cells.Count)];
+		node = cells[Random.Range(0, cells.Count)];
 		node.isBusy = true;
 		return true;
 	}

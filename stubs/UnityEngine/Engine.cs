@@ -156,6 +156,7 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         public WWW(string url) { Debug.Log("WWW " + url + ": no network"); }
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
         public bool isDone => true;
         public string error => "Could not resolve host: no network";
         public string text => "";

@@ -276,5 +276,6 @@ namespace UnityEngine
         public static void InitState(int seed) { _random = new System.Random(seed); }
         public static float value => (float)_random.NextDouble();
         public static float Range(float min, float max) => min + (float)_random.NextDouble() * (max - min);
+        public static int Range(int min, int max) => _random.Next(min, max);
     }
 }

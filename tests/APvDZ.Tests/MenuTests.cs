@@ -328,7 +328,14 @@ public class MenuTests
         Game.Tap(IF_ACTION.EARN_COINS);
         Assert.Equal(IF_MENU_ID.WAIT, IF_Menu.activePopup.id);
         int alerts = AMAlerts.pendingCount;
-        EtceteraAndroidManager.promptFinishedWithText("ZOMBIE");
+        var log = new System.IO.StringWriter();
+        var err = System.Console.Error;
+        System.Console.SetError(log);
+        EtceteraAndroidManager.promptFinishedWithText("ZOMBIE 1&x=2");
+        Host.Frame();
+        System.Console.SetError(err);
+        // the code is sent as one escaped value
+        Assert.Contains("?code=ZOMBIE%201%26x%3D2&uid=", log.ToString());
         Assert.Equal(alerts + 1, AMAlerts.pendingCount);
         AMAlerts.Press(1);
         Assert.Equal(0, Upgrade.GetCoins());

@@ -466,6 +466,12 @@ public class PlayTests
         Assert.True(Shows(IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL));
         Assert.Equal(7, Iface.containerShop[1].list.Single(b => b.isSmall > 0.5f).index);
         Assert.Empty(Host.errors);
+
+        // offers begin once level 7 is passed
+        Start(7, () => InterfaceLogicInGame.winCount = 3);
+        Win();
+        Game.Tap(IF_ACTION.GAMEOVER_LEVEL, 1);
+        Assert.True(Shows(IF_MENU_ID.C08_LOSE_TRY_OFFER));
     }
 
     // J26: a win on a set level asks to rate the game; "yes" opens the review page

@@ -704,7 +704,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 		}
 
 		Debug.Log("PrepearShowOffer + win:" + isWin + " ,winCount:" + winCount + " ,loseCount:" + loseCount + " pass7:" + (APvDZ_Progress.GetLevelPoints(0, 6) > 0));
-		if (isWin && winCount < 3 || !isWin && loseCount < 2 || APvDZ_Progress.GetLevelPoints(0, 10) <= 0)
+		if (isWin && winCount < 3 || !isWin && loseCount < 2 || APvDZ_Progress.GetLevelPoints(0, 6) <= 0)
 		{
 			return false;
 		}
@@ -795,7 +795,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 
 		if (needBuySpec.Count > 0)
 		{
-			resultArray.Add(needBuySpec[(int) (UnityEngine.Random.value * needBuySpec.Count)]);
+			resultArray.Add(needBuySpec[UnityEngine.Random.Range(0, needBuySpec.Count)]);
 		}
 		if (GameLogic.locationNumber > 0 && needSpecVisible)
 		{
@@ -819,7 +819,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 				}
 				else if (resultArray.Count > 0)
 				{
-					result = resultArray[(int) (UnityEngine.Random.value * resultArray.Count)];
+					result = resultArray[UnityEngine.Random.Range(0, resultArray.Count)];
 				}
 				break;
 			case 1:
@@ -854,7 +854,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 
 					if (resultArray.Count > 0)
 					{
-						result = resultArray[(int) (UnityEngine.Random.value * resultArray.Count)];
+						result = resultArray[UnityEngine.Random.Range(0, resultArray.Count)];
 					}
 				}
 				break;
@@ -931,7 +931,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 
 				if (resultArray.Count > 0)
 				{
-					result = resultArray[(int) (UnityEngine.Random.value * resultArray.Count)];
+					result = resultArray[UnityEngine.Random.Range(0, resultArray.Count)];
 				}
 
 				break;

@@ -354,7 +354,7 @@ public class Discount
 
         Discount discount = null;
         if (values != null && values.Count > 0) {
-            switch (values[(int)(values.Count * Random.value)]) {
+            switch (values[Random.Range(0, values.Count)]) {
                 case TYPE.PARTIAL:
                     discount = new Discount {
                         _slots = new Slot[] { 

@@ -40,7 +40,7 @@ public class PilotBase : BaseEnemy
     _descentCount = (this.GetType() == typeof(Pilot)) ? GameLogic.descentParameter.countPilot : GameLogic.descentParameter.countBaron;
     for (int i = 0; i < _descentCount; i++) {
       for (;;) {
-        int d = (int)(Random.value * d_num);
+        int d = Random.Range(0, d_num);
         if (!descentPosition[d]) {
           descentPosition[d] = true;
           break;

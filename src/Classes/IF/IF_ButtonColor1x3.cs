@@ -45,8 +45,8 @@ public class IF_ButtonColor1x3 : IF_Image1x3
         {
             _over = false;
             SetColor(color);
-            IF_Menu.Activate(menuID);
-            IF_Interface.Click(action, value);
+            if(IF_Interface.Click != null && IF_Interface.Click(action, value) || IF_Interface.Click == null)
+                IF_Menu.Activate(menuID);
         }
         SetColor(color);
         base.Release(position, speed);

@@ -15,13 +15,14 @@ public class IF_Container : IF_ElementSized
             _meshFilter = gameObject.AddComponent<MeshFilter>();
             MeshRenderer rend = gameObject.AddComponent<MeshRenderer>();
             _mesh = new Mesh();
-            float uvy = size.y/size.x;
+            float uvy = this.size.y/this.size.x;
+            Vector3 c = new Vector3(_center.x, -_center.y, 0);
         
             _mesh.vertices = new Vector3[]{
-            new Vector3(-size.x,  size.y, 0)*0.5f,
-            new Vector3(-size.x, -size.y, 0)*0.5f,
-            new Vector3( size.x, -size.y, 0)*0.5f,
-            new Vector3( size.x,  size.y, 0)*0.5f
+            c + new Vector3(-this.size.x,  this.size.y, 0)*0.5f,
+            c + new Vector3(-this.size.x, -this.size.y, 0)*0.5f,
+            c + new Vector3( this.size.x, -this.size.y, 0)*0.5f,
+            c + new Vector3( this.size.x,  this.size.y, 0)*0.5f
             };
 
             _mesh.uv = new Vector2[]{

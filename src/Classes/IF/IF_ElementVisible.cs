@@ -43,7 +43,7 @@ public class IF_ElementVisible : IF_ElementSized
 
         _meshRenderer = GetComponent<MeshRenderer>();
 
-        if(renderer == null)
+        if(_meshRenderer == null)
             _meshRenderer = gameObject.AddComponent<MeshRenderer>();
         _meshRenderer.sharedMaterial = material;
     }

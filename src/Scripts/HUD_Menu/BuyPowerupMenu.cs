@@ -67,6 +67,7 @@ public class BuyPowerupMenu : BaseMenu
             {
                 Upgrade.AddSpec(i, CONST.POWERUP_ADD_COUNT[i * 7 + value]);
             }
+            this.coinsCount.text = Upgrade.GetCoins().ToString();
 
             if (_callback != null)
             {

@@ -37,6 +37,7 @@ public class IF_Menu : MonoBehaviour {
 		foreach (IF_Menu menu in all) if (menu.gameObject.activeSelf) {
 			menu.gameObject.SetActive(false);
 			_active = null;
+			_activePopup = null;
 		}
 	}
 	

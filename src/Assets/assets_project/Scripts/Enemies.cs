@@ -299,7 +299,7 @@ public class Enemies : MonoBehaviour
         if (_soundTime <= 0 && !audio.isPlaying)
         {
             _soundTime = Random.value * 5 + 10;
-            audio.clip = sounds[(int)(Random.value * 7)];
+            audio.clip = sounds[Random.Range(0, 7)];
             int levelLocationNumber = GameLogic.levelLocationNumber + 1;
             if (levelLocationNumber != 13 && levelLocationNumber != 29 && levelLocationNumber != 34 && levelLocationNumber != 42)
             {

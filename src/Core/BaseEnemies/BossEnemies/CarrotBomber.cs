@@ -61,7 +61,7 @@ public class CarrotBomber : BaseEnemy
 			int n;
 			do
 			{
-				n = (int)(Random.value * 6);
+				n = Random.Range(0, 6);
 			}
 			while (descentPosition[n] || n <= 3);
 			descentPosition[n] = true;

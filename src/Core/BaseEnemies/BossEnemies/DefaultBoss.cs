@@ -82,11 +82,11 @@ public class DefaultBoss : BaseEnemy
 		{
 			if (!(this is KingBoss) && Localization_APvDZ.language == LANGUAGE.EN)
 			{
-				textNumber = (int)(Random.value * 4f);
+				textNumber = Random.Range(0, 4);
 			}
 			else
 			{
-				textNumber = (int)(Random.value * 3f);
+				textNumber = Random.Range(0, 3);
 			}
 		}
 

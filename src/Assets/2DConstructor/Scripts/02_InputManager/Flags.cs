@@ -31,7 +31,7 @@ public class Flags : MonoBehaviour {
             t.gameObject.SetActive(false);
         }
 
-        for (int i = loc_lev + 1; i < 90; ++i) {
+        for (int i = loc_lev + 1; i < 120; ++i) {
             if (this[i] != null && APvDZ_Progress.GetLevelPoints(i / 30, i % 30) <= 0 && !APvDZ_Progress.WasPlayed(i / 30, i % 30)) {
                 this[i].SetActive(true);
                 if (iconMaterial.mainTexture != null) {
