@@ -1,3 +1,4 @@
+using System.Globalization;
 using TorreNor;
 using UnityEngine;
 using Xunit;
@@ -36,6 +37,24 @@ public class LevelFileTests
         level.FromString(LEVEL.Replace("DRACULA 40 1.5", "NONE"));
         Assert.Empty(level.enemyLoopAppearances);
         Assert.DoesNotContain("ENEMY_LOOP_APPEARANCE", level.ToString());
+    }
+
+    [Fact]
+    public void LevelFileReadsItsDecimalPointsInACommaCulture()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+        GameLevel level = new GameLevel();
+        try { level.FromString(LEVEL + "\nBONUS_CHANCES\n0.2 1 1"); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(1.5f, level.bossSpeed);
+        Assert.Equal(0.2f, level.bonusChanses.aerobomb);
+    }
+
+    [Fact]
+    public void BonusLineMayHaveDoubleSpacesAndEndWithAComment()
+    {
+        Assert.Equal(2f, new BonusChanses("0.2 1  2 // fewer than 14").health);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using TorreNor;
 using UnityEngine;
 
@@ -51,23 +52,23 @@ public class BonusChanses
     { } // copy constructor
     public BonusChanses(string data)
     {
-        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
-        if (datas.Length > 0) aerobomb = float.Parse(datas[0]); else aerobomb = 0f;
-        if (datas.Length > 1) reload = float.Parse(datas[1]); else reload = 0f;
-        if (datas.Length > 2) health = float.Parse(datas[2]); else health = 0f;
-        if (datas.Length > 3) froze = float.Parse(datas[3]); else froze = 0f;
-        if (datas.Length > 4) slow = float.Parse(datas[4]); else slow = 0f;
-        if (datas.Length > 5) coinSilver = float.Parse(datas[5]); else coinSilver = 0f;
-        if (datas.Length > 6) coinGold = float.Parse(datas[6]); else coinGold = 0f;
-        if (datas.Length > 7) minTime = float.Parse(datas[7]); else minTime = 0f;
-        if (datas.Length > 8) maxTime = float.Parse(datas[8]); else maxTime = 0f;
+        if (datas.Length > 0) aerobomb = float.Parse(datas[0], CultureInfo.InvariantCulture); else aerobomb = 0f;
+        if (datas.Length > 1) reload = float.Parse(datas[1], CultureInfo.InvariantCulture); else reload = 0f;
+        if (datas.Length > 2) health = float.Parse(datas[2], CultureInfo.InvariantCulture); else health = 0f;
+        if (datas.Length > 3) froze = float.Parse(datas[3], CultureInfo.InvariantCulture); else froze = 0f;
+        if (datas.Length > 4) slow = float.Parse(datas[4], CultureInfo.InvariantCulture); else slow = 0f;
+        if (datas.Length > 5) coinSilver = float.Parse(datas[5], CultureInfo.InvariantCulture); else coinSilver = 0f;
+        if (datas.Length > 6) coinGold = float.Parse(datas[6], CultureInfo.InvariantCulture); else coinGold = 0f;
+        if (datas.Length > 7) minTime = float.Parse(datas[7], CultureInfo.InvariantCulture); else minTime = 0f;
+        if (datas.Length > 8) maxTime = float.Parse(datas[8], CultureInfo.InvariantCulture); else maxTime = 0f;
         if (datas.Length > 9) totalCount = int.Parse(datas[9]); else totalCount = 0;
         
         if (datas.Length > 10) coinSilverCount = int.Parse(datas[10]); else coinSilverCount = 0;
         if (datas.Length > 11) coinGoldCount = int.Parse(datas[11]); else coinGoldCount = 0;
-        if (datas.Length > 12) poision = float.Parse(datas[12]); else poision = 0.0f;
-        if (datas.Length > 13) earthquake = float.Parse(datas[13]); else earthquake = 0.0f;
+        if (datas.Length > 12) poision = float.Parse(datas[12], CultureInfo.InvariantCulture); else poision = 0.0f;
+        if (datas.Length > 13) earthquake = float.Parse(datas[13], CultureInfo.InvariantCulture); else earthquake = 0.0f;
     }
     public override string ToString()
     {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using TorreNor;
 using UnityEngine;
 
@@ -22,12 +23,12 @@ public class DescentParameter
 
     public DescentParameter(string data)
     {
-        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
         this.countPilot = datas.Length > 0 ? Mathf.Clamp(int.Parse(datas[0]), 1, 6) : 1;
-        this.infantryChansePilot = datas.Length > 1 ? Mathf.Clamp01(float.Parse(datas[1])) : 1f;
+        this.infantryChansePilot = datas.Length > 1 ? Mathf.Clamp01(float.Parse(datas[1], CultureInfo.InvariantCulture)) : 1f;
         this.countBaron = datas.Length > 2 ? Mathf.Clamp(int.Parse(datas[2]), 1, 6) : this.countPilot;
-        this.infantryChanseBaron = datas.Length > 3 ? Mathf.Clamp01(float.Parse(datas[3])) : this.infantryChansePilot;
+        this.infantryChanseBaron = datas.Length > 3 ? Mathf.Clamp01(float.Parse(datas[3], CultureInfo.InvariantCulture)) : this.infantryChansePilot;
     }
 
     public override string ToString()

@@ -1,3 +1,4 @@
+using System.Globalization;
 using TorreNor;
 using SolriRix;
 
@@ -24,13 +25,13 @@ public class EnemyAppearance
 
     public EnemyAppearance(string data)
     {
-        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
         if (datas.Length > 0) enemyType = (ENEMY_TYPE)datas[0].EnumParse<ENEMY_TYPE>(); else enemyType = ENEMY_TYPE.UNKNOWN;
-        if (datas.Length > 1) deltaTime = float.Parse(datas[1]); else deltaTime = 0f;
-        if (datas.Length > 2) bossHealth = float.Parse(datas[2]); else bossHealth = 0f;
+        if (datas.Length > 1) deltaTime = float.Parse(datas[1], CultureInfo.InvariantCulture); else deltaTime = 0f;
+        if (datas.Length > 2) bossHealth = float.Parse(datas[2], CultureInfo.InvariantCulture); else bossHealth = 0f;
         if (datas.Length > 3) waitForDeath = (true.ToString() == datas[3]); else waitForDeath = false;
-        if (datas.Length > 4) speedScale = float.Parse(datas[4]); else speedScale = 1f;
+        if (datas.Length > 4) speedScale = float.Parse(datas[4], CultureInfo.InvariantCulture); else speedScale = 1f;
     }
     public override string ToString()
     {

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class FrogParameter
 {
     public float frogMinTime;
@@ -14,10 +16,10 @@ public class FrogParameter
 
     public FrogParameter(string data)
     {
-        string[] values = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] values = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
-        frogMinTime = values.Length > 0 ? float.Parse(values[0]) : 0f;
-        frogMaxTime = values.Length > 1 ? float.Parse(values[1]) : 0f;
+        frogMinTime = values.Length > 0 ? float.Parse(values[0], CultureInfo.InvariantCulture) : 0f;
+        frogMaxTime = values.Length > 1 ? float.Parse(values[1], CultureInfo.InvariantCulture) : 0f;
         frogCount = values.Length > 2 ? int.Parse(values[2]) : 0;
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using TorreNor;
 using SolriRix;
 using UnityEngine;
@@ -203,9 +204,9 @@ public class GameLevel
 
                         this.bossType = (BOSS_TYPE)l0.EnumParse<BOSS_TYPE>();
                         if (lInfo.Length > 1)
-                            this.bossHealth = float.Parse(lInfo[1]);
+                            this.bossHealth = float.Parse(lInfo[1], CultureInfo.InvariantCulture);
                         if (lInfo.Length > 2)
-                            this.bossSpeed = float.Parse(lInfo[2]);
+                            this.bossSpeed = float.Parse(lInfo[2], CultureInfo.InvariantCulture);
                         break;
                     case (FILE_MODE.FROG):
                         this.frogParameter = new FrogParameter(line);
@@ -214,7 +215,7 @@ public class GameLevel
                         this.fog = int.Parse(line);
                         break;
                     case (FILE_MODE.BOX_POINTS):
-                        boxPoints = float.Parse(line);
+                        boxPoints = float.Parse(line, CultureInfo.InvariantCulture);
                         break;
                 } // switch mode
             } // if not mode line

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class GoodPilotParameter
 {
     public float pilotMinTime;
@@ -16,12 +18,12 @@ public class GoodPilotParameter
 
     public GoodPilotParameter(string data)
     {
-        string[] values = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] values = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
-        pilotMinTime = values.Length > 0 ? float.Parse(values[0]) : 0f;
-        pilotMaxTime = values.Length > 1 ? float.Parse(values[1]) : 0f;
-        baronMinTime = values.Length > 2 ? float.Parse(values[2]) : 0f;
-        baronMaxTime = values.Length > 3 ? float.Parse(values[3]) : 0f;
+        pilotMinTime = values.Length > 0 ? float.Parse(values[0], CultureInfo.InvariantCulture) : 0f;
+        pilotMaxTime = values.Length > 1 ? float.Parse(values[1], CultureInfo.InvariantCulture) : 0f;
+        baronMinTime = values.Length > 2 ? float.Parse(values[2], CultureInfo.InvariantCulture) : 0f;
+        baronMaxTime = values.Length > 3 ? float.Parse(values[3], CultureInfo.InvariantCulture) : 0f;
     }
 
     public override string ToString()

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using TorreNor;
 using UnityEngine;
 
@@ -19,11 +20,11 @@ public class KamikazeParameter
     }
     public KamikazeParameter(string data)
     {
-        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
-        this.moveSpeed      = datas.Length > 0 ? float.Parse(datas[0]) : 0.7f;
-        this.wickTimeMin    = datas.Length > 1 ? float.Parse(datas[1]) : 5f;
-        this.wickTimeMax    = datas.Length > 2 ? float.Parse(datas[2]) : 20f;
+        this.moveSpeed      = datas.Length > 0 ? float.Parse(datas[0], CultureInfo.InvariantCulture) : 0.7f;
+        this.wickTimeMin    = datas.Length > 1 ? float.Parse(datas[1], CultureInfo.InvariantCulture) : 5f;
+        this.wickTimeMax    = datas.Length > 2 ? float.Parse(datas[2], CultureInfo.InvariantCulture) : 20f;
     }
 
     public override string ToString()

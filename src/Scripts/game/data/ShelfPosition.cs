@@ -15,7 +15,7 @@ public class ShelfPosition
 
     public ShelfPosition(string data)
     {
-        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
         x = datas.Length > 0 ? int.Parse(datas[0]) : 0;
         y = datas.Length > 1 ? int.Parse(datas[1]) : 0;

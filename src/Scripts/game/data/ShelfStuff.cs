@@ -1,3 +1,5 @@
+using System.Globalization;
+
 [System.SerializableAttribute]
 public class ShelfStuff
 {
@@ -19,12 +21,12 @@ public class ShelfStuff
 
     public ShelfStuff(string data)
     {
-        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray());
+        string[] datas = data.Split("//".ToCharArray())[0].Split(" ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
         this.name = datas.Length > 0 ? datas[0] : string.Empty;
-        this.x = datas.Length > 1 ? float.Parse(datas[1]) : 0f;
-        this.y = datas.Length > 2 ? float.Parse(datas[2]) : 0f;
-        this.scale = datas.Length > 3 ? float.Parse(datas[3]) : 1f;
+        this.x = datas.Length > 1 ? float.Parse(datas[1], CultureInfo.InvariantCulture) : 0f;
+        this.y = datas.Length > 2 ? float.Parse(datas[2], CultureInfo.InvariantCulture) : 0f;
+        this.scale = datas.Length > 3 ? float.Parse(datas[3], CultureInfo.InvariantCulture) : 1f;
         this.flip = datas.Length > 4 ? bool.Parse(datas[4]) : false;
     } // construcor
 
