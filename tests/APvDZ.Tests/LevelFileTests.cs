@@ -67,6 +67,7 @@ public class LevelFileTests
         Assert.Equal(1f, hit.position.x, 3);
         Assert.False(CollisionClass.GetIntersect(a, new Segment(new Vector2(3, 0), new Vector2(4, 0))).isExist);
         Assert.True(CollisionClass.GetIntersect(new Segment(new Vector2(-2, 0), new Vector2(0, 0)), new Circle(Vector2.zero, 1f)).isExist);
+        Assert.Equal(1f, CollisionClass.GetIntersect(new Segment(Vector2.zero, new Vector2(2, 0)), new Circle(Vector2.zero, 1f)).position.x, 3);
         Assert.True(new Box(new Vector2(2, 2), Vector2.zero).IsIn(Vector2.one));
     }
 }

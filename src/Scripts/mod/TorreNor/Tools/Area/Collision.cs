@@ -14,7 +14,7 @@ namespace TorreNor
             this.isExist    = isExist;
             _position     = position;
         }
-        public IntersectResult(Vector2 position) : this(false, position) { }
+        public IntersectResult(Vector2 position) : this(true, position) { }
         
         public static readonly IntersectResult noExist = new IntersectResult(false, Vector2.zero);
         
@@ -92,6 +92,7 @@ namespace TorreNor
 			if (sD > 0.0f)
 			{
 				float k = (-b + Mathf.Sqrt(sD)) / (2.0f * a);
+				if (k > 1.0f) k = (-b - Mathf.Sqrt(sD)) / (2.0f * a);
 				if (k >= 0.0f && k <= 1.0f)
 				{
 					ret.position = k * segment.start + (1.0f - k) * segment.end;
