@@ -125,6 +125,13 @@ public class PlayTests
         Until(() => Shows(GameMenus.GOT_ACHIEVEMENT), 400);
         Assert.Equal(ACHIEVEMENT.DRACULA, (ACHIEVEMENT)Iface.socialButton[0].value);
         Assert.Empty(Host.errors);
+
+        // Dyson's special attack comes now and then: his first step to the next cell goes without it
+        Start(74);
+        Dyson dyson = Come<Dyson>();
+        bool special = false;
+        Until(() => (special |= dyson.anim["spc"].enabled) | dyson.anim["jump_start"].enabled, 800);
+        Assert.False(special);
     }
 
     // J7: parachuted boxes count only when shot by their own plant; enough of them win the level

@@ -55,7 +55,7 @@ public class Dyson : JumpEnemy
 			
 			return true;
 		}
-		else if (_phase == JUMP_ENEMY_PHASE.MOVE_TO_CELL && Random.value <= 5.2f)
+		else if (_phase == JUMP_ENEMY_PHASE.MOVE_TO_CELL && Random.value <= 0.2f)
 		{
 			_phase = JUMP_ENEMY_PHASE.SPECIAL_START;
 			
@@ -116,7 +116,7 @@ public class Dyson : JumpEnemy
 			if (_currentAnim == 2)
 			{
 				var t = _time / animLength[_currentAnim];
-				_time = t / anim[animName[2]].length;
+				_time = t * anim[animName[2]].length;
 			}
 			animLength[2] = anim[animName[2]].length;
 			anim[animName[2]].speed = 1f;
