@@ -206,6 +206,10 @@ public class PlayTests
         BaseEnemy eaten = prey.Single(e => !e.CanEat());
         Until(() => eaten == null, 100);
         Wait<Bonus>(100);
+        // a zombie burnt to no health left is no prey
+        BaseEnemy burnt = BaseEnemy.all.First(e => e.CanEat());
+        burnt.ApplyDamage(burnt.health, true);
+        Assert.False(burnt.CanEat());
         Assert.Empty(Host.errors);
 
         Start(13);

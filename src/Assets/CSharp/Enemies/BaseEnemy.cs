@@ -339,7 +339,7 @@ public class BaseEnemy : MonoBehaviour
 	
 	public virtual bool CanEat()
 	{
-		return !_isEating && _health>=0;
+		return !_isEating && _health>0;
 	}
 	
 	public virtual void StartEat()
