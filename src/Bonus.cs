@@ -118,7 +118,7 @@ public class Bonus : InputElementBase
 
 	private bool HitTest(Vector2 position) {
 		Vector2 dpos = new Vector2(transform.position.x,transform.position.y) - position;
-		return dpos.sqrMagnitude <= (CONST.CHARACTER_SIZE_MULTIPLIER*0.5f*0.5f);
+		return dpos.magnitude <= (CONST.CHARACTER_SIZE_MULTIPLIER*0.5f*0.5f);
 	}
 
 	public override PRIORITY priority {

@@ -166,6 +166,8 @@ public class PlayTests
         Assert.True(box == null);
         Bonus bonus = Wait<Bonus>(10);
         Until(() => bonus.transform.position.y < 2f, 200);
+        TapAt(bonus.transform.position + Vector3.right * 0.4f * CONST.CHARACTER_SIZE_MULTIPLIER);
+        Assert.True(bonus != null);
         TapAt(bonus.transform.position);
         Until(() => bonus == null, 10);
         Assert.True(APvDZ_Progress.GetAchievementProgress((int)ACHIEVEMENT.BONUS) > 0f);
