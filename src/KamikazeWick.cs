@@ -20,7 +20,7 @@ public class KamikazeWick : InputElementBase
 		if(GameLogic.isPause)
 			return false;
 		Vector2 dpos = new Vector2(center.position.x,center.position.y)  - position;
-		return dpos.sqrMagnitude <= (CONST.CELL_RADIUS*0.4f);
+		return dpos.sqrMagnitude <= (CONST.CELL_RADIUS*0.4f)*(CONST.CELL_RADIUS*0.4f);
 	}
 
 	public override InputElementBase Press (Vector2 position)

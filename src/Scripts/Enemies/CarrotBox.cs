@@ -90,7 +90,7 @@ public class CarrotBox : JumpEnemy
         animLength[(int)JUMP_ENEMY_PHASE.DEATH_START] = 2f / 3f;
         anim[_animName[(int)JUMP_ENEMY_PHASE.DEATH_START]].speed = anim[_animName[(int)JUMP_ENEMY_PHASE.DEATH_START]].length / animLength[(int)JUMP_ENEMY_PHASE.DEATH_START];
         animLength[(int)JUMP_ENEMY_PHASE.DEATH_END] = 2f / 3f;
-        anim[_animName[(int)JUMP_ENEMY_PHASE.DEATH_END]].speed = anim[_animName[(int)JUMP_ENEMY_PHASE.DEATH_START]].length / animLength[(int)JUMP_ENEMY_PHASE.DEATH_END];
+        anim[_animName[(int)JUMP_ENEMY_PHASE.DEATH_END]].speed = anim[_animName[(int)JUMP_ENEMY_PHASE.DEATH_END]].length / animLength[(int)JUMP_ENEMY_PHASE.DEATH_END];
 		
         _back = true;
 

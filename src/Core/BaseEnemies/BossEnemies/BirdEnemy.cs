@@ -199,7 +199,7 @@ public class BirdEnemy : BaseEnemy
 				if (_time >= animLength[(int)_phase])
 				{
 					_phase = BIRD_ENEMY_PHASE.ATTACK_LOOP;
-					PlayAnim((int)_phase, _time - animLength[(int)_phase]);
+					PlayAnim((int)_phase, _time - animLength[(int)BIRD_ENEMY_PHASE.ATTACK_START]);
 				}
 				goto case BIRD_ENEMY_PHASE.ATTACK_LOOP;
 
