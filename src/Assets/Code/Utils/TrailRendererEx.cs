@@ -79,7 +79,7 @@ public class TrailRendererEx : MonoBehaviour
 		for (int i=0;i<_points.Count;i++) {
 			Vector3 dt = i < _points.Count-1
 				? (Vector3)(_points[i+1] - _points[i > 0 && (advDir || i == _points.Count-2) ? i-1 : i])
-				: (Vector3)(_points[i]-_points[i-1]);
+				: (Vector3)(_points[i]-_points[i > 0 ? i-1 : i]);
 			if (dt.sqrMagnitude <= 0f) {
 				if (i<_points.Count - 3) {
 					dt = (Vector3)(_points[i+2] - _points[i+1]);

@@ -25,7 +25,7 @@ public class FlyAmmo : InputElementBase
 		_time += Time.deltaTime;
 
 		// out of screen & timeout
-		if (transform.position.y <= -4.5)
+		if (transform.position.y <= -4.5 || transform.position.x > PathClass.XToCellCenterX(13f))
 		{
 			GameObject.Destroy(gameObject);
 		}

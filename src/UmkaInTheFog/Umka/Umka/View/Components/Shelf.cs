@@ -71,6 +71,7 @@ public class Shelf
 							s = Add(new Shelf(2, 6, 1, false));
 							Node.endNodes[1] = Node.Add(new Node(2, 6, s));
 							
+							s = Add(new Shelf(1, 2, 1, false));
 							Node.endNodes[2] = Node.Add(new Node(1, 2, s));
 
                             s = Add(new Shelf(11, 2, 2, false));
