@@ -87,6 +87,11 @@ public class JumpEnemy : BaseEnemy
 		{
 			_burnFX.emit = false;
 		}
+
+		if (_burnMat != null)
+		{
+			Destroy(_burnMat);
+		}
 	}
 
 	private static void Sort()

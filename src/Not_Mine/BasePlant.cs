@@ -600,6 +600,7 @@ public class BasePlant : MonoBehaviour
 	
 	#region HitTest	
 	public virtual void OnDestroy() {
+		CameraDebug.onPostRenderCallback -= ShowAim;
 	}
 	#endregion
 	

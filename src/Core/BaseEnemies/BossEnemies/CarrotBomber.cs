@@ -120,7 +120,7 @@ public class CarrotBomber : BaseEnemy
 				if (!wasView)
 				{
 					position = transform.position; 
-					if (position.x < PathClass.XToCellCenterX(11.0f))
+					if (position.x > PathClass.XToCellCenterX(0.0f))
 					{
 						wasView = true;
 						GameLogic.ViewEnemy(GetType());

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class PathClass : MonoBehaviour
 {
@@ -9,6 +10,7 @@ public class PathClass : MonoBehaviour
 		public GameObject[] shelfStuff;
 
                 private static GameObject _container;
+                private static List<Mesh> _meshes = new List<Mesh>();
 
 			private static PathClass _this = null;
 
@@ -32,6 +34,7 @@ public class PathClass : MonoBehaviour
 						#region generate mesh   cube side 1
 
 						Mesh msh = new Mesh();
+						_meshes.Add(msh);
 
 						
 						Vector3[] v = new Vector3[width * 2 * 4];
@@ -153,6 +156,10 @@ public class PathClass : MonoBehaviour
 
 										if(_container != null)
 												Destroy(_container);
+
+										foreach(Mesh msh in _meshes)
+												Destroy(msh);
+										_meshes.Clear();
 			}
 
 			public static bool Generate()
