@@ -1,3 +1,4 @@
+using System.Globalization;
 using TorreNor;
 using UnityEngine;
 using Xunit;
@@ -39,6 +40,24 @@ public class LevelFileTests
     }
 
     [Fact]
+    public void LevelFileReadsItsDecimalPointsInACommaCulture()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+        GameLevel level = new GameLevel();
+        try { level.FromString(LEVEL + "\nBONUS_CHANCES\n0.2 1 1"); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(1.5f, level.bossSpeed);
+        Assert.Equal(0.2f, level.bonusChanses.aerobomb);
+    }
+
+    [Fact]
+    public void BonusLineMayHaveDoubleSpacesAndEndWithAComment()
+    {
+        Assert.Equal(2f, new BonusChanses("0.2 1  2 // fewer than 14").health);
+    }
+
+    [Fact]
     public void ShelfShapesIntersect()
     {
         Segment a = new Segment(new Vector2(0, 0), new Vector2(2, 2));
@@ -48,6 +67,7 @@ public class LevelFileTests
         Assert.Equal(1f, hit.position.x, 3);
         Assert.False(CollisionClass.GetIntersect(a, new Segment(new Vector2(3, 0), new Vector2(4, 0))).isExist);
         Assert.True(CollisionClass.GetIntersect(new Segment(new Vector2(-2, 0), new Vector2(0, 0)), new Circle(Vector2.zero, 1f)).isExist);
+        Assert.Equal(1f, CollisionClass.GetIntersect(new Segment(Vector2.zero, new Vector2(2, 0)), new Circle(Vector2.zero, 1f)).position.x, 3);
         Assert.True(new Box(new Vector2(2, 2), Vector2.zero).IsIn(Vector2.one));
     }
 }

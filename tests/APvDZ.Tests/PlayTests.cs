@@ -125,6 +125,13 @@ public class PlayTests
         Until(() => Shows(GameMenus.GOT_ACHIEVEMENT), 400);
         Assert.Equal(ACHIEVEMENT.DRACULA, (ACHIEVEMENT)Iface.socialButton[0].value);
         Assert.Empty(Host.errors);
+
+        // Dyson's special attack comes now and then: his first step to the next cell goes without it
+        Start(74);
+        Dyson dyson = Come<Dyson>();
+        bool special = false;
+        Until(() => (special |= dyson.anim["spc"].enabled) | dyson.anim["jump_start"].enabled, 800);
+        Assert.False(special);
     }
 
     // J7: parachuted boxes count only when shot by their own plant; enough of them win the level
@@ -159,6 +166,8 @@ public class PlayTests
         Assert.True(box == null);
         Bonus bonus = Wait<Bonus>(10);
         Until(() => bonus.transform.position.y < 2f, 200);
+        TapAt(bonus.transform.position + Vector3.right * 0.4f * CONST.CHARACTER_SIZE_MULTIPLIER);
+        Assert.True(bonus != null);
         TapAt(bonus.transform.position);
         Until(() => bonus == null, 10);
         Assert.True(APvDZ_Progress.GetAchievementProgress((int)ACHIEVEMENT.BONUS) > 0f);
@@ -199,6 +208,10 @@ public class PlayTests
         BaseEnemy eaten = prey.Single(e => !e.CanEat());
         Until(() => eaten == null, 100);
         Wait<Bonus>(100);
+        // a zombie burnt to no health left is no prey
+        BaseEnemy burnt = BaseEnemy.all.First(e => e.CanEat());
+        burnt.ApplyDamage(burnt.health, true);
+        Assert.False(burnt.CanEat());
         Assert.Empty(Host.errors);
 
         Start(13);
