@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Threading;
 using Prime31;
 
 public class InterfaceLogicMainMenu : MonoBehaviour
