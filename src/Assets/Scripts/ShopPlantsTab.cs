@@ -40,15 +40,15 @@ public class ShopPlantsTab : MonoBehaviour
     {
         for (int i = 0; i < 7; i++)
         {
-            int num = Upgrade.GetValue(adapter[i]);
-            int num2 = 0 + i * 2 + Mathf.Min(Mathf.Max(num, 0), 1);
-            ShopPlantsSlot shopPlantsSlot = slots[i];
-            string[] array = ShopDesc.list[num2].description[(int)Localization_APvDZ.language].Split('\n');
-            shopPlantsSlot.caption.text = array[0];
-            shopPlantsSlot.description[0].text = array[1];
-            if (num < 0)
+            int level = Upgrade.GetValue(adapter[i]);
+            int descIndex = i * 2 + Mathf.Min(Mathf.Max(level, 0), 1);
+            ShopPlantsSlot slot = slots[i];
+            string[] lines = ShopDesc.list[descIndex].description[(int)Localization_APvDZ.language].Split('\n');
+            slot.caption.text = lines[0];
+            slot.description[0].text = lines[1];
+            if (level < 0)
             {
-                shopPlantsSlot.description[0].text = LocalizedTexts.GetValue(TEXT_ID.AVAILABLE_FROM).Replace("#", new string[7]
+                slot.description[0].text = LocalizedTexts.GetValue(TEXT_ID.AVAILABLE_FROM).Replace("#", new string[7]
                 {
                     "1",
                     "3",
@@ -59,78 +59,74 @@ public class ShopPlantsTab : MonoBehaviour
                     "62"
                 }[i]);
             }
-            shopPlantsSlot.description[1].text = array[2];
-            shopPlantsSlot.description[2].text = array[3];
-            shopPlantsSlot.price.text = ShopDesc.list[num2].price;
-            shopPlantsSlot.icons[0].sprite = backIconSprites[Mathf.Max(num, 0)];
-            shopPlantsSlot.icons[1].sprite = frontIconSprites[Mathf.Max(num, 0)];
-            bool flag = num < 0 || num >= 2;
-            shopPlantsSlot.back.sprite = backSprites[(!flag) ? 0 : 1];
-            GameObject[] toDisable = shopPlantsSlot.toDisable;
-            foreach (GameObject gameObject in toDisable)
+            slot.description[1].text = lines[2];
+            slot.description[2].text = lines[3];
+            slot.price.text = ShopDesc.list[descIndex].price;
+            slot.icons[0].sprite = backIconSprites[Mathf.Max(level, 0)];
+            slot.icons[1].sprite = frontIconSprites[Mathf.Max(level, 0)];
+            bool notForSale = level < 0 || level >= 2;
+            slot.back.sprite = backSprites[notForSale ? 1 : 0];
+            foreach (GameObject item in slot.toDisable)
             {
-                gameObject.SetActive(!flag);
+                item.SetActive(!notForSale);
             }
-            shopPlantsSlot.soldOut.gameObject.SetActive(num >= 2);
-            shopPlantsSlot.GetComponent<ButtonOnlyLeft>().interactable = !flag;
-            shopPlantsSlot.foldout.gameObject.SetActive(!flag);
+            slot.soldOut.gameObject.SetActive(level >= 2);
+            slot.GetComponent<ButtonOnlyLeft>().interactable = !notForSale;
+            slot.foldout.gameObject.SetActive(!notForSale);
         }
         for (int k = 7; k < 9; k++)
         {
-            int num3 = 26 + k - 7;
-            ShopPlantsSlot shopPlantsSlot2 = slots[k];
-            string[] array2 = ShopDesc.list[num3].description[(int)Localization_APvDZ.language].Split('\n');
-            shopPlantsSlot2.caption.text = array2[0];
-            shopPlantsSlot2.description[0].text = array2[1];
-            shopPlantsSlot2.description[1].text = array2[2];
-            shopPlantsSlot2.description[2].text = array2[3];
-            shopPlantsSlot2.price.text = ShopDesc.list[num3].price;
+            int descIndex = 26 + k - 7;
+            ShopPlantsSlot slot = slots[k];
+            string[] lines = ShopDesc.list[descIndex].description[(int)Localization_APvDZ.language].Split('\n');
+            slot.caption.text = lines[0];
+            slot.description[0].text = lines[1];
+            slot.description[1].text = lines[2];
+            slot.description[2].text = lines[3];
+            slot.price.text = ShopDesc.list[descIndex].price;
             if (k == 7)
             {
                 if (APvDZ_Progress.GetLevelPoints(0, 2) <= 0)
                 {
-                    shopPlantsSlot2.back.sprite = backSprites[1];
-                    GameObject[] toDisable2 = shopPlantsSlot2.toDisable;
-                    foreach (GameObject gameObject2 in toDisable2)
+                    slot.back.sprite = backSprites[1];
+                    foreach (GameObject item in slot.toDisable)
                     {
-                        gameObject2.SetActive(false);
+                        item.SetActive(false);
                     }
-                    shopPlantsSlot2.soldOut.gameObject.SetActive(false);
-                    shopPlantsSlot2.GetComponent<ButtonOnlyLeft>().interactable = false;
-                    shopPlantsSlot2.foldout.gameObject.SetActive(false);
+                    slot.soldOut.gameObject.SetActive(false);
+                    slot.GetComponent<ButtonOnlyLeft>().interactable = false;
+                    slot.foldout.gameObject.SetActive(false);
                     continue;
                 }
-                bool flag2 = false;
+                bool forSale = false;
                 for (int m = 0; m < 7; m++)
                 {
                     if (Upgrade.GetValue((UPGRADE_ENTITY)m) < 2)
                     {
-                        flag2 = true;
+                        forSale = true;
                         break;
                     }
                 }
-                shopPlantsSlot2.back.sprite = backSprites[(!flag2) ? 1 : 0];
-                GameObject[] toDisable = shopPlantsSlot2.toDisable;
-                foreach (GameObject gameObject3 in toDisable)
+                slot.back.sprite = backSprites[forSale ? 0 : 1];
+                foreach (GameObject item in slot.toDisable)
                 {
-                    gameObject3.SetActive(flag2);
+                    item.SetActive(forSale);
                 }
-                shopPlantsSlot2.soldOut.gameObject.SetActive(!flag2);
-                shopPlantsSlot2.GetComponent<ButtonOnlyLeft>().interactable = flag2;
-                shopPlantsSlot2.foldout.gameObject.SetActive(flag2);
+                slot.soldOut.gameObject.SetActive(!forSale);
+                slot.GetComponent<ButtonOnlyLeft>().interactable = forSale;
+                slot.foldout.gameObject.SetActive(forSale);
             }
             else if (k == 8)
             {
-                bool flag3 = !Upgrade.IsAddDamage();
-                shopPlantsSlot2.back.sprite = backSprites[(!flag3) ? 1 : 0];
-                GameObject[] toDisable = shopPlantsSlot2.toDisable;
-                foreach (GameObject gameObject4 in toDisable)
+                bool forSale = !Upgrade.IsAddDamage();
+                slot.back.sprite = backSprites[forSale ? 0 : 1];
+                foreach (GameObject item in slot.toDisable)
                 {
-                    gameObject4.SetActive(flag3);
+                    item.SetActive(forSale);
                 }
-                shopPlantsSlot2.soldOut.gameObject.SetActive(!flag3);
-                shopPlantsSlot2.GetComponent<ButtonOnlyLeft>().interactable = flag3;
-                shopPlantsSlot2.foldout.gameObject.SetActive(flag3);
+                slot.soldOut.gameObject.SetActive(!forSale);
+                slot.GetComponent<ButtonOnlyLeft>().interactable = forSale;
+                slot.foldout.gameObject.SetActive(forSale);
             }
         }
         Foldout(-1);
@@ -146,26 +142,25 @@ public class ShopPlantsTab : MonoBehaviour
         {
             _selectedSlot = index;
         }
-        float num = 0f;
+        float top = 0f;
         for (int i = 0; i < slots.Length; i++)
         {
-            ShopPlantsSlot obj = slots[i];
-            if (!obj.gameObject.activeInHierarchy)
+            ShopPlantsSlot slot = slots[i];
+            if (!slot.gameObject.activeInHierarchy)
             {
                 continue;
             }
-            obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f - num);
-            float num2 = num;
-            Vector2 vector = new Vector2(0f, (_selectedSlot != obj.index) ? 188 : 332);
-            obj.GetComponent<RectTransform>().sizeDelta = vector;
-            num = num2 + (vector.y + 8f);
+            slot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f - top);
+            Vector2 size = new Vector2(0f, (_selectedSlot != slot.index) ? 188 : 332);
+            slot.GetComponent<RectTransform>().sizeDelta = size;
+            top += size.y + 8f;
             for (int j = 1; j < 3; j++)
             {
-                obj.description[j].gameObject.SetActive(_selectedSlot == obj.index);
+                slot.description[j].gameObject.SetActive(_selectedSlot == slot.index);
             }
-            obj.toDisable[0].SetActive(_selectedSlot == obj.index);
-            obj.foldout.sprite = foldoutSprites[(_selectedSlot == obj.index) ? 1 : 0];
+            slot.toDisable[0].SetActive(_selectedSlot == slot.index);
+            slot.foldout.sprite = foldoutSprites[(_selectedSlot == slot.index) ? 1 : 0];
         }
-        content.sizeDelta = new Vector2(0f, num + 8f);
+        content.sizeDelta = new Vector2(0f, top + 8f);
     }
 }
