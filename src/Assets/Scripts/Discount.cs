@@ -138,7 +138,7 @@ public class Discount
             foreach (Slot s in _slots) {
                 switch (s.type) {
                     case SLOT_TYPE.PLANT_1:
-                        sum += CONST.PRICE_PLANT[0 + (int)SLOT_PLANT_DESCRIPTION_to_UPGRADE_ENTITY[s.description]]; break;
+                        sum += CONST.PRICE_PLANT[(int)SLOT_PLANT_DESCRIPTION_to_UPGRADE_ENTITY[s.description]]; break;
                     case SLOT_TYPE.PLANT_2:
                         sum += CONST.PRICE_PLANT[8 + (int)SLOT_PLANT_DESCRIPTION_to_UPGRADE_ENTITY[s.description]]; break;
                     case SLOT_TYPE.POWER_UP:
@@ -157,7 +157,7 @@ public class Discount
                 case TYPE.GROUP:
                     return Mathf.CeilToInt(100f * (1f - 15000f / sum));
                 case TYPE.COINS:
-                    return Mathf.CeilToInt(100f * (1f - new float[] { 5000f, 20000f, 40000f }[(int)slots[0].description] / sum));
+                    return Mathf.CeilToInt(100f * (1f - new float[] { 5000f, 20000f, 40000f }[slots[0].description] / sum));
                 default: return 0;
             }
         }
