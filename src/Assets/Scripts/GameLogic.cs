@@ -250,7 +250,7 @@ public partial class GameLogic:MonoBehaviour
 		_this.curentLevel = GameLogic.GetLevel( locationNumber, levelNumber );
 		CarrotBox.Reset();
 		IF_Menu.DeactivateAll();
-		string result = LocalizedTexts.values[11].values[(int)Localization_APvDZ.language].Split('\n')[0];
+		string result = LocalizedTexts.GetValue(TEXT_ID.WIN_LOSE_HEADER).Split('\n')[0];
 		if( locationNumber >= 0 )
 			result += (levelLocationNumber+1).ToString();
 		

@@ -80,7 +80,7 @@ public class Scores : MonoBehaviour {
 		else {
 			frames[0].SetActive(true);
 			places[0].SetText("1");
-			nameANDscores[0].SetText(LocalizedTexts.values[89].values[(int)Localization_APvDZ.language]+"\n"+APvDZ_Progress.GetLevelPoints(GameLogic.locationNumber, GameLogic.levelNumber));
+			nameANDscores[0].SetText(LocalizedTexts.GetValue(TEXT_ID.ME)+"\n"+APvDZ_Progress.GetLevelPoints(GameLogic.locationNumber, GameLogic.levelNumber));
 			avatars[0].material.mainTexture = defaultAva;
 			
 			fb[0].SetActive(false);

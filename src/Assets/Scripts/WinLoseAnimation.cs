@@ -28,8 +28,8 @@ public class WinLoseAnimation : MonoBehaviour
 				points = CONST.STAR_PRICE[GameLogic.locationNumber,GameLogic.levelNumber,(int)t - 1] + ((float)(CONST.STAR_PRICE[GameLogic.locationNumber,GameLogic.levelNumber,(int)t] - CONST.STAR_PRICE[GameLogic.locationNumber,GameLogic.levelNumber,(int)t - 1])) * (t % 1);
 			}
 			points = (int)points;
-			levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : " + points.ToString());
-			levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : " + ((int)(_time*_coins)).ToString());
+			levelResultText[0].SetText(LocalizedTexts.GetValue(TEXT_ID.SCORE) + " : " + points.ToString());
+			levelResultText[1].SetText(LocalizedTexts.GetValue(TEXT_ID.COINS) + " : " + ((int)(_time*_coins)).ToString());
 			if(stars != null && stars.Length == 3)
 			{
 				for(int i = 0; i < 3; ++i)
@@ -66,8 +66,8 @@ public class WinLoseAnimation : MonoBehaviour
 				else 
 					_phase = WIN_LOSE_PHASE.END;
 				
-				levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : " + _points);
-				levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : " + _coins);
+				levelResultText[0].SetText(LocalizedTexts.GetValue(TEXT_ID.SCORE) + " : " + _points);
+				levelResultText[1].SetText(LocalizedTexts.GetValue(TEXT_ID.COINS) + " : " + _coins);
 				if(stars != null && stars.Length == 3)
 				{
 					for(int i = 0; i < 3; ++i)
@@ -138,8 +138,8 @@ public class WinLoseAnimation : MonoBehaviour
 		}
 		
 		
-		levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : 0");
-		levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : 0");
+		levelResultText[0].SetText(LocalizedTexts.GetValue(TEXT_ID.SCORE) + " : 0");
+		levelResultText[1].SetText(LocalizedTexts.GetValue(TEXT_ID.COINS) + " : 0");
 		if (stamp != null)
 			stamp.SetColor(Color.clear);
 	}
@@ -165,8 +165,8 @@ public class WinLoseAnimation : MonoBehaviour
 	
 	public void OnDisable()
 	{
-		levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : " + _points);
-		levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : " + _coins);
+		levelResultText[0].SetText(LocalizedTexts.GetValue(TEXT_ID.SCORE) + " : " + _points);
+		levelResultText[1].SetText(LocalizedTexts.GetValue(TEXT_ID.COINS) + " : " + _coins);
 		if (stampAnim != null)
 			stampAnim.gameObject.SetActive(false);
 		_phase = WIN_LOSE_PHASE.END;

@@ -436,7 +436,7 @@ public class InputManager : MonoBehaviour
         {
             if (_notifyLifeId == null)
             {
-                string text = LocalizedTexts.values[98 + Random.Range(0, 3)].values[(int)Localization_APvDZ.language];
+                string text = LocalizedTexts.GetValue(TEXT_ID.NOTIFICATION_LIVES_0 + Random.Range(0, 3));
                 _notifyLifeId = EtceteraAndroid.scheduleNotification((long)(Upgrade.maxLifesTime - System.DateTime.UtcNow).TotalSeconds, "Zombie Harvest", text, text, string.Empty);
             }
         }
@@ -445,7 +445,7 @@ public class InputManager : MonoBehaviour
             int[] ids = new int[CONST.NOTIFICATION_PERIOD.Length];
             for (int i = 0; i < CONST.NOTIFICATION_PERIOD.Length; i++)
             {
-                string text = LocalizedTexts.values[39 + Random.Range(0, 3)].values[(int)Localization_APvDZ.language];
+                string text = LocalizedTexts.GetValue(TEXT_ID.NOTIFICATION_0 + Random.Range(0, 3));
                 ids[i] = EtceteraAndroid.scheduleNotification((long)(System.DateTime.UtcNow.AddDays(CONST.NOTIFICATION_PERIOD[i]) - System.DateTime.UtcNow).TotalSeconds, "Zombie Harvest", text, text, string.Empty);
             }
             _notifyId = ids;
