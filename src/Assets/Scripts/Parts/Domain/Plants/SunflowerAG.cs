@@ -18,7 +18,7 @@ public class SunflowerAG : BasePlant {
 			float koeff = _time/param.phaseLength[1];
 			tempRotation.y += koeff * alpha;
 		}
-		else if ((int)_phase >= (int)PLANT_PHASE.AIM_LOOP && (int)_phase <= (int)PLANT_PHASE.ATTACK_AFTER) {
+		else if (_phase >= PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_AFTER) {
 			tempRotation.y += alpha;
 		}
 		else if (_phase==PLANT_PHASE.ATTACK_END && param.phaseLength[5]>0) {
@@ -43,14 +43,14 @@ public class SunflowerAG : BasePlant {
 		Prefabs.mat.SetPass(0);
 		Vector3 _velocity = _aimPosition - (Vector2)mouth.transform.position;
 		_velocity.Normalize();	
-		float _time = 0;
+		float dist = 0;
 		const float _dx = 0.45f;
 		float _r = (0.08f * CONST.CHARACTER_SIZE_MULTIPLIER) ;
 		GL.Begin(GL.QUADS);
 		GL.Color(Color.white);
 		for (;;) {
-			_time += _dx;
-			Vector3 end2 = PathClass.CalculatePositionLine(mouth.transform.position , _velocity, _time);
+			dist += _dx;
+			Vector3 end2 = PathClass.CalculatePositionLine(mouth.transform.position , _velocity, dist);
 			if (end2.x > PathClass.XToCellCenterX(12f) || end2.y < PathClass.YToCellCenterY(8f) || end2.y > PathClass.YToCellCenterY(-1f)) {
 				break;
 			}

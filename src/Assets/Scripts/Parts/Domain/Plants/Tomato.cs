@@ -18,7 +18,7 @@ public class Tomato : BasePlant {
 			float koeff = _time/param.phaseLength[1];
 			tempRotation.y += koeff * alpha;
 		}
-		else if ((int)_phase >= (int)PLANT_PHASE.AIM_LOOP && (int)_phase <= (int)PLANT_PHASE.ATTACK_AFTER) {
+		else if (_phase >= PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_AFTER) {
 			tempRotation.y += alpha;
 		}
 		else if (_phase==PLANT_PHASE.ATTACK_END && param.phaseLength[5]>0) {
@@ -51,17 +51,17 @@ public class Tomato : BasePlant {
 		
 		Prefabs.mat.SetPass(0);
 		Vector3 _velocity = GetVelocity();
-		float _time = 0;
+		float time = 0;
 		float _r = (0.08f * CONST.CHARACTER_SIZE_MULTIPLIER);
 
 		int count = 10;
 		GL.Begin(GL.QUADS);
 		GL.Color(Color.white);
 		for (;;) {
-			_time +=  0.045f / Mathf.Sqrt(_velocity.x*_velocity.x + 
-			                              (_velocity.y + CONST.GRAVITY.y * _time) * (_velocity.y + CONST.GRAVITY.y * _time));
+			time +=  0.045f / Mathf.Sqrt(_velocity.x*_velocity.x + 
+			                              (_velocity.y + CONST.GRAVITY.y * time) * (_velocity.y + CONST.GRAVITY.y * time));
 			
-			Vector3 end2 = PathClass.CalculatePositionParabola(mouth.transform.position, _velocity, _time);
+			Vector3 end2 = PathClass.CalculatePositionParabola(mouth.transform.position, _velocity, time);
 			if (end2.x > PathClass.XToCellCenterX(12f) || end2.y < PathClass.YToCellCenterY(8f)) {
 				break;
 			}
