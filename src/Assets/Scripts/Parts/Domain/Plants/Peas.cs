@@ -9,7 +9,7 @@ public class Peas : BasePlant {
 	public static int hitCount = 0;
 //========================================		
 	public override void Init(){
-		param = new PlantParameter((byte)PLANT.PEAS,4,3,3.5f,0.13f);
+		param = new PlantParameter(3,4,3,3.5f,0.13f);
 		base.Init();
 	}
 //========================================		
