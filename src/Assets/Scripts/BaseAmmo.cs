@@ -87,7 +87,7 @@ public class BaseAmmo : MonoBehaviour
 		_transform.eulerAngles = new Vector3(0.0f, 0.0f, CONST.RAD_TO_DEG * Mathf.Atan2(velocity.y, velocity.x));
 	}
 
-	protected virtual void UpdatePosition(float deltaTime)
+	protected virtual void UpdatePosition(float time)
 	{
 
 	}
@@ -97,7 +97,7 @@ public class BaseAmmo : MonoBehaviour
 
 	}
 
-	protected virtual void CheckCollision(Vector3 oldPosition, Vector3 newPosition, float deltaTime)
+	protected virtual void CheckCollision(Vector3 oldPosition, Vector3 newPosition, float time)
 	{
 		CheckCollision(oldPosition, newPosition);
 	}

@@ -51,8 +51,8 @@ public class CucumberAmmo : BaseAmmo
 		GameObject.Destroy(gameObject);
 	}
 
-	protected override void UpdatePosition(float deltaTime)
+	protected override void UpdatePosition(float time)
 	{
-		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
 	}
 }

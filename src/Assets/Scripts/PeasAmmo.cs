@@ -69,9 +69,9 @@ public class PeasAmmo : BaseAmmo
 		}
 	}
 
-	protected override void UpdatePosition(float deltaTime)
+	protected override void UpdatePosition(float time)
 	{
-		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
 	}
 
 	protected override void SetRotation(Vector3 velocity)

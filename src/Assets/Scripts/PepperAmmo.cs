@@ -21,9 +21,9 @@ public class PepperAmmo : BaseAmmo
 		_radius = 0.25f;
 	}
 
-	protected override void UpdatePosition(float deltaTime)
+	protected override void UpdatePosition(float time)
 	{
-		_transform.position = PathClass.CalculatePositionParabola(_startPosition, _startVelocity, deltaTime);
+		_transform.position = PathClass.CalculatePositionParabola(_startPosition, _startVelocity, time);
 	}
 
 	protected override void CheckCollision(Vector3 oldPosition, Vector3 newPosition)

@@ -15,15 +15,15 @@ public class PilotAmmoBase : BaseAmmo
 		_transform.localScale = new Vector3(0.0f, 0.0f, 1.0f);
 	}
 
-	protected override void UpdatePosition(float deltaTime)
+	protected override void UpdatePosition(float time)
 	{
 		Vector3 oldPosition = _transform.position;
 
-		_transform.position = _startPosition + (_startVelocity + 0.2f * CONST.GRAVITY * deltaTime * CONST.CELL_SIZE.y) * deltaTime;
+		_transform.position = _startPosition + (_startVelocity + 0.2f * CONST.GRAVITY * time * CONST.CELL_SIZE.y) * time;
 
 		SetRotation(oldPosition - _transform.position);
 
-		float scale = Mathf.Min(0.4f, 0.5f * deltaTime);
+		float scale = Mathf.Min(0.4f, 0.5f * time);
 		_transform.localScale = new Vector3(scale, scale, 1.0f);
 	}
 

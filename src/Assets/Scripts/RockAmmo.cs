@@ -13,9 +13,9 @@ public class RockAmmo : BaseAmmo
 		_radius = 0.415f;
 	}
 
-	protected override void UpdatePosition(float deltaTime)
+	protected override void UpdatePosition(float time)
 	{
-		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
 	}
 
 	protected override void CheckCollision(Vector3 oldPosition, Vector3 newPosition)

@@ -50,9 +50,9 @@ public class SunflowerAmmo : BaseAmmo
 		}
 	}
 
-	protected override void UpdatePosition(float deltaTime)
+	protected override void UpdatePosition(float time)
 	{
-		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
 	}
 
 	// =============================================================================================

@@ -22,9 +22,9 @@ public class TomatoAmmo : BaseAmmo
 		_radius = 0.25f;
 	}
 
-	protected override void UpdatePosition(float deltaTime)
+	protected override void UpdatePosition(float time)
 	{
-		_transform.position = PathClass.CalculatePositionParabola(_startPosition, _startVelocity, deltaTime);
+		_transform.position = PathClass.CalculatePositionParabola(_startPosition, _startVelocity, time);
 	}
 
 	protected override void CheckCollision(Vector3 oldPosition, Vector3 newPosition)
