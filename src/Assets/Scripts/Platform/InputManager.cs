@@ -48,9 +48,9 @@ public class InputManager : MonoBehaviour
         _dimentions.y = Screen.height;
         if(_dimentions.y > _dimentions.x)
         {
-            float massMul = _dimentions.y;
+            float height = _dimentions.y;
             _dimentions.y = _dimentions.x;
-            _dimentions.x = massMul;
+            _dimentions.x = height;
         }
 
 
@@ -370,14 +370,14 @@ public class InputManager : MonoBehaviour
         {
             if (!PlayerPrefs.HasKey("NotifyId")) return null;
 
-            string[] periodsNotif = PlayerPrefs.GetString("NotifyId", string.Empty).Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
-            int[] periods = new int[periodsNotif.Length];
-            for (int i = 0; i < periodsNotif.Length; i++)
+            string[] idTexts = PlayerPrefs.GetString("NotifyId", string.Empty).Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+            int[] ids = new int[idTexts.Length];
+            for (int i = 0; i < idTexts.Length; i++)
             {
-                periods[i] = int.Parse(periodsNotif[i]);
+                ids[i] = int.Parse(idTexts[i]);
             }
 
-            return periods;
+            return ids;
         }
         set
         {
