@@ -88,16 +88,16 @@ public class SpecialButton : IF_ImageMulti1x1
 	
 	public void StartLevel()
 	{
-		int levelNumber = GameLogic.levelLocationNumber;
-		if (id == FIRS_AID && (Array.IndexOf(CONST.FIRS_AID_INACTIVE_LEVEL_NUMBERS,levelNumber) >= 0 || (int)APvDZ_Progress.GetLevelPoints(0,16) <= 0))
+		int level = GameLogic.levelLocationNumber;
+		if (id == FIRS_AID && (Array.IndexOf(CONST.FIRS_AID_INACTIVE_LEVEL_NUMBERS,level) >= 0 || APvDZ_Progress.GetLevelPoints(0,16) <= 0))
 		{
 			_canUse = false;
 		}
-		else if (id == UNTOUCHABLE && (Array.IndexOf(CONST.UNTOUCHABLE_INACTIVE_LEVEL_NUMBERS,levelNumber) >= 0 || (int)APvDZ_Progress.GetLevelPoints(0,12) <= 0))
+		else if (id == UNTOUCHABLE && (Array.IndexOf(CONST.UNTOUCHABLE_INACTIVE_LEVEL_NUMBERS,level) >= 0 || APvDZ_Progress.GetLevelPoints(0,12) <= 0))
 		{
 			_canUse = false;
 		}
-		else if (id == ANNIHILATION && (Array.IndexOf(CONST.ANNIHILATION_INACTIVE_LEVEL_NUMBERS,levelNumber) >= 0 || (int)APvDZ_Progress.GetLevelPoints(0,23) <= 0))
+		else if (id == ANNIHILATION && (Array.IndexOf(CONST.ANNIHILATION_INACTIVE_LEVEL_NUMBERS,level) >= 0 || APvDZ_Progress.GetLevelPoints(0,23) <= 0))
 		{
 			_canUse = false;
 		}
