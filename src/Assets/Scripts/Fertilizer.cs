@@ -109,9 +109,9 @@ public class Fertilizer : MonoBehaviour {
 		
 		_health -= value;
 		GameLogic.AddPoints(-1000 * value, "DAMAGE FERTILIZER");
-		GameObject v = (GameObject) Instantiate(Prefabs.fertelizerEffect[1]);
-		v.transform.parent = transform;
-		v.transform.position = transform.position;
+		GameObject damageEffect = (GameObject) Instantiate(Prefabs.fertelizerEffect[1]);
+		damageEffect.transform.parent = transform;
+		damageEffect.transform.position = transform.position;
 		
 		if(_health <= 0) {
 			Fertilizer.CheckForGameOver();
@@ -191,9 +191,9 @@ public class Fertilizer : MonoBehaviour {
 				}
 				bonus.gameObject.SetActive(false);
 				SetHealth();
-				GameObject u = (GameObject) Instantiate(Prefabs.fertelizerEffect[0]);
-				u.transform.parent = transform;
-				u.transform.position = transform.position;
+				GameObject restoreEffect = (GameObject) Instantiate(Prefabs.fertelizerEffect[0]);
+				restoreEffect.transform.parent = transform;
+				restoreEffect.transform.position = transform.position;
 				if(_health < _restoreTo) {
 					_RestoreHealth();
 				}
