@@ -370,36 +370,36 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject root, out Dictionary<object, object> map)
         {
-            var m = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            var pairs = new List<Component>();
+            var clones = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            var clonedComponents = new List<Component>();
             GameObject Clone(GameObject g, Transform parent)
             {
-                var n = new GameObject(g.name, false) { layer = g.layer, tag = g.tag, _active = g._active };
-                m[g] = n;
+                var copy = new GameObject(g.name, false) { layer = g.layer, tag = g.tag, _active = g._active };
+                clones[g] = copy;
                 foreach (Component c in g._components)
                 {
                     if (c._destroyed) continue;
-                    var k = (Component)c._MemberwiseClone();
-                    m[c] = k;
-                    n._components.Add(k);
-                    pairs.Add(k);
+                    var component = (Component)c._MemberwiseClone();
+                    clones[c] = component;
+                    copy._components.Add(component);
+                    clonedComponents.Add(component);
                 }
-                n.transform._ResetHierarchy();
-                n.transform._Attach(parent);
-                foreach (Transform t in g.transform._children) Clone(t.gameObject, n.transform);
-                return n;
+                copy.transform._ResetHierarchy();
+                copy.transform._Attach(parent);
+                foreach (Transform t in g.transform._children) Clone(t.gameObject, copy.transform);
+                return copy;
             }
             GameObject clone = Clone(root, null);
             clone.name = root.name + "(Clone)";
-            foreach (Component k in pairs)
+            foreach (Component component in clonedComponents)
             {
-                CopyFields(k, m);
-                if (k is MonoBehaviour mb) { mb._awoken = false; mb._started = false; }
-                else if (k is Renderer r) r._ResetInstance();
-                else if (k is MeshFilter f) f._ResetInstance();
+                CopyFields(component, clones);
+                if (component is MonoBehaviour mb) { mb._awoken = false; mb._started = false; }
+                else if (component is Renderer r) r._ResetInstance();
+                else if (component is MeshFilter f) f._ResetInstance();
             }
-            foreach (Component k in pairs) if (k) _Awaken(k);
-            map = m;
+            foreach (Component component in clonedComponents) if (component) _Awaken(component);
+            map = clones;
             return clone;
         }
 

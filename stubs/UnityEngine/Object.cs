@@ -16,8 +16,8 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !(o is null) && !o._destroyed;
         public static bool operator ==(Object a, Object b)
         {
-            bool an = a is null || a._destroyed, bn = b is null || b._destroyed;
-            if (an || bn) return an && bn;
+            bool aGone = a is null || a._destroyed, bGone = b is null || b._destroyed;
+            if (aGone || bGone) return aGone && bGone;
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
