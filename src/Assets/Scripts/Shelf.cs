@@ -50,11 +50,7 @@ public class Shelf
 
 			public TorreNor.IntersectResult IsCollision(TorreNor.Segment segment)
 			{
-					TorreNor.IntersectResult intersectResult = TorreNor.IntersectResult.noExist;
-					
-					intersectResult = TorreNor.CollisionClass.GetIntersect(segment, _collider);
-					
-					return intersectResult;
+					return TorreNor.CollisionClass.GetIntersect(segment, _collider);
 			}
 
 			public static Shelf Add(Shelf shelf)

@@ -201,9 +201,7 @@ public class BasePlant : MonoBehaviour
 
 	public virtual BaseAmmo MakeShot()
 	{
-		BaseAmmo bullet=null;
-		
-		bullet=(BaseAmmo)Instantiate(ammo);
+		BaseAmmo bullet=(BaseAmmo)Instantiate(ammo);
 		bullet.transform.position=mouth.position;
 		bullet.transform.parent=transform.parent;
 		
