@@ -14,7 +14,7 @@ public class CameraHorFOV : MonoBehaviour
 		camera.fieldOfView = v * Mathf.Rad2Deg;
  	}
 		
-		if(GameLogic.locationNumber*30+GameLogic.levelNumber<89){
+		if(GameLogic.levelLocationNumber<89){
 			Invoke("Fade", 8);
 			((InterfaceAPvDZ)InputManager.Interface).donateButton.position=-10*Vector3.right;
 			camera.fieldOfView=80;
@@ -33,7 +33,7 @@ public class CameraHorFOV : MonoBehaviour
 	void Load(){
 		IF_Menu.Activate(IF_MENU_ID.GUI);
 		IF_Interface.menuID=IF_MENU_ID.NONE;
-		if(GameLogic.locationNumber*30+GameLogic.levelNumber<89){
+		if(GameLogic.levelLocationNumber<89){
 			IF_Menu.Activate(IF_MENU_ID.LOADER);
 			((InterfaceAPvDZ)InputManager.Interface).loadingText.gameObject.SetActive(false);
 			StartCoroutine(Fade(1));
