@@ -7,7 +7,7 @@ public class UV2Offset : MonoBehaviour {
   private Vector2 _offset = Vector2.zero;
   
   public int count = 10;
-  private int i = 0;
+  private int _frame = 0;
 
   public void Start()
   {
@@ -15,8 +15,8 @@ public class UV2Offset : MonoBehaviour {
   }
 
   public void FixedUpdate() {
-    if (++i > count) {
-      i = 0;
+    if (++_frame > count) {
+      _frame = 0;
       _offset += speed;
       if (_offset.y < 0f) _offset.y = 0.66666f;
       if (_offset.x > 1f) _offset.x--;
