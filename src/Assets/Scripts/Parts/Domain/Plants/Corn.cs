@@ -12,7 +12,7 @@ public class Corn : BasePlant
     {
         param = new PlantParameter(0, 10, 1, 0, 0.3f);
         base.Init();
-        param.phaseLength[2] *= 2f;
+        param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] *= 2f;
     }
 
     protected override void RotateHead()

@@ -7,9 +7,9 @@ public class Pepper : BasePlant {
 	public override void Init(){
 		param = new PlantParameter((byte)0,11,2,0.0f,0.30f);
 		base.Init();
-		param.phaseLength[2] *= 3;
-		anim[_animName[2]].speed = anim[_animName[2]].length/param.phaseLength[2];
-		param.phaseLength[2] *= 2;
+		param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] *= 3;
+		anim[_animName[(int)PLANT_PHASE.AIM_LOOP]].speed = anim[_animName[(int)PLANT_PHASE.AIM_LOOP]].length/param.phaseLength[(int)PLANT_PHASE.AIM_LOOP];
+		param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] *= 2;
 	}
 //========================================		
 	protected override void RotateHead (){
@@ -17,15 +17,15 @@ public class Pepper : BasePlant {
 		
 		Vector3 vec = _aimPosition - (Vector2)mouth.transform.position;
 		float alpha = -Mathf.Atan2(vec.y,vec.x) * Mathf.Rad2Deg * FACING_RIGHT_ANGLE_PART + 15.0f;
-		if (_phase==PLANT_PHASE.AIM_START && param.phaseLength[1]>0) {
-			float koeff = _time/param.phaseLength[1];
+		if (_phase==PLANT_PHASE.AIM_START && param.phaseLength[(int)PLANT_PHASE.AIM_START]>0) {
+			float koeff = _time/param.phaseLength[(int)PLANT_PHASE.AIM_START];
 			tempRotation.y = koeff * (alpha + 360.0f) + (1.0f - koeff) * tempRotation.y;
 		}
 		else if (_phase >= PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_AFTER) {
 			tempRotation.y = alpha;
 		}
-		else if (_phase==PLANT_PHASE.ATTACK_END && param.phaseLength[5]>0) {
-			float koeff = 2*_time/param.phaseLength[5];	
+		else if (_phase==PLANT_PHASE.ATTACK_END && param.phaseLength[(int)PLANT_PHASE.ATTACK_END]>0) {
+			float koeff = 2*_time/param.phaseLength[(int)PLANT_PHASE.ATTACK_END];	
 			if (koeff > 1.0f) {
 				koeff = 1.0f;
 			}

@@ -14,15 +14,15 @@ public class SunflowerAG : BasePlant {
 
 		Vector3 vec = _aimPosition - (Vector2)mouth.transform.position;
 		float alpha = -Mathf.Atan2(vec.y,vec.x) * Mathf.Rad2Deg * FACING_RIGHT_ANGLE_PART;
-		if (_phase==PLANT_PHASE.AIM_START && param.phaseLength[1]>0) {
-			float koeff = _time/param.phaseLength[1];
+		if (_phase==PLANT_PHASE.AIM_START && param.phaseLength[(int)PLANT_PHASE.AIM_START]>0) {
+			float koeff = _time/param.phaseLength[(int)PLANT_PHASE.AIM_START];
 			tempRotation.y += koeff * alpha;
 		}
 		else if (_phase >= PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_AFTER) {
 			tempRotation.y += alpha;
 		}
-		else if (_phase==PLANT_PHASE.ATTACK_END && param.phaseLength[5]>0) {
-			float koeff = _time/param.phaseLength[5];	
+		else if (_phase==PLANT_PHASE.ATTACK_END && param.phaseLength[(int)PLANT_PHASE.ATTACK_END]>0) {
+			float koeff = _time/param.phaseLength[(int)PLANT_PHASE.ATTACK_END];	
 			tempRotation.y += (1-koeff) * alpha;
 		}
 		head_.localRotation = Quaternion.Euler(tempRotation);
