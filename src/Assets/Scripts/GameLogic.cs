@@ -135,7 +135,7 @@ public partial class GameLogic:MonoBehaviour
 					&& Array.IndexOf( CONST.TEMP_UPGRADE_LEVEL, levelLocationNumber ) >= 0
 					&& Upgrade.GetValue( (UPGRADE_ENTITY)Array.IndexOf( CONST.TEMP_UPGRADE_LEVEL, levelLocationNumber ) ) < 2 )
 				{
-					int upg = Upgrade.GetValue( (UPGRADE_ENTITY)Array.IndexOf( CONST.TEMP_UPGRADE_LEVEL, levelLocationNumber ) );
+					int upgradeLevel = Upgrade.GetValue( (UPGRADE_ENTITY)Array.IndexOf( CONST.TEMP_UPGRADE_LEVEL, levelLocationNumber ) );
 					Upgrade.tempUpgrade = (UPGRADE_ENTITY)Array.IndexOf( CONST.TEMP_UPGRADE_LEVEL, levelLocationNumber );
 
 					InputManager.Interface.AfterUpgrade();
@@ -145,7 +145,7 @@ public partial class GameLogic:MonoBehaviour
 					for( int i=0; i<6; i++ )
 					{
 						InputManager.Interface.tempUpgradePlantIcon[i].SetIndex( index );
-						InputManager.Interface.tempUpgradePlantIcon[i].transform.parent.gameObject.SetActive( i%3 == 0 ^ upg == 0 );
+						InputManager.Interface.tempUpgradePlantIcon[i].transform.parent.gameObject.SetActive( i%3 == 0 ^ upgradeLevel == 0 );
 					}
 					IF_Menu.Activate( IF_MENU_ID.WEAPON_UPGRADE, true );
 					Pause();
@@ -214,7 +214,7 @@ public partial class GameLogic:MonoBehaviour
 			else
 			{
 				bool result = _this._phase != GAME_PHASE.PLAY;
-				if( _this._phase == GAME_PHASE.END_LEVEL || _this._phase == 0  )
+				if( _this._phase == GAME_PHASE.END_LEVEL || _this._phase == GAME_PHASE.MENU  )
 				{
 					result = false;
 				}
@@ -225,7 +225,7 @@ public partial class GameLogic:MonoBehaviour
 
 	public static bool isStartingLevel { get { return _this != null ? _this._phase == GAME_PHASE.START_LEVEL : true; } }
 
-	public static bool isLose {  get { return _this == null ? false : ( (_this._phase == GAME_PHASE.END_LEVEL || _this._phase == 0) && !_this._win ); } }
+	public static bool isLose {  get { return _this == null ? false : ( (_this._phase == GAME_PHASE.END_LEVEL || _this._phase == GAME_PHASE.MENU) && !_this._win ); } }
 	public static bool isEnd { get { return _this == null ? false : _this._phase == GAME_PHASE.END_LEVEL || _this._phase == GAME_PHASE.MENU; } }
 
 	public static void Pause() { if( _this != null && _this._phase == GAME_PHASE.PLAY ) _this._phase = GAME_PHASE.PAUSE; }
