@@ -50,7 +50,7 @@ public class IF_Text : IF_ElementVisible
 			}
 		}
 		CreateMesh(length * 4, length * 6);
-		int num = 0;
+		int charIndex = 0;
 		float lineHeight = lines.Length * (InterfaceAPvDZ.isAsia ? IF_Char_asia.LINE_HEIGHT : isBig ? IF_Char_big.LINE_HEIGHT : IF_Char_small.LINE_HEIGHT);
 		
 		int alignInt = (int) align;
@@ -62,12 +62,12 @@ public class IF_Text : IF_ElementVisible
 			float lineWidth = 0f;
 			for (int j = 0; j < words[i].Length; j++) {
 				string word = words[i][j];
-				IF_Char[] ich = new IF_Char[word.Length];
-				chars[j] = ich;
+				IF_Char[] wordChars = new IF_Char[word.Length];
+				chars[j] = wordChars;
 				for (int k = 0; k < word.Length; k++) {
-					var xx = InterfaceAPvDZ.isAsia ? IF_Char_asia.GetItem(word[k]) : isBig ? IF_Char_big.GetItem(word[k]) : IF_Char_small.GetItem(word[k]);
-					ich[k] = xx;
-					if (!xx.isDiacritic) lineWidth += xx.xAdvance + EXTRA_SPACE_BETWEEN_SYMBOLS;
+					IF_Char glyph = InterfaceAPvDZ.isAsia ? IF_Char_asia.GetItem(word[k]) : isBig ? IF_Char_big.GetItem(word[k]) : IF_Char_small.GetItem(word[k]);
+					wordChars[k] = glyph;
+					if (!glyph.isDiacritic) lineWidth += glyph.xAdvance + EXTRA_SPACE_BETWEEN_SYMBOLS;
 				}
 			}
 			lineWidth += (words[i].Length - 1) * (3 + EXTRA_SPACE_BETWEEN_SYMBOLS);
@@ -87,21 +87,21 @@ public class IF_Text : IF_ElementVisible
 					else dim = new Rect(_center.x + (offsetX + ch.offset.x - 0.3f) * IF_ElementSized.MAGIC_NUMBER * sc, _center.y + (-ch.textureRect.height - ch.offset.y + offsetY + (InterfaceAPvDZ.isAsia ? IF_Char_asia.LINE_OFFSET : isBig ? IF_Char_big.LINE_OFFSET : IF_Char_small.LINE_OFFSET) - 0.3f) * IF_ElementSized.MAGIC_NUMBER * sc, (ch.textureRect.width + 0.6f) * IF_ElementSized.MAGIC_NUMBER * sc, (ch.textureRect.height + 0.6f) * IF_ElementSized.MAGIC_NUMBER * sc);
 						
 					if (ch.isDiacritic) {
-						IF_Char sss = InterfaceAPvDZ.isAsia ? IF_Char_asia.GetItem(words[i][j][k - 1]) : isBig ? IF_Char_big.GetItem(words[i][j][k - 1]) : IF_Char_small.GetItem(words[i][j][k - 1]);
-						dim.x -= (sss.xAdvance + EXTRA_SPACE_BETWEEN_SYMBOLS - (sss.textureRect.width - ch.textureRect.width) * 0.5f) * IF_ElementSized.MAGIC_NUMBER * sc;
-						dim.y -= sss.textureRect.height * IF_ElementSized.MAGIC_NUMBER * sc;
+						IF_Char baseChar = InterfaceAPvDZ.isAsia ? IF_Char_asia.GetItem(words[i][j][k - 1]) : isBig ? IF_Char_big.GetItem(words[i][j][k - 1]) : IF_Char_small.GetItem(words[i][j][k - 1]);
+						dim.x -= (baseChar.xAdvance + EXTRA_SPACE_BETWEEN_SYMBOLS - (baseChar.textureRect.width - ch.textureRect.width) * 0.5f) * IF_ElementSized.MAGIC_NUMBER * sc;
+						dim.y -= baseChar.textureRect.height * IF_ElementSized.MAGIC_NUMBER * sc;
 					}
 						
 					Rect uv;
 					if (!APvDZ_Platform.isStandAlone) uv =  new Rect((ch.textureRect.x - 0.5f) * 4, (ch.textureRect.y - 0.5f) * 4, (ch.textureRect.width + 1f) * 4, (ch.textureRect.height + 1f) * 4);
 					else if (InterfaceAPvDZ.isAsia) uv =  new Rect((ch.textureRect.x - 0.4f) * 8, (ch.textureRect.y - 0.4f) * 8, (ch.textureRect.width + 0.8f) * 8, (ch.textureRect.height + 0.8f) * 8);
 					else uv = new Rect((ch.textureRect.x * 0.75f - 0.3f) * 8, (ch.textureRect.y * 0.75f - 0.3f) * 8, (ch.textureRect.width * 0.75f + 0.6f) * 8, (ch.textureRect.height * 0.75f + 0.6f) * 8);
-					Set1x1MeshPart(uv, color, (_depth - offset) * 0.1f, dim, num * 4, num * 6);
+					Set1x1MeshPart(uv, color, (_depth - offset) * 0.1f, dim, charIndex * 4, charIndex * 6);
 						
 					if (!ch.isDiacritic) {
 						offsetX += ch.xAdvance + EXTRA_SPACE_BETWEEN_SYMBOLS;
 					}
-					num++;
+					charIndex++;
 				}
 				offsetX += 3 + EXTRA_SPACE_BETWEEN_SYMBOLS;
 			}

@@ -13,10 +13,10 @@ public class LocalizedUIText : MonoBehaviour
 
 	public static void SetText(LocalizedUIText localizedUIText)
 	{
-		Text component = localizedUIText.GetComponent<Text>();
-		if (component != null && localizedUIText.textId != TEXT_ID.NO)
+		Text uiText = localizedUIText.GetComponent<Text>();
+		if (uiText != null && localizedUIText.textId != TEXT_ID.NO)
 		{
-			component.text = LocalizedTexts.GetValue(localizedUIText.textId);
+			uiText.text = LocalizedTexts.GetValue(localizedUIText.textId);
 		}
 	}
 }

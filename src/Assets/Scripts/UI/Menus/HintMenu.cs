@@ -19,8 +19,8 @@ public class HintMenu : WaitMenu
 	public override void Awake()
 	{
 		base.Awake();
-		Sprite[] array = Resources.LoadAll<Sprite>("atlas_tutorial_2048x2048_good");
-		Dictionary<string, int> dictionary = new Dictionary<string, int>
+		Sprite[] sprites = Resources.LoadAll<Sprite>("atlas_tutorial_2048x2048_good");
+		Dictionary<string, int> hintIndex = new Dictionary<string, int>
 		{
 			{
 				"hint_sunflower",
@@ -83,11 +83,11 @@ public class HintMenu : WaitMenu
 				15
 			}
 		};
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < sprites.Length; i++)
 		{
-			if (dictionary.ContainsKey(array[i].name))
+			if (hintIndex.ContainsKey(sprites[i].name))
 			{
-				hintList[dictionary[array[i].name]].GetComponent<Image>().sprite = array[i];
+				hintList[hintIndex[sprites[i].name]].GetComponent<Image>().sprite = sprites[i];
 			}
 		}
 	}
