@@ -150,16 +150,16 @@ using UnityEngine;
 				else
 				{
 					locked.SetIndex(1);
-					bool f = false;
+					bool upgradeLeft = false;
 					for (int i = 0; i < 7; ++i)
 					{
 						if (Upgrade.GetValue((UPGRADE_ENTITY)i) < 2)
 						{
-							f = true;
+							upgradeLeft = true;
 							break;
 						}
 					}
-					if (!f)
+					if (!upgradeLeft)
 					{
 						soldOut.index = 1;
 						arrow.index = 2;
@@ -188,30 +188,30 @@ using UnityEngine;
 
 	private void SetRectUV(Rect rect)
 	{
-		Rect rect2 = rect;
-		rect2.width *= center.x - centerSize.x * 0.5f;
-		rect2.height *= center.y - centerSize.y * 0.5f;
+		Rect xMinYMin = rect;
+		xMinYMin.width *= center.x - centerSize.x * 0.5f;
+		xMinYMin.height *= center.y - centerSize.y * 0.5f;
 
-		Set1x1MeshPartUV(rect2, 0);
+		Set1x1MeshPartUV(xMinYMin, 0);
 
-		Rect rect3 = rect;
-		rect3.width *= 1 - (center.x + centerSize.x * 0.5f);
-		rect3.x = rect.xMax - rect3.width;
-		rect3.height *= center.y - centerSize.y * 0.5f;
-		Set1x1MeshPartUV(rect3, 4);
+		Rect xMaxYMin = rect;
+		xMaxYMin.width *= 1 - (center.x + centerSize.x * 0.5f);
+		xMaxYMin.x = rect.xMax - xMaxYMin.width;
+		xMaxYMin.height *= center.y - centerSize.y * 0.5f;
+		Set1x1MeshPartUV(xMaxYMin, 4);
 
-		Rect rect4 = rect;
-		rect4.width *= center.x - centerSize.x * 0.5f;
-		rect4.height *= 1 - (center.y + centerSize.y * 0.5f);
-		rect4.y = rect.yMax - rect4.height;
-		Set1x1MeshPartUV(rect4, 8);
+		Rect xMinYMax = rect;
+		xMinYMax.width *= center.x - centerSize.x * 0.5f;
+		xMinYMax.height *= 1 - (center.y + centerSize.y * 0.5f);
+		xMinYMax.y = rect.yMax - xMinYMax.height;
+		Set1x1MeshPartUV(xMinYMax, 8);
 
-		Rect rect5 = rect;
-		rect5.width *= 1 - (center.x + centerSize.x * 0.5f);
-		rect5.x = rect.xMax - rect5.width;
-		rect5.height *= 1 - (center.y + centerSize.y * 0.5f);
-		rect5.y = rect.yMax - rect5.height;
-		Set1x1MeshPartUV(rect5, 12);
+		Rect xMaxYMax = rect;
+		xMaxYMax.width *= 1 - (center.x + centerSize.x * 0.5f);
+		xMaxYMax.x = rect.xMax - xMaxYMax.width;
+		xMaxYMax.height *= 1 - (center.y + centerSize.y * 0.5f);
+		xMaxYMax.y = rect.yMax - xMaxYMax.height;
+		Set1x1MeshPartUV(xMaxYMax, 12);
 
 		AssignMesh();
 	}
@@ -329,16 +329,16 @@ using UnityEngine;
 			else
 			{
 				locked.SetIndex(1);
-				bool f = false;
+				bool upgradeLeft = false;
 				for (int i = 0; i < 7; ++i)
 				{
 					if (Upgrade.GetValue((UPGRADE_ENTITY)i) < 2)
 					{
-						f = true;
+						upgradeLeft = true;
 						break;
 					}
 				}
-				if (!f)
+				if (!upgradeLeft)
 				{
 					soldOut.SetIndex(1);
 					arrow.SetIndex(2);
@@ -421,8 +421,8 @@ using UnityEngine;
 
  	 public override bool HitTest(Vector2 position)
  	 {
- 	 	Vector2 vv = new Vector2(transform.position.x + _center.x, transform.position.y - _center.y) - position;
- 	 	return (vv.x < size.x*0.5f && vv.x > -size.x*0.5f && vv.y < size.y*0.5f - (_isSmall ? (size.y - smallSize) : 0.0f) && vv.y > -size.y*0.5f);
+ 	 	Vector2 delta = new Vector2(transform.position.x + _center.x, transform.position.y - _center.y) - position;
+ 	 	return (delta.x < size.x*0.5f && delta.x > -size.x*0.5f && delta.y < size.y*0.5f - (_isSmall ? (size.y - smallSize) : 0.0f) && delta.y > -size.y*0.5f);
  	 }
 
 	 public override InputElementBase Press(Vector2 position)
@@ -447,13 +447,13 @@ using UnityEngine;
 	 {
 		 foreach (Transform t in transform)
 		 {
-			 InputElementBase localInputElementBase = t.GetComponent<InputElementBase>();
-			 if (localInputElementBase != null)
+			 InputElementBase element = t.GetComponent<InputElementBase>();
+			 if (element != null)
 			 {
-				 localInputElementBase = localInputElementBase.Press(position);
-				 if (localInputElementBase != null)
+				 element = element.Press(position);
+				 if (element != null)
 				 {
-					 return localInputElementBase;
+					 return element;
 				 }
 			 }
 		 }

@@ -33,7 +33,7 @@ public class IF_ContainerShop : IF_Container
         {
             list[i].OnEnableM();
         }
-        List<IF_ButtonShop> ll = new List<IF_ButtonShop>();
+        List<IF_ButtonShop> kept = new List<IF_ButtonShop>();
         for (int i = 0; i < list.Length; ++i)
         {
             if ((list[i].gameObject.name == "Element_F" && PlayerPrefs.HasKey("apvdz_fb_like")) || (list[i].gameObject.name == "Element_T" && PlayerPrefs.HasKey("apvdz_tw_follow")))
@@ -42,10 +42,10 @@ public class IF_ContainerShop : IF_Container
             }
             else
             {
-                ll.Add(list[i]);
+                kept.Add(list[i]);
             }
         }
-        list = ll.ToArray();
+        list = kept.ToArray();
     }
 
     public void Update()
@@ -55,7 +55,7 @@ public class IF_ContainerShop : IF_Container
         float lowborder = -(((_old != null && _old.isSmall > 0.5f) ? _old.size.y : 0.94f ) - 3.34f + (list.Length - 1) * 0.98f);
         offsetList = Mathf.Clamp(offsetList, lowborder, 0.0f);
         pos.localPosition = -2.22f * offsetList / lowborder * Vector3.up;
-        float current = (float)offsetList;
+        float current = offsetList;
         for (int i = 0; i < list.Length; ++i)
         {
             list[i].transform.localPosition = -Vector3.up * current;
@@ -70,13 +70,13 @@ public class IF_ContainerShop : IF_Container
         {
             foreach (Transform t in transform)
             {
-                InputElementBase localInputElementBase = t.GetComponent<InputElementBase>();
-                if (localInputElementBase != null)
+                InputElementBase element = t.GetComponent<InputElementBase>();
+                if (element != null)
                 {
-                    localInputElementBase = ((IF_ButtonShop)localInputElementBase).PressIn(position);
-                    if (localInputElementBase != null)
+                    element = ((IF_ButtonShop)element).PressIn(position);
+                    if (element != null)
                     {
-                        return localInputElementBase;
+                        return element;
                     }
                 }
             }
@@ -127,17 +127,17 @@ public class IF_ContainerShop : IF_Container
         {
             if (!_wasMove)
             {
-                IF_ButtonShop localIF_ButtonShop = (IF_ButtonShop)base.Press(_oldPosition);
-                if (localIF_ButtonShop != null)
+                IF_ButtonShop pressed = (IF_ButtonShop)base.Press(_oldPosition);
+                if (pressed != null)
                 {
-                    localIF_ButtonShop.Release(_oldPosition, Vector2.zero);
-                    if (_old != null && _old != localIF_ButtonShop && _old.isSmall > 0.5f)
+                    pressed.Release(_oldPosition, Vector2.zero);
+                    if (_old != null && _old != pressed && _old.isSmall > 0.5f)
                     {
                         _old.Click();
                     }
-                    if (localIF_ButtonShop.isSmall > 0.5f)
+                    if (pressed.isSmall > 0.5f)
                     {
-                        _old = localIF_ButtonShop;
+                        _old = pressed;
                         Update();
                         if(_old.transform.position.y > 0)
                         {
@@ -169,11 +169,11 @@ public class IF_ContainerShop : IF_Container
         _old = null;
         for (int i = 0; i < list.Length; ++i)
         {
-            IF_ButtonShop localIF_ButtonShop = list[i];
-            localIF_ButtonShop.OnEnableM();
+            IF_ButtonShop button = list[i];
+            button.OnEnableM();
             if (i == clck)
             {
-                _old = localIF_ButtonShop;
+                _old = button;
                 _old.Click();
                 Update();
                 if (_old.transform.position.y > 0)
