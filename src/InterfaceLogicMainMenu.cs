@@ -79,7 +79,7 @@ public class InterfaceLogicMainMenu : MonoBehaviour
                 {
                     if (value != 0 && (APvDZ_Progress.GetLevelPoints((value - 1) / 30, (value - 1) % 30) <= 0 || !Upgrade.WasLocationUnlocked(value/30))) return false;
                     GameLogic.SetLevelLocationNumber(value % 30, value / 30);
-                    string a = LocalizedTexts.values[11].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0] + (GameLogic.levelLocationNumber + 1).ToString();
+                    string a = LocalizedTexts.values[(int)TEXT_ID.WIN_LOSE_HEADER].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0] + (GameLogic.levelLocationNumber + 1).ToString();
                     foreach (var text in ((InterfaceAPvDZ)InputManager.Interface).levelNumber) text.SetText (a);
                     Singleton<RequestsServer>.Instance.GetScoresAndAvatars (false, false, null);
                     ((InterfaceAPvDZ)InputManager.Interface).briefing.Setup(AllBriefing.list[GameLogic.locationNumber, GameLogic.levelNumber]);
@@ -103,7 +103,7 @@ public class InterfaceLogicMainMenu : MonoBehaviour
                 else if (value == -2)
                 {
                     GameLogic.SetLevelLocationNumber(-1, -1);
-                    string a = LocalizedTexts.values[11].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0];
+                    string a = LocalizedTexts.values[(int)TEXT_ID.WIN_LOSE_HEADER].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0];
                     foreach (var text in ((InterfaceAPvDZ)InputManager.Interface).levelNumber) text.SetText (a);
                     IF_Menu.Activate(IF_MENU_ID.LOADING);
                     IF_Interface.menuID = (IF_MENU_ID)(-1);
@@ -435,7 +435,7 @@ public class InterfaceLogicMainMenu : MonoBehaviour
         fPosting = true;
 
         string[] postText = AchievementDesc.list[(int)id].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
-        string message = LocalizedTexts.values[64].values[(int)Localization_APvDZ.language];
+        string message = LocalizedTexts.values[(int)TEXT_ID.DONE].values[(int)Localization_APvDZ.language];
         message += " " + postText[1];
         if (!string.IsNullOrEmpty(postText[2])) message += " " + postText[2];
         message += "\nin \"Zombie Harvest\"\n#zombieharvest";
@@ -471,7 +471,7 @@ public class InterfaceLogicMainMenu : MonoBehaviour
         tPosting = true;
 
         string[] postText = AchievementDesc.list[(int)id].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
-        string message = LocalizedTexts.values[64].values[(int)Localization_APvDZ.language];
+        string message = LocalizedTexts.values[(int)TEXT_ID.DONE].values[(int)Localization_APvDZ.language];
         message += " " + postText[1];
         if (!string.IsNullOrEmpty(postText[2])) message += " " + postText[2];
         message += "\n#ZombieHarvest";

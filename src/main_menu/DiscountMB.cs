@@ -57,13 +57,13 @@ public class DiscountMB : IF_Container
 		
 		prices = new string[]
 		{
-			LocalizedTexts.values[3].values[(int)Localization_APvDZ.language].ToString(),
-			LocalizedTexts.values[3].values[(int)Localization_APvDZ.language].ToString(),
-			LocalizedTexts.values[3].values[(int)Localization_APvDZ.language].ToString(),
-			LocalizedTexts.values[3].values[(int)Localization_APvDZ.language].ToString(),
-			LocalizedTexts.values[3].values[(int)Localization_APvDZ.language].ToString(),
-			LocalizedTexts.values[3].values[(int)Localization_APvDZ.language].ToString(),
-			LocalizedTexts.values[3].values[(int)Localization_APvDZ.language].ToString()
+			LocalizedTexts.values[(int)TEXT_ID.BUY_BUTTON].values[(int)Localization_APvDZ.language],
+			LocalizedTexts.values[(int)TEXT_ID.BUY_BUTTON].values[(int)Localization_APvDZ.language],
+			LocalizedTexts.values[(int)TEXT_ID.BUY_BUTTON].values[(int)Localization_APvDZ.language],
+			LocalizedTexts.values[(int)TEXT_ID.BUY_BUTTON].values[(int)Localization_APvDZ.language],
+			LocalizedTexts.values[(int)TEXT_ID.BUY_BUTTON].values[(int)Localization_APvDZ.language],
+			LocalizedTexts.values[(int)TEXT_ID.BUY_BUTTON].values[(int)Localization_APvDZ.language],
+			LocalizedTexts.values[(int)TEXT_ID.BUY_BUTTON].values[(int)Localization_APvDZ.language]
 		};
 	}
 	
@@ -126,7 +126,7 @@ public class DiscountMB : IF_Container
 			onePlantSuccess[1].SetIndex(_discount.slots[0].description);
 			onePlantSuccess[2].SetIndex(2);
 			
-			caption.SetText(LocalizedTexts.values[103].values[(int)Localization_APvDZ.language]);
+			caption.SetText(LocalizedTexts.values[(int)TEXT_ID.DISCOUNT_PARTIAL].values[(int)Localization_APvDZ.language]);
 			buy.value = 11;
 			
 			price.SetText(prices[0]);
@@ -153,7 +153,7 @@ public class DiscountMB : IF_Container
 			rightPlantSuccess[1].SetIndex(_discount.slots[0].description);
 			rightPlantSuccess[2].SetIndex(2);
 
-			caption.SetText(LocalizedTexts.values[104].values[(int)Localization_APvDZ.language]);
+			caption.SetText(LocalizedTexts.values[(int)TEXT_ID.DISCOUNT_COMPLETE].values[(int)Localization_APvDZ.language]);
 			buy.value = 12;
 			
 			price.SetText(prices[1]);
@@ -180,7 +180,7 @@ public class DiscountMB : IF_Container
 			rightPlantSuccess[1].SetIndex(_discount.slots[1].description);
 			rightPlantSuccess[2].SetIndex(2);
 
-			caption.SetText(LocalizedTexts.values[105].values[(int)Localization_APvDZ.language]);
+			caption.SetText(LocalizedTexts.values[(int)TEXT_ID.DISCOUNT_GROUP].values[(int)Localization_APvDZ.language]);
 			buy.value = 13;
 			
 			price.SetText(prices[2]);
@@ -205,7 +205,7 @@ public class DiscountMB : IF_Container
 			powerUpSuccess[0].SetIndex(_discount.slots[1].description);
 			powerUpCountSuccess.SetText("x" + CONST.DISCOUNT_PACK_POWERUP_COUNT[_discount.slots[1].description]);
 
-			caption.SetText(LocalizedTexts.values[106].values[(int)Localization_APvDZ.language]);
+			caption.SetText(LocalizedTexts.values[(int)TEXT_ID.DISCOUNT_PACK].values[(int)Localization_APvDZ.language]);
 			buy.value = 14;
 			
 			price.SetText(prices[3]);
@@ -220,7 +220,7 @@ public class DiscountMB : IF_Container
 			coinSuccess[0].SetIndex(_discount.slots[0].description);
 			coinCountSuccess.SetText("x" + CONST.PRICE_COINS[_discount.slots[0].description + 1]);
 
-			caption.SetText(LocalizedTexts.values[107].values[(int)Localization_APvDZ.language]);
+			caption.SetText(LocalizedTexts.values[(int)TEXT_ID.DISCOUNT_COINS].values[(int)Localization_APvDZ.language]);
 			buy.value = 15 + _discount.slots[0].description;
 			
 			price.SetText(prices[4 + _discount.slots[0].description]);

@@ -554,7 +554,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 		InterfaceLogicMainMenu.fPosting = true;
 		var contextArr = AchievementDesc.list[(int) id].description[(int) Localization_APvDZ.language].Split(new char[] {'\n'});
 		var message = 
-			LocalizedTexts.values[64].values[(int) Localization_APvDZ.language]
+			LocalizedTexts.values[(int)TEXT_ID.DONE].values[(int) Localization_APvDZ.language]
 			+ " " + contextArr[1];
 		if (!string.IsNullOrEmpty(contextArr[2]))
 		{
@@ -621,7 +621,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 		InterfaceLogicMainMenu.tPosting = true;
 		var contextArr = AchievementDesc.list[(int) id].description[(int) Localization_APvDZ.language].Split(new char[] {'\n'});
 		var message = 
-			LocalizedTexts.values[64].values[(int) Localization_APvDZ.language]
+			LocalizedTexts.values[(int)TEXT_ID.DONE].values[(int) Localization_APvDZ.language]
 			+ " " + contextArr[1];
 		if (!string.IsNullOrEmpty(contextArr[2]))
 		{

@@ -31,9 +31,9 @@ public static class Review_APvDZ {
 		if (MustShow(number)) {
 			Debug.LogWarning("Review_APvDZ SHOW");
 			_step++;
-			string[] text = LocalizedTexts.values[29].values[(int)Localization_APvDZ.language].Split('\n');
-			string cancel = LocalizedTexts.values[48].values[(int)Localization_APvDZ.language];
-			string yes = LocalizedTexts.values[47].values[(int)Localization_APvDZ.language];
+			string[] text = LocalizedTexts.values[(int)TEXT_ID.REVIEW].values[(int)Localization_APvDZ.language].Split('\n');
+			string cancel = LocalizedTexts.values[(int)TEXT_ID.LATER].values[(int)Localization_APvDZ.language];
+			string yes = LocalizedTexts.values[(int)TEXT_ID.RATE].values[(int)Localization_APvDZ.language];
 			Debug.Log(AMAlerts.Show(text[0], text[1], new []{cancel, yes}, ReviewCallback));
 		}
 	}

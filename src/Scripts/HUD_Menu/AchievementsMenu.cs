@@ -42,7 +42,7 @@ public class AchievementsMenu : BaseMenu
     static string Message(ACHIEVEMENT id)
     {
         string[] postText = AchievementDesc.list[(int)id].description[(int)Localization_APvDZ.language].Split('\n');
-        string message = LocalizedTexts.values[64].values[(int)Localization_APvDZ.language] + " " + postText[1];
+        string message = LocalizedTexts.values[(int)TEXT_ID.DONE].values[(int)Localization_APvDZ.language] + " " + postText[1];
         if (!string.IsNullOrEmpty(postText[2])) message += " " + postText[2];
         return message;
     }

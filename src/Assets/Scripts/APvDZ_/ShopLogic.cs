@@ -56,7 +56,7 @@ public class ShopLogic {
 				discount.onePlantSuccess[1].SetIndex(_plantOrder[value]);
 				discount.onePlantSuccess[2].SetIndex(2);
 				
-				discount.caption.SetText(LocalizedTexts.values[111].values[(int)Localization_APvDZ.language]);
+				discount.caption.SetText(LocalizedTexts.values[(int)TEXT_ID.LABORATORY].values[(int)Localization_APvDZ.language]);
 				
 				discount.buy.value = 11;
 				break;
@@ -81,7 +81,7 @@ public class ShopLogic {
 				discount.rightPlantSuccess[1].SetIndex(_plantOrder[value]);
 				discount.rightPlantSuccess[2].SetIndex(2);
 				
-				discount.caption.SetText(LocalizedTexts.values[111].values[(int)Localization_APvDZ.language]);
+				discount.caption.SetText(LocalizedTexts.values[(int)TEXT_ID.LABORATORY].values[(int)Localization_APvDZ.language]);
 				
 				discount.buy.value = 12;
 				break;
@@ -97,7 +97,7 @@ public class ShopLogic {
 			
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_NOT_ENOUGH, true);
 			if (APvDZ_Platform.isShopCoins) {
-				string[] texts = LocalizedTexts.values[16].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
+				string[] texts = LocalizedTexts.values[(int)TEXT_ID.NOT_ENOUGH_TEXT].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 			
 				int needCoins = price - Upgrade.GetCoins();
 			
@@ -165,7 +165,7 @@ public class ShopLogic {
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_NOT_ENOUGH, true);
 			ApplicationStatistics.OpenNotEnought("UpgradePlant_" + ((SHOP_ITEM)shopItem).ToString());
 			if (APvDZ_Platform.isShopCoins) {
-				string[] texts = LocalizedTexts.values[16].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
+				string[] texts = LocalizedTexts.values[(int)TEXT_ID.NOT_ENOUGH_TEXT].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 				
 				int needCoins = price - Upgrade.GetCoins();
 				
@@ -229,7 +229,7 @@ public class ShopLogic {
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_NOT_ENOUGH, true);
 			ApplicationStatistics.OpenNotEnought("BuySuper_" + ((SHOP_ITEM)(26 + value)).ToString());
 			if (APvDZ_Platform.isShopCoins) {
-				string[] texts = LocalizedTexts.values[16].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
+				string[] texts = LocalizedTexts.values[(int)TEXT_ID.NOT_ENOUGH_TEXT].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 				
 				int needCoins = price - Upgrade.GetCoins();
 				
@@ -369,7 +369,7 @@ public class ShopLogic {
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_NOT_ENOUGH, true);
 			ApplicationStatistics.OpenNotEnought("BuySpec_" + ((SHOP_ITEM)(value + 14)).ToString());
 			if (APvDZ_Platform.isShopCoins) {
-				string[] texts = LocalizedTexts.values[16].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
+				string[] texts = LocalizedTexts.values[(int)TEXT_ID.NOT_ENOUGH_TEXT].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 				
 				int needCoins = CONST.PRICE_SPEC[value] - Upgrade.GetCoins();
 				
@@ -414,7 +414,7 @@ public class ShopLogic {
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_NOT_ENOUGH, true);
 			ApplicationStatistics.OpenNotEnought("BuyAditionalLife");
 			if (APvDZ_Platform.isShopCoins) {
-				string[] texts = LocalizedTexts.values[16].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
+				string[] texts = LocalizedTexts.values[(int)TEXT_ID.NOT_ENOUGH_TEXT].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 				
 				int needCoins = CONST.ADDITIONAL_LIFE_PRICE - Upgrade.GetCoins();
 				
@@ -567,11 +567,11 @@ public class ShopLogic {
 			((InterfaceAPvDZ)InputManager.Interface).successBack.menuID = (IF_MENU_ID)(-1);
 			((InterfaceAPvDZ)InputManager.Interface).successBack.action = value == 7 ? IF_ACTION.BUY_NO_ADS : IF_ACTION.BUY_SOUND;
 			if (value == 7) {
-				((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(LocalizedTexts.values[56].values[(int)Localization_APvDZ.language]);
-				((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(LocalizedTexts.values[58].values[(int)Localization_APvDZ.language]);
+				((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(LocalizedTexts.values[(int)TEXT_ID.UPSELL].values[(int)Localization_APvDZ.language]);
+				((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(LocalizedTexts.values[(int)TEXT_ID.ONE_TIME_SALE].values[(int)Localization_APvDZ.language]);
 			} else {
-				((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(LocalizedTexts.values[69].values[(int)Localization_APvDZ.language]);
-				((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(LocalizedTexts.values[70].values[(int)Localization_APvDZ.language]);
+				((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(LocalizedTexts.values[(int)TEXT_ID.UNLOCK].values[(int)Localization_APvDZ.language]);
+				((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(LocalizedTexts.values[(int)TEXT_ID.PRESHOP_0].values[(int)Localization_APvDZ.language]);
 			}
 			((InterfaceAPvDZ)InputManager.Interface).successText[2].SetText(string.Empty);
 			
@@ -593,8 +593,8 @@ public class ShopLogic {
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_SHOP_SUCCESS, true);
 			((InterfaceAPvDZ)InputManager.Interface).successBack.menuID = IF_MENU_ID.SCREEN_SOCIAL;
 			((InterfaceAPvDZ)InputManager.Interface).successBack.action = (IF_ACTION)(-1);
-			((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(LocalizedTexts.values[65].values[(int)Localization_APvDZ.language]);
-			((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(LocalizedTexts.values[66].values[(int)Localization_APvDZ.language]);
+			((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(LocalizedTexts.values[(int)TEXT_ID.THANK_YOU].values[(int)Localization_APvDZ.language]);
+			((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(LocalizedTexts.values[(int)TEXT_ID.SAY_THANKS].values[(int)Localization_APvDZ.language]);
 			((InterfaceAPvDZ)InputManager.Interface).successText[2].SetText(string.Empty);
 			
 			((InterfaceAPvDZ)InputManager.Interface).successIcon[0].SetIndex(3);
