@@ -79,8 +79,8 @@ public class InterfaceLogicMainMenu : MonoBehaviour
                 {
                     if (value != 0 && (APvDZ_Progress.GetLevelPoints((value - 1) / 30, (value - 1) % 30) <= 0 || !Upgrade.WasLocationUnlocked(value/30))) return false;
                     GameLogic.SetLevelLocationNumber(value % 30, value / 30);
-                    string a = LocalizedTexts.values[(int)TEXT_ID.WIN_LOSE_HEADER].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0] + (GameLogic.levelLocationNumber + 1).ToString();
-                    foreach (var text in ((InterfaceAPvDZ)InputManager.Interface).levelNumber) text.SetText (a);
+                    string header = LocalizedTexts.values[(int)TEXT_ID.WIN_LOSE_HEADER].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0] + (GameLogic.levelLocationNumber + 1).ToString();
+                    foreach (var text in ((InterfaceAPvDZ)InputManager.Interface).levelNumber) text.SetText (header);
                     Singleton<RequestsServer>.Instance.GetScoresAndAvatars (false, false, null);
                     ((InterfaceAPvDZ)InputManager.Interface).briefing.Setup(AllBriefing.list[GameLogic.locationNumber, GameLogic.levelNumber]);
                     IF_Menu.Activate(IF_MENU_ID.INGAME, true);
@@ -103,8 +103,8 @@ public class InterfaceLogicMainMenu : MonoBehaviour
                 else if (value == -2)
                 {
                     GameLogic.SetLevelLocationNumber(-1, -1);
-                    string a = LocalizedTexts.values[(int)TEXT_ID.WIN_LOSE_HEADER].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0];
-                    foreach (var text in ((InterfaceAPvDZ)InputManager.Interface).levelNumber) text.SetText (a);
+                    string header = LocalizedTexts.values[(int)TEXT_ID.WIN_LOSE_HEADER].values[(int)Localization_APvDZ.language].Split(new char[] { '\n' })[0];
+                    foreach (var text in ((InterfaceAPvDZ)InputManager.Interface).levelNumber) text.SetText (header);
                     IF_Menu.Activate(IF_MENU_ID.LOADING);
                     IF_Interface.menuID = (IF_MENU_ID)(-1);
                     Application.LoadLevelAsync("02_back_3");
@@ -277,7 +277,7 @@ public class InterfaceLogicMainMenu : MonoBehaviour
                 else
                 {
                     ((InterfaceAPvDZ)InputManager.Interface).unlockLabel.SetText(APvDZ_Progress.GetStarCount() + "/" + CONST.LOCATION_START_PRICE[value]);
-                    ((InterfaceAPvDZ)InputManager.Interface).unlockCaption.SetText(LocalizedTexts.values[93 + value].values[(int)Localization_APvDZ.language]);
+                    ((InterfaceAPvDZ)InputManager.Interface).unlockCaption.SetText(LocalizedTexts.values[(int)TEXT_ID.LOCATION_0 + value].values[(int)Localization_APvDZ.language]);
                 }
                 break;
 

@@ -101,8 +101,8 @@ public class InterfaceLogicInGame : MonoBehaviour
 			case IF_ACTION.MIX_LEVEL_START:
 				if (value == 100 || value == 101)
 				{
-					((InterfaceAPvDZ) InputManager.Interface).restartLabel.SetText(LocalizedTexts.values[GameLogic.lifeSpent && GameLogic.locationNumber >= 0 ? 79 : 26].values[(int)Localization_APvDZ.language]);
-					((InterfaceAPvDZ) InputManager.Interface).exitLabel.SetText(LocalizedTexts.values[GameLogic.lifeSpent && GameLogic.locationNumber >= 0 ? 80 : 28].values[(int)Localization_APvDZ.language]);
+					((InterfaceAPvDZ) InputManager.Interface).restartLabel.SetText(LocalizedTexts.values[GameLogic.lifeSpent && GameLogic.locationNumber >= 0 ? (int)TEXT_ID.POPUP_RESTART_TEXT1 : (int)TEXT_ID.POPUP_RESTART_TEXT2].values[(int)Localization_APvDZ.language]);
+					((InterfaceAPvDZ) InputManager.Interface).exitLabel.SetText(LocalizedTexts.values[GameLogic.lifeSpent && GameLogic.locationNumber >= 0 ? (int)TEXT_ID.POPUP_EXIT2MAIN_TEXT1 : (int)TEXT_ID.POPUP_EXIT2MAIN_TEXT2].values[(int)Localization_APvDZ.language]);
 				}
 				else if (Upgrade.GetLifes() > 0)
 				{
@@ -402,9 +402,9 @@ public class InterfaceLogicInGame : MonoBehaviour
 				if (value == 1 && Array.IndexOf(CONST.TEMP_UPGRADE_LEVEL, GameLogic.levelLocationNumber) >= 0 && Upgrade.GetValue((UPGRADE_ENTITY)Array.IndexOf(CONST.TEMP_UPGRADE_LEVEL, GameLogic.levelLocationNumber)) < 2)
 				{
 					var tempValue = Upgrade.GetValue((UPGRADE_ENTITY)Array.IndexOf(CONST.TEMP_UPGRADE_LEVEL, GameLogic.levelLocationNumber));
-					var temp = Array.IndexOf(CONST.TEMP_UPGRADE_LEVEL, GameLogic.levelLocationNumber);
+					var entity = Array.IndexOf(CONST.TEMP_UPGRADE_LEVEL, GameLogic.levelLocationNumber);
 					((InterfaceAPvDZ) InputManager.Interface).AfterUpgrade();
-					var plant = new int[] { 0, 1, 5, 3, 4, 2, 6 }[temp];
+					var plant = new int[] { 0, 1, 5, 3, 4, 2, 6 }[entity];
 					for (int i = 0; i < 6; i++)
 					{
 						((InterfaceAPvDZ) InputManager.Interface).tempUpgradePlantIcon[i].SetIndex(plant);
@@ -414,7 +414,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 					var price = 0;
 					for (var j = tempValue; j < 2; j++)
 					{
-						price += CONST.PRICE_PLANT[j * 8 + (int)temp];
+						price += CONST.PRICE_PLANT[j * 8 + entity];
 					}
 
 					((InterfaceAPvDZ) InputManager.Interface).tempUpgradePrice.SetText(price.ToString() + "☭");
@@ -422,8 +422,8 @@ public class InterfaceLogicInGame : MonoBehaviour
 
 					var flurryEvent = "Temporary_ench_Shown";
 					var flurryParams = new Dictionary<string, string>();
-					flurryParams.Add("lvl 0", tempValue == 0 ? ((UPGRADE_ENTITY)temp).ToString() : "0");
-					flurryParams.Add("lvl 1", tempValue == 1 ? ((UPGRADE_ENTITY)temp).ToString() : "0");
+					flurryParams.Add("lvl 0", tempValue == 0 ? ((UPGRADE_ENTITY)entity).ToString() : "0");
+					flurryParams.Add("lvl 1", tempValue == 1 ? ((UPGRADE_ENTITY)entity).ToString() : "0");
 					
 					FlurryBinding.LogEvent(flurryEvent, flurryParams);
 				}
@@ -942,7 +942,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 			((InterfaceAPvDZ) InputManager.Interface).offerCaption[0].renderer.enabled = isWin;
 			((InterfaceAPvDZ) InputManager.Interface).offerCaption[1].renderer.enabled = !isWin;
 
-			var textArray = LocalizedTexts.values[isWin ? 45 : 18];
+			var offerTexts = LocalizedTexts.values[isWin ? (int)TEXT_ID.OFFER_WIN : (int)TEXT_ID.OFFER_LOSE];
 			var textItemName = "Name";
 			if (result < 7)
 			{
@@ -966,7 +966,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 				textItemName = ShopDesc.list[(result - 7) * 2 + 14].offerName.values[(int)Localization_APvDZ.language]; //plant
 			}
 
-			((InterfaceAPvDZ) InputManager.Interface).offerText.SetText(textArray.values[(int)Localization_APvDZ.language].Replace("#", textItemName));
+			((InterfaceAPvDZ) InputManager.Interface).offerText.SetText(offerTexts.values[(int)Localization_APvDZ.language].Replace("#", textItemName));
 			((InterfaceAPvDZ) InputManager.Interface).offerIcon.SetIndex(result < 17 ? result : (result == 19 ? 13 : result - 6)); //7 - because offers icon's in 6 group, 17 - upgrades
 			((InterfaceAPvDZ) InputManager.Interface).offerButton.menuID = result < 7 || result > 10 && result < 19 ? IF_MENU_ID.MIX_LEVEL_TO_SHOP_PLANT : IF_MENU_ID.MIX_LEVEL_TO_SHOP_LEVEL;
 
