@@ -950,7 +950,7 @@ public class InterfaceLogicInGame : MonoBehaviour
 			}
 			else if (result == 19)
 			{
-				textItemName = ShopDesc.list[20].offerName.values[(int)Localization_APvDZ.language]; //10Hp
+				textItemName = ShopDesc.list[(int)SHOP_ITEM.SALE].offerName.values[(int)Localization_APvDZ.language]; //10Hp
 			}
 			else if (result >= 17)
 			{

@@ -47,25 +47,25 @@ public class ShopSalesTab : MonoBehaviour
         for (int i = 0; i < slots.Length; i++)
         {
             ShopPowerupsSlot powerupsSlot = slots[i];
-            string[] tmp = null;
+            string[] lines = null;
             bool visible = false;
 
             switch (i)
             {
                 case 0:
-                    tmp = ShopDesc.list[35].description[(int)Localization_APvDZ.language].Split('\n');
-                    powerupsSlot.price.text = ShopDesc.list[35].price;
+                    lines = ShopDesc.list[(int)SHOP_ITEM.DOUBLE_COINS].description[(int)Localization_APvDZ.language].Split('\n');
+                    powerupsSlot.price.text = ShopDesc.list[(int)SHOP_ITEM.DOUBLE_COINS].price;
                     visible = !Upgrade.doubleCoins;
                     break;
 
                 case 1:
-                    tmp = ShopDesc.list[26].description[(int)Localization_APvDZ.language].Split('\n');
-                    powerupsSlot.price.text = ShopDesc.list[26].price;
+                    lines = ShopDesc.list[(int)SHOP_ITEM.UPGRADE_ALL].description[(int)Localization_APvDZ.language].Split('\n');
+                    powerupsSlot.price.text = ShopDesc.list[(int)SHOP_ITEM.UPGRADE_ALL].price;
                     if (APvDZ_Progress.GetLevelPoints(LEVEL_TYPE.NORMAL, 2) <= 0)
                     {
                         powerupsSlot.back.sprite = backSprites[1];
                         foreach (GameObject go in powerupsSlot.toDisable) go.SetActive(false);
-                        (powerupsSlot.GetComponent<ButtonOnlyLeft>() as ButtonOnlyLeft).interactable = false;
+                        powerupsSlot.GetComponent<ButtonOnlyLeft>().interactable = false;
                         powerupsSlot.foldout.gameObject.SetActive(false);
                     } else
                     {
@@ -83,8 +83,8 @@ public class ShopSalesTab : MonoBehaviour
                     break;
 
                 case 2:
-                    tmp = ShopDesc.list[20].description[(int)Localization_APvDZ.language].Split('\n');
-                    powerupsSlot.price.text = ShopDesc.list[20].price;
+                    lines = ShopDesc.list[(int)SHOP_ITEM.SALE].description[(int)Localization_APvDZ.language].Split('\n');
+                    powerupsSlot.price.text = ShopDesc.list[(int)SHOP_ITEM.SALE].price;
                     visible = true;
                     if ((APvDZ_Progress.GetLevelPoints(LEVEL_TYPE.NORMAL, 16) <= 0 && GameLogic.levelLocationNumber != 16) ||
                         (APvDZ_Progress.GetLevelPoints(LEVEL_TYPE.NORMAL, 12) <= 0 && GameLogic.levelLocationNumber != 12) ||
@@ -139,7 +139,7 @@ public class ShopSalesTab : MonoBehaviour
                                 plantsSlot.icons[5].gameObject.SetActive(true);
                                 plantsSlot.description[1].gameObject.SetActive(true);
                                 Setup(plantsSlot, 0, -1, -1, desc.slots[0].description, 2, LocalizedTexts.GetValue(TEXT_ID.HOT_DEALS_UPGRADE_3));
-                                Setup(plantsSlot, 1, -1,  desc.slots[1].description, -1, -1, LocalizedTexts.GetValue((TEXT_ID)(123 - desc.slots[1].description)));
+                                Setup(plantsSlot, 1, -1,  desc.slots[1].description, -1, -1, LocalizedTexts.GetValue((TEXT_ID)((int)TEXT_ID.SHOP_POWERUP_PRICE_INFL - desc.slots[1].description)));
                                 plantsSlot.price.text = Discount.prices[3];
                                 break;
 
@@ -148,7 +148,7 @@ public class ShopSalesTab : MonoBehaviour
                                 plantsSlot.icons[4].gameObject.SetActive(false);
                                 plantsSlot.icons[5].gameObject.SetActive(false);
                                 plantsSlot.description[1].gameObject.SetActive(false);
-                                Setup(plantsSlot, 0, desc.slots[0].description + 1, -1, -1, -1, LocalizedTexts.GetValue((TEXT_ID)(124 + desc.slots[0].description)));
+                                Setup(plantsSlot, 0, desc.slots[0].description + 1, -1, -1, -1, LocalizedTexts.GetValue((TEXT_ID)((int)TEXT_ID.SHOP_COINS0 + desc.slots[0].description)));
                                 plantsSlot.price.text = Discount.prices[4 + desc.slots[0].description];
                                 break;
                         }
@@ -161,10 +161,10 @@ public class ShopSalesTab : MonoBehaviour
                     break;
             }
 
-            if (tmp != null)
+            if (lines != null)
             {
-                powerupsSlot.caption.text = tmp[0];
-                for (int j = 0; j < powerupsSlot.description.Length; j++) powerupsSlot.description[j].text = tmp[j+1];
+                powerupsSlot.caption.text = lines[0];
+                for (int j = 0; j < powerupsSlot.description.Length; j++) powerupsSlot.description[j].text = lines[j+1];
             }
 
             powerupsSlot.gameObject.SetActive(visible);

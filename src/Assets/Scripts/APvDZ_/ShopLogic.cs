@@ -190,12 +190,12 @@ public class ShopLogic {
 		int price = CONST.PRICE_PLANT[8 * value + 7];
 		ShopStat.Start(STAT_START.SHOP_1_2, (STAT_ITEM)(21 + value));
 		if (click) {
-			ApplicationStatistics.ClickBuyUpgrade(((SHOP_ITEM)(26 + value)).ToString());
+			ApplicationStatistics.ClickBuyUpgrade(((SHOP_ITEM)((int)SHOP_ITEM.UPGRADE_ALL + value)).ToString());
 		}
 		
 		if (Upgrade.SpendCoins(price)) {
 			ShopStat.BuyOK();
-			ApplicationStatistics.BoughtUpgrade(((SHOP_ITEM)(26 + value)).ToString());
+			ApplicationStatistics.BoughtUpgrade(((SHOP_ITEM)((int)SHOP_ITEM.UPGRADE_ALL + value)).ToString());
 			if (value == 0) {
 				for (int i = 0; i < 7; i++) {
 					Upgrade.SetValue((UPGRADE_ENTITY)i, 2);
@@ -208,10 +208,10 @@ public class ShopLogic {
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_SHOP_SUCCESS, true);
 			((InterfaceAPvDZ)InputManager.Interface).successBack.menuID = IF_MENU_ID.SCREEN_SHOP;
 			
-			string[] texts = ShopDesc.list[value + 26].description[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
+			string[] texts = ShopDesc.list[(int)SHOP_ITEM.UPGRADE_ALL + value].description[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 			((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(texts[0]);
 			((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(texts[1]);
-			((InterfaceAPvDZ)InputManager.Interface).successText[2].SetText(ShopDesc.list[value + 26].price);
+			((InterfaceAPvDZ)InputManager.Interface).successText[2].SetText(ShopDesc.list[(int)SHOP_ITEM.UPGRADE_ALL + value].price);
 			
 			((InterfaceAPvDZ)InputManager.Interface).successIcon[0].SetIndex(3);
 			((InterfaceAPvDZ)InputManager.Interface).successIcon[6].SetIndex(3);
@@ -227,7 +227,7 @@ public class ShopLogic {
 			notEnoughtValue = value;
 			
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_NOT_ENOUGH, true);
-			ApplicationStatistics.OpenNotEnought("BuySuper_" + ((SHOP_ITEM)(26 + value)).ToString());
+			ApplicationStatistics.OpenNotEnought("BuySuper_" + ((SHOP_ITEM)((int)SHOP_ITEM.UPGRADE_ALL + value)).ToString());
 			if (APvDZ_Platform.isShopCoins) {
 				string[] texts = LocalizedTexts.values[(int)TEXT_ID.NOT_ENOUGH_TEXT].values[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 				
@@ -620,7 +620,7 @@ public class ShopLogic {
 			IF_Menu.Activate(IF_MENU_ID.SCREEN_SHOP_SUCCESS, true);
 			((InterfaceAPvDZ)InputManager.Interface).successBack.menuID = IF_MENU_ID.SCREEN_SHOP_COINS;
 			
-			string[] texts = ShopDesc.list[value + 21].description[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
+			string[] texts = ShopDesc.list[(int)SHOP_ITEM.COINS_10 + value].description[(int)Localization_APvDZ.language].Split(new char[] {'\n'});
 			((InterfaceAPvDZ)InputManager.Interface).successText[0].SetText(texts[0]);
 			((InterfaceAPvDZ)InputManager.Interface).successText[1].SetText(texts[1]);
 			((InterfaceAPvDZ)InputManager.Interface).successText[2].SetText(string.Empty);
