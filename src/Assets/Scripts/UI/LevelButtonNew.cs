@@ -20,21 +20,21 @@ public class LevelButtonNew : MonoBehaviour
 		if (starCount >= 0)
 		{
 			back.interactable = true;
-			number.gameObject.SetActive(value: true);
+			number.gameObject.SetActive(true);
 			for (int i = 0; i < 3; i++)
 			{
-				stars[i].transform.parent.gameObject.SetActive(value: true);
+				stars[i].transform.parent.gameObject.SetActive(true);
 				stars[i].gameObject.SetActive(i <= starCount - 1);
-				stars[i].transform.parent.gameObject.SetActive(value: true);
+				stars[i].transform.parent.gameObject.SetActive(true);
 			}
 		}
 		else
 		{
 			back.interactable = false;
-			number.gameObject.SetActive(value: false);
-			for (int j = 0; j < 3; j++)
+			number.gameObject.SetActive(false);
+			for (int i = 0; i < 3; i++)
 			{
-				stars[j].transform.parent.gameObject.SetActive(value: false);
+				stars[i].transform.parent.gameObject.SetActive(false);
 			}
 		}
 	}

@@ -104,8 +104,8 @@ public class PauseMenu : BaseMenu {
 
 	public void Start() {
 		toggleSoundButton.isOn = SoundMusic.isOnSound;
-		if ((int)GameLogic.levelLocationNumber >= 0) {
-			mission.text = (LocalizedTexts.GetValue(TEXT_ID.WIN_LOSE_HEADER)).Split('\n')[0] + ((int)GameLogic.levelLocationNumber + 1).ToString();
+		if (GameLogic.levelLocationNumber >= 0) {
+			mission.text = (LocalizedTexts.GetValue(TEXT_ID.WIN_LOSE_HEADER)).Split('\n')[0] + (GameLogic.levelLocationNumber + 1).ToString();
 		}
 		else {
 			mission.text = (LocalizedTexts.GetValue(TEXT_ID.WIN_LOSE_HEADER)).Split('\n')[0];
