@@ -149,8 +149,8 @@ public class AchievementsMenu : BaseMenu
 
         if (text != null)
         {
-            string[] arr = text.text.Split('\n');
-            text.text = arr[0] + "\n" + (int.Parse(arr[1]) + 1).ToString("000");
+            string[] lines = text.text.Split('\n');
+            text.text = lines[0] + "\n" + (int.Parse(lines[1]) + 1).ToString("000");
         }
     }
 }

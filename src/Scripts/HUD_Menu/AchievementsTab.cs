@@ -25,7 +25,7 @@ public class AchievementsTab : MonoBehaviour
         {
             AchievementsSlot slot = slots[i];
             float progress = 0.01f * APvDZ_Progress.GetAchievementProgress(slot.index);
-            string[] arrStr = AchievementDesc.list[slot.index].description[(int)Localization_APvDZ.language].Split('\n'); 
+            string[] lines = AchievementDesc.list[slot.index].description[(int)Localization_APvDZ.language].Split('\n'); 
 
             if (progress < 1f)
             {
@@ -35,8 +35,8 @@ public class AchievementsTab : MonoBehaviour
                 slot.icons[1].gameObject.SetActive(true);
                 slot.icons[2].gameObject.SetActive(true);
                 slot.icons[3].gameObject.SetActive(false);
-                slot.description[0].text = arrStr[1];
-                slot.description[1].text = arrStr[2];
+                slot.description[0].text = lines[1];
+                slot.description[1].text = lines[2];
             }
             else
             {
@@ -45,18 +45,18 @@ public class AchievementsTab : MonoBehaviour
                 slot.icons[2].gameObject.SetActive(false);
                 slot.icons[3].gameObject.SetActive(true);
                 
-                slot.description[0].text = arrStr[3];
-                slot.description[1].text = arrStr[4];
+                slot.description[0].text = lines[3];
+                slot.description[1].text = lines[4];
 
-                bool result = APvDZ_Progress.WasPostedFacebook((ACHIEVEMENT) slot.index);
-                slot.toDisable[2].GetComponent<ButtonOnlyLeft>().interactable = !result;
-                slot.toDisable[2].transform.GetChild(0).gameObject.SetActive(result);
+                bool posted = APvDZ_Progress.WasPostedFacebook((ACHIEVEMENT) slot.index);
+                slot.toDisable[2].GetComponent<ButtonOnlyLeft>().interactable = !posted;
+                slot.toDisable[2].transform.GetChild(0).gameObject.SetActive(posted);
 
-                result = APvDZ_Progress.WasPostedTwitter((ACHIEVEMENT)slot.index);
-                slot.toDisable[3].GetComponent<ButtonOnlyLeft>().interactable = !result;
-                slot.toDisable[3].transform.GetChild(0).gameObject.SetActive(result);
+                posted = APvDZ_Progress.WasPostedTwitter((ACHIEVEMENT)slot.index);
+                slot.toDisable[3].GetComponent<ButtonOnlyLeft>().interactable = !posted;
+                slot.toDisable[3].transform.GetChild(0).gameObject.SetActive(posted);
             }
-            slot.caption.text = arrStr[0];
+            slot.caption.text = lines[0];
         }
 
         content.sizeDelta = new Vector2(0f, 196 * slots.Length + 8);

@@ -32,10 +32,10 @@ public class BuyPowerupMenu : BaseMenu
 
         for (int i = 0; i < 2; i++)
         {
-            string[] arrStr = ShopDesc.list[14 + i + _startIndex * 2].description[(int) Localization_APvDZ.language].Split('\n');
-            slots[i].caption.text = arrStr[0];
-            slots[i].description.text = arrStr[1];
-            slots[i].price.text = ShopDesc.list[14 + i + _startIndex * 2].price;
+            string[] lines = ShopDesc.list[(int)SHOP_ITEM.FIRST_AID + i + _startIndex * 2].description[(int) Localization_APvDZ.language].Split('\n');
+            slots[i].caption.text = lines[0];
+            slots[i].description.text = lines[1];
+            slots[i].price.text = ShopDesc.list[(int)SHOP_ITEM.FIRST_AID + i + _startIndex * 2].price;
             slots[i].icon.sprite = powerupSprites[i + _startIndex * 2];
         }
 
