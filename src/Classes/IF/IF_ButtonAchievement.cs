@@ -41,17 +41,17 @@ public class IF_ButtonAchievement:IF_ButtonColor3x3 {
 		SetSize (smallSize);
 		
 		icon.SetIndex (AchievementDesc.list[index].iconIndex);
-		string[] a = AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split ('\n');
-		caption.SetText (a[0]);
+		string[] lines = AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split ('\n');
+		caption.SetText (lines[0]);
 		SetColor (colorDisabled);
 		
 		float p = 0.01f*APvDZ_Progress.GetAchievementProgress (index);
 		progress.SetFill (p);
 		if (p < 1) icon.SetColor (new Color (0.6f, 0.592f, 0.608f));
-		if (p >= 1 && a.Length > 3) {
-			description.SetText (a[3]+"\n"+a[4]);
+		if (p >= 1 && lines.Length > 3) {
+			description.SetText (lines[3]+"\n"+lines[4]);
 		} else {
-			description.SetText (a[1]+"\n"+a[2]);
+			description.SetText (lines[1]+"\n"+lines[2]);
 		}
 		
 		SetRectUV (inactiveRect);
@@ -113,11 +113,11 @@ public class IF_ButtonAchievement:IF_ButtonColor3x3 {
 		if (p < 1) icon.SetColor (new Color (0.6f, 0.592f, 0.608f));
 		else icon.SetColor (Color.white);
 		
-		string[] a = AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split ('\n');
-		if (p >= 1 && a.Length > 3) {
-			description.SetText (a[3]+"\n"+a[4]);
+		string[] lines = AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split ('\n');
+		if (p >= 1 && lines.Length > 3) {
+			description.SetText (lines[3]+"\n"+lines[4]);
 		} else {
-			description.SetText (a[1]+"\n"+a[2]);
+			description.SetText (lines[1]+"\n"+lines[2]);
 		}
 		
 		SetupIcons ();
@@ -175,11 +175,11 @@ public class IF_ButtonAchievement:IF_ButtonColor3x3 {
 	
 	public InputElementBase PressIn (Vector2 position) {
 		foreach (Transform c in transform) {
-			InputElementBase i = c.GetComponent<InputElementBase> ();
-			if (i != null) {
-				i = i.Press (position);
-				if (i != null) {
-					return i;
+			InputElementBase element = c.GetComponent<InputElementBase> ();
+			if (element != null) {
+				element = element.Press (position);
+				if (element != null) {
+					return element;
 				}
 			}
 		}

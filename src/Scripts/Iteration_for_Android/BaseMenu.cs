@@ -131,10 +131,10 @@ public class BaseMenu : MonoBehaviour
             else
             {
 
-                float tmp = 1.0f - _popupTime;
-                tmp = 1.3f * tmp - 1.0f;
-                tmp = (1.0f - tmp * tmp) / 0.91f;
-                foreach(Transform tr in popupScale) tr.localScale = Vector3.one * tmp;
+                float scale = 1.0f - _popupTime;
+                scale = 1.3f * scale - 1.0f;
+                scale = (1.0f - scale * scale) / 0.91f;
+                foreach(Transform tr in popupScale) tr.localScale = Vector3.one * scale;
             }
         }
     }
@@ -154,9 +154,9 @@ public class BaseMenu : MonoBehaviour
 
         if(_dimentions.y > _dimentions.x) 
         {
-            float dim1 = _dimentions.y;
+            float longSide = _dimentions.y;
             _dimentions.y = _dimentions.x;
-            _dimentions.x = dim1;
+            _dimentions.x = longSide;
         }
         
         Debug.Log (_dimentions);
