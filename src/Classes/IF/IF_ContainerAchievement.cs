@@ -52,11 +52,11 @@ public class IF_ContainerAchievement:IF_Container {
 		_isScrolling = false;
 		if (HitTest (position)) {
 			foreach (Transform c in transform) {
-				InputElementBase i = c.GetComponent<InputElementBase> ();
-				if (i != null) {
-					i = ((IF_ButtonAchievement)i).PressIn (position);
-					if (i != null) {
-						return i;
+				InputElementBase element = c.GetComponent<InputElementBase> ();
+				if (element != null) {
+					element = ((IF_ButtonAchievement)element).PressIn (position);
+					if (element != null) {
+						return element;
 					}
 				}
 			}
@@ -105,12 +105,12 @@ public class IF_ContainerAchievement:IF_Container {
 			//nothing
 		} else {
 			if (!_wasMove) {
-				IF_ButtonAchievement p = (IF_ButtonAchievement)base.Press (_oldPosition);
-				if (p != null) {
-					p.Release (_oldPosition, Vector2.zero);
-					if (_old != null && _old != p && _old.isSmall > 0.5f) _old.Click ();
-					if (p.isSmall > 0.5f) {
-						_old = p;
+				IF_ButtonAchievement pressed = (IF_ButtonAchievement)base.Press (_oldPosition);
+				if (pressed != null) {
+					pressed.Release (_oldPosition, Vector2.zero);
+					if (_old != null && _old != pressed && _old.isSmall > 0.5f) _old.Click ();
+					if (pressed.isSmall > 0.5f) {
+						_old = pressed;
 						Update ();
 						if (_old.transform.position.y > 0)
 							offsetList += _old.transform.position.y;

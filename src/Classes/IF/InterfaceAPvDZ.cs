@@ -197,10 +197,10 @@ public class InterfaceAPvDZ : IF_Interface
         ACHIEVEMENT id = APvDZ_Progress.newAchievements[0];
         APvDZ_Progress.newAchievements.RemoveAt(0);
 
-        string[] a = AchievementDesc.list[(int)id].description[(int)Localization_APvDZ.language].Split('\n');
+        string[] lines = AchievementDesc.list[(int)id].description[(int)Localization_APvDZ.language].Split('\n');
         achievementIcon.SetIndex(AchievementDesc.list[(int)id].iconIndex);
-        achievementText[0].SetText(a[0]);
-        achievementText[1].SetText(a.Length > 3 ? a[3] + "\n" + a[4] : a[1] + "\n" + a[2]);
+        achievementText[0].SetText(lines[0]);
+        achievementText[1].SetText(lines.Length > 3 ? lines[3] + "\n" + lines[4] : lines[1] + "\n" + lines[2]);
 
         socialButton[0].value = socialButton[1].value = (int)id;
         socialButton[0].SetDisable(APvDZ_Progress.WasPostedFacebook(id));
