@@ -1,4 +1,4 @@
-// The start: the boot scene "00_boot": the camera with InputManager, its RetinaResource and the IF interface with a menu for every IF_MENU_ID (the main menu, map, briefing, shops and popups here; the in-game contents in GameMenus).
+// The boot scene "00_boot": the camera with InputManager, its RetinaResource and the IF interface with a menu for every IF_MENU_ID (the main menu, map, briefing, shops and popups here; the in-game contents in GameMenus).
 using System;
 using System.Collections.Generic;
 using System.Linq;

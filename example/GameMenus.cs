@@ -1,4 +1,4 @@
-// The start: the in-game part of the interface (the menus that the level scenes open: play, pause, save me, win and lose, laboratory, offers, cut-scenes), built into the boot scene's interface.
+// The in-game part of the interface (the menus that the level scenes open: play, pause, save me, win and lose, laboratory, offers, cut-scenes), built into the boot scene's interface.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -54,8 +54,8 @@ public static class GameMenus
             b.specHint = Ui.Hint("Hint", m, -450 + i * 100, 120, TEXT_ID.HINT_FIRST_AID + i, false);
             iface.specButton[i] = b;
         }
-        for (int k = 0; k < 3; k++)
-            iface.specHint[k] = iface.specButton[2 - k].specHint;
+        for (int i = 0; i < 3; i++)
+            iface.specHint[i] = iface.specButton[2 - i].specHint;
         iface.hints = Enumerable.Range(0, 16).Select(i => Ui.Hint("Hint" + i, m, 0, -100, TEXT_ID.HINT, i % 2 == 0)).ToArray();
         iface.progressBar = Ui.El<IF_Image3x1>("Progress", m, 0, -280, 400, 30);
         iface.waveMarks = Enumerable.Range(0, 5).Select(i => Ui.El<IF_ElementVisible>("Wave" + i, iface.progressBar.transform, 0, 0, 20, 30)).ToArray();

@@ -1,4 +1,4 @@
-// The start: the scene "interface" that PauseMenu loads: the uGUI screens (BaseMenu and its subclasses) under their MenuController, with the controls and fields the code reads and the buttons wired as the editor would.
+// The scene "interface" that PauseMenu loads: the uGUI screens (BaseMenu and its subclasses) under their MenuController, with the controls and fields the code reads and the buttons wired as the editor would.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -96,7 +96,7 @@ public static class InterfaceScene
         return map;
     }
 
-    // the shop: tabs switched by toggles, the sales tab's badge, hot deals opened from the sales tab (the first commit has no buy handler for the slots)
+    // the shop: tabs switched by toggles, the sales tab's badge, hot deals opened from the sales tab (the game has no buy handler for the slots)
     static ShopMenu Shop(BaseMenu main, HotDealMenu hotDeal)
     {
         ShopMenu shop = Menu<ShopMenu>("ShopMenu", false, main);
@@ -182,7 +182,7 @@ public static class InterfaceScene
         return slot;
     }
 
-    // buy one or three of a power-up for coins (opened by Show, which nothing in the first commit calls)
+    // buy one or three of a power-up for coins (opened by Show, which nothing in the game calls)
     static BuyPowerupMenu BuyPowerup(WaitMenu wait, SuccessMenu success)
     {
         BuyPowerupMenu menu = Menu<BuyPowerupMenu>("BuyPowerupMenu", true);

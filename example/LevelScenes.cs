@@ -1,4 +1,4 @@
-// The start: the level scenes ("02_back_N" with "02_game", "04_intro", "05_final"), the editor's part: the objects and prefabs that the level code reads, blank art and plain numbers.
+// The level scenes ("02_back_N" with "02_game", "04_intro", "05_final"), the editor's part: the objects and prefabs that the level code reads, blank art and plain numbers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -131,7 +131,7 @@ public static class LevelScenes
         plant.gadgets = Enumerable.Range(1, 3).Select(i => Prefab(Ui.Go("Gadget" + i, null))).ToArray();
         plant.relSound = plant.deathSound = plant.attackSound = new AudioClip();
         plant.ammo = Ammo<A>(typeof(A).Name, ammoId);
-        if ((object)plant is Corn corn)
+        if (plant is Corn corn)
         {
             corn.head = Ui.Go("CornHead", plant.transform).AddComponent<SkinnedMeshRenderer>();
             corn.head.sharedMesh = new Mesh { uv = new Vector2[61] };
@@ -144,17 +144,17 @@ public static class LevelScenes
         A ammo = Pre<A>(name, typeof(MeshRenderer), typeof(MeshFilter));
         ammo.ammoId = ammoId;
         ammo.effect = Ui.Go("Effect", ammo.transform).AddComponent<ParticleEmitter>();
-        if (ammo is PepperAmmo)
-            ((PepperAmmo)(object)ammo).fire = Pre<Fire>("Fire");
-        if (ammo is TomatoAmmo)
+        if (ammo is PepperAmmo pepper)
+            pepper.fire = Pre<Fire>("Fire");
+        if (ammo is TomatoAmmo tomato)
         {
-            ((TomatoAmmo)(object)ammo).mf = ammo.GetComponent<MeshFilter>();
-            ((TomatoAmmo)(object)ammo).bulletMeshes = new Mesh[] { new Mesh(), new Mesh() };
+            tomato.mf = ammo.GetComponent<MeshFilter>();
+            tomato.bulletMeshes = new Mesh[] { new Mesh(), new Mesh() };
         }
-        if (ammo is CornAmmo)
+        if (ammo is CornAmmo corn)
         {
-            ((CornAmmo)(object)ammo)._renderer = ammo.GetComponent<MeshRenderer>();
-            ((CornAmmo)(object)ammo)._smoke = Ui.Go("Smoke", ammo.transform).AddComponent<MeshRenderer>();
+            corn._renderer = ammo.GetComponent<MeshRenderer>();
+            corn._smoke = Ui.Go("Smoke", ammo.transform).AddComponent<MeshRenderer>();
         }
         return ammo;
     }

@@ -1,4 +1,4 @@
-// The start: the scene "01_menu_logic": the main menu's logic with its music and backdrop, the map's picture and the novelty flags on it.
+// The scene "01_menu_logic": the main menu's logic with its music and backdrop, the map's picture and the novelty flags on it.
 using UnityEngine;
 
 public static class MenuScene

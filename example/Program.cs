@@ -1,4 +1,4 @@
-// The start: plays Unity's part (screen, language, scenes, frames, touches and keys read from standard input).
+// Plays Unity's part (screen, language, scenes, frames, touches and keys read from standard input).
 using System;
 using System.Globalization;
 using System.IO;

@@ -1,4 +1,4 @@
-// The start: the builder of each scene that the game loads (the editor's part), kept to what the code reads.
+// The builder of each scene that the game loads (the editor's part), kept to what the code reads.
 using UnityEngine;
 
 public static class Scenes

@@ -1,4 +1,4 @@
-// The start: small makers of the IF elements that the scene builders place (the editor's part); positions and sizes in the interface's units (1/100 of a world unit, y downwards, from the parent's centre).
+// Small makers of the IF elements that the scene builders place (the editor's part); positions and sizes in the interface's units (1/100 of a world unit, y downwards, from the parent's centre).
 using System;
 using UnityEngine;
 
