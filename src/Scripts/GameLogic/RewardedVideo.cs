@@ -85,8 +85,8 @@ public static class RewardedVideo {
 	
 	public static void Init(string vungleAppId, string unityAdsAppId) {
 		VungleAndroid.init(vungleAppId);
-		VungleAndroidManager.onVungleAdEndEvent += new System.Action(OnVungleAdEnd);
-		VungleAndroidManager.onVungleAdUnavailableEvent += new System.Action<string>(OnVungleAdUnavailable);
+		VungleAndroidManager.onVungleAdEndEvent += OnVungleAdEnd;
+		VungleAndroidManager.onVungleAdUnavailableEvent += OnVungleAdUnavailable;
 
 		RewardedVideo.unityAdsAppId = unityAdsAppId;
 		InitUnityAds();

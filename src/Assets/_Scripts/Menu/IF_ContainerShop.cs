@@ -109,8 +109,8 @@ public class IF_ContainerShop : IF_Container
                 offsetList = lowborder / 2.22f * delta;
                 return true;
             }
-            float val = (_oldPosition - position).y;
-            if (_wasMove || Mathf.Abs(val) > 0.05f)
+            float moved = (_oldPosition - position).y;
+            if (_wasMove || Mathf.Abs(moved) > 0.05f)
             {
                 offsetList += _oldPosition.y - position.y;
                 _oldPosition = position;
