@@ -1,14 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ShopCoinsSlot : MonoBehaviour {
-	public Text caption;
-
-	public Text[] description;
-
-	public Text price;
-}
-
 public class ShopCoinsTab : MonoBehaviour {
 	public ShopCoinsSlot[] slots;
 
@@ -58,33 +50,5 @@ public class ShopCoinsTab : MonoBehaviour {
 		}
 
 		content.sizeDelta = new Vector2(0, indent + 8);
-	}
-}
-
-public class ShopFreeCoinsTab : MonoBehaviour {
-	public ShopCoinsSlot[] slots;
-
-	public void OnEnable() {
-		for (int i = 0; i < slots.Length; i++) {
-			var slot = slots[i];
-			string[] shopDesc = ShopDesc.list[(int)SHOP_ITEM.COINS_FREE + i].description[(int)Localization_APvDZ.language].Split('\n');
-			slot.caption.text = shopDesc[0];
-			slot.description[0].text = shopDesc[1];
-			slot.price.text = ShopDesc.list[(int)SHOP_ITEM.COINS_FREE + i].price;
-		}
-	}
-}
-
-public class ShopMedalsTab : MonoBehaviour {
-	public ShopCoinsSlot[] slots;
-
-	public void OnEnable() {
-		for (int i = 0; i < slots.Length; i++) {
-			var slot = slots[i];
-			string[] shopDesc = ShopDesc.list[(int)SHOP_ITEM.STACK + i].description[(int)Localization_APvDZ.language].Split('\n');
-			slot.caption.text = shopDesc[0];
-			slot.description[0].text = shopDesc[1];
-			slot.price.text = ShopDesc.list[(int)SHOP_ITEM.STACK + i].price;
-		}
 	}
 }

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShopCoinsSlot : MonoBehaviour {
+	public Text caption;
+
+	public Text[] description;
+
+	public Text price;
+}
