@@ -53,7 +53,7 @@ public class Frog : InputElementBase
 	public AudioClip attackSound;
 	public AudioClip chewSound;
 	public AudioClip splitSound;
-	private ZeroZed _audio;
+	private AudioSource _audio;
 
 	public override void Awake()
 	{
@@ -400,10 +400,10 @@ public class Frog : InputElementBase
 		GameObject gameObject = new GameObject("Sound");
 		gameObject.transform.parent = transform;
 		gameObject.transform.localPosition = Vector3.zero;
-		_audio = gameObject.AddComponent<ZeroZed>();
 		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
 		audioSource.maxDistance = 20.0f;
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
+		_audio = audioSource;
 	}
 
 	private void PlaySound(FROG_SOUND sound)

@@ -67,7 +67,7 @@ public class BaseEnemy : MonoBehaviour
 	protected float _slowdownTime, _freezeTime, _poisonTime;
 	
 	public AudioClip deathSound, attackSound;
-	protected ZeroZed _audio;
+	protected AudioSource _audio;
 	
 	protected bool _isEating;
 	protected Box _collider=Box.zero;
@@ -319,10 +319,10 @@ public class BaseEnemy : MonoBehaviour
 		GameObject obj = new GameObject("Sound");
 		obj.transform.parent = transform;
 		obj.transform.localPosition = Vector3.zero;
-		_audio = obj.AddComponent<ZeroZed>();
 		AudioSource src = obj.AddComponent<AudioSource>();
 		src.maxDistance=20;
 		src.rolloffMode=AudioRolloffMode.Linear;
+		_audio = src;
 	}
 	protected void PlaySound(ENEMY_SOUND sound) {
 		switch(sound) {

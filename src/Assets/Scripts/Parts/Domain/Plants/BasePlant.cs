@@ -49,7 +49,7 @@ public class BasePlant : MonoBehaviour
 	public AudioClip attackSound;
 	protected bool _canBuble=true;
 
-	protected ZeroZed _audio;
+	protected AudioSource _audio;
 
 	public GameObject[] gadgets;
 	
@@ -632,10 +632,10 @@ public class BasePlant : MonoBehaviour
 		GameObject go = new GameObject("Sound");
 		go.transform.parent = transform;
 		go.transform.localPosition = Vector3.zero;
-		_audio = go.AddComponent<ZeroZed>();
 		AudioSource audioSorce = go.AddComponent<AudioSource>();
 		audioSorce.maxDistance = 20f;
 		audioSorce.rolloffMode = AudioRolloffMode.Linear;
+		_audio = audioSorce;
 	}
 
 	protected void PlaySound(AudioClip clip)
