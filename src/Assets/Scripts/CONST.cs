@@ -124,7 +124,7 @@ public static class CONST
     public static readonly int ZOMBOPOLEON_RELOAD_COUNT_MIN = 2;
     public static readonly int ZOMBOPOLEON_RELOAD_COUNT_MAX = 4;
     public static readonly int ZOMBOPOLEON_SPECIAL_CYCLE = 3;
-    // Index into ZombopoleonBoss.sounds.
+    // Index into Zombopoleon.sounds.
     public static readonly int ZOMBOPOLEON_SOUND_SPECIAL_1 = 0;
     public static readonly int ZOMBOPOLEON_SOUND_SPECIAL_2 = 1;
     public static readonly int ZOMBOPOLEON_SOUND_SPECIAL_MISS = 2;
