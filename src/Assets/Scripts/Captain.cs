@@ -51,7 +51,7 @@ public class Captain : DefaultBoss {
   public override void ApplyDamage(float value, bool burn) {
     int countSteps = Mathf.FloorToInt(_health / healthMax / step);
     base.ApplyDamage(value, false);
-    if (_health <= 0 || (GameLogic.isEnd && value < 10000)) return;
+    if (_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
     int countStepsAfterDamage = Mathf.FloorToInt(_health / healthMax / step);
     if (countSteps != countStepsAfterDamage && _time_ <= 0) {
       _audio.audio.clip = sounds[(byte)CaptainSounds.WOUND];

@@ -83,7 +83,7 @@ public class Dracula : DefaultBoss {
 
   public override void ApplyDamageBoss(float value) {
     base.ApplyDamage(value, false);
-    if (_health <= 0 || (GameLogic.isEnd && value < 10000)) return;
+    if (_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 
     if (_dmg < _percent.Length && _health / _healthMax < _percent[_dmg]) {
       _dmg++;

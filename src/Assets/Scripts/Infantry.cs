@@ -30,7 +30,7 @@ public class Infantry : JumpEnemy
 	
 	public override void ApplyDamage(float value, bool burn)
 	{
-		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < 10000f)) return;
+		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		
 		bool cond = (_health > 0 && !_isEating) &&
 					((int) _phase >= 0 && (int) _phase <= 2);

@@ -255,7 +255,7 @@ public class PilotBase : BaseEnemy
   }
 
   public override void ApplyDamage(float value, bool burn) {
-    if (_health <= 0 || _isEating || (GameLogic.isEnd && value < 10000)) return;
+    if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
     bool isLive = _health > 0 && !_isEating && _slowdownTime > 0;
     base.ApplyDamage(value, burn);
     if (isLive && _health <= 0) {

@@ -265,7 +265,7 @@ public class KingBoss : DefaultBoss
     {
         base.ApplyDamage(value, false);
 
-        if(_health <= 0 || (GameLogic.isEnd && value < 10000))
+        if(_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
             return;
 
         if(_prevHealth <= 0)

@@ -221,7 +221,7 @@ public class Zombopoleon : DefaultBoss
     {   
         base.ApplyDamage(value, false);
 
-        if(_health <= 0 || (GameLogic.isEnd && value < 10000))
+        if(_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
             return;
 
         if(_dmg < _percent.Length && (_health / (float)_healthMax) < _percent[_dmg])

@@ -184,7 +184,7 @@ public class BaseEnemy : MonoBehaviour
 	}
 	
 	public virtual void ApplyDamage(float value, bool burn) {
-		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < 10000)) 
+		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) 
 			return;
 		float prevH = _health;
 		_health -= value;

@@ -495,7 +495,7 @@ public class BirdEnemy : BaseEnemy
 
 	public override void ApplyDamage(float value, bool burn)
 	{
-		if (_health <= 0f || _isEating || (GameLogic.isEnd && value < 10000f))
+		if (_health <= 0f || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
 		{
 			return;
 		}

@@ -329,7 +329,7 @@ public class CarrotBomber : BaseEnemy
 	}
 	public override void ApplyDamage(float value, bool burn)
 	{
-		if (_health <= 0f || _isEating || (GameLogic.isEnd && value < 10000f))
+		if (_health <= 0f || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
 		{
 			return;
 		}

@@ -22,7 +22,7 @@ public class DefaultBoss : BaseEnemy
 
 	public override void ApplyDamage(float value, bool burn)
 	{
-		if (_health <= 0f || (GameLogic.isEnd && value < 10000f))
+		if (_health <= 0f || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
 		{
 			return;
 		}
