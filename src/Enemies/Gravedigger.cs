@@ -11,11 +11,11 @@ public class Gravedigger : JumpEnemy
 		base.Init();
 		_healthMax = _health = 7;
 		
-		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.6f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = (1f + (Random.value - 0.5f) * 0.3f) / 0.6f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];
 		
-		animLength[6] = (1f + (Random.value - 0.5f) * 0.3f) / 0.6f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[6]].speed = anim[_animName[6]].length / animLength[6];	
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE_2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.6f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE_2]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE_2]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE_2];	
 	}
 	
 	public override TorreNor.Box _GetCollider()
@@ -52,7 +52,7 @@ public class Gravedigger : JumpEnemy
 	protected override void StartEscape()
 	{
 		_phase = JUMP_ENEMY_PHASE.ESCAPE_START;
-		PlayAnim(3, _time);
+		PlayAnim((int)JUMP_ENEMY_ANIM.JUMP_START, _time);
 	}
 	
 	protected override bool StartSpecial()
@@ -68,7 +68,7 @@ public class Gravedigger : JumpEnemy
 				
 				_phase = JUMP_ENEMY_PHASE.SPECIAL_START;
 				
-				PlayAnim(10, _time);
+				PlayAnim((int)JUMP_ENEMY_ANIM.SPECIAL_START, _time);
 				
 				return true;
 			}

@@ -30,9 +30,9 @@ public class Dyson : JumpEnemy
 		base.Init();
 		_healthMax = _health = GameLogic.GetBossHealth(BOSS_TYPE.DYSON);
 		
-		animLength[2] = 1f / GameLogic.dysonSpeed;
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = 1f / GameLogic.dysonSpeed;
 		
-		anim[animName[2]].speed = anim[animName[2]].length / animLength[2];
+		anim[animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];
 	}
 	
 	public override TorreNor.Box _GetCollider()
@@ -59,7 +59,7 @@ public class Dyson : JumpEnemy
 		{
 			_phase = JUMP_ENEMY_PHASE.SPECIAL_START;
 			
-			PlayAnim(10, _time);
+			PlayAnim((int)JUMP_ENEMY_ANIM.SPECIAL_START, _time);
 			
 			PlaySound(sounds[1]);
 			
@@ -113,13 +113,13 @@ public class Dyson : JumpEnemy
 			_retireStarted = true;
 			_idleCount = 0;
 			
-			if (_currentAnim == 2)
+			if (_currentAnim == (int)JUMP_ENEMY_ANIM.MOVE)
 			{
 				var t = _time / animLength[_currentAnim];
-				_time = t * anim[animName[2]].length;
+				_time = t * anim[animName[(int)JUMP_ENEMY_ANIM.MOVE]].length;
 			}
-			animLength[2] = anim[animName[2]].length;
-			anim[animName[2]].speed = 1f;
+			animLength[(int)JUMP_ENEMY_ANIM.MOVE] = anim[animName[(int)JUMP_ENEMY_ANIM.MOVE]].length;
+			anim[animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = 1f;
 		}
 		
 		Enemies.StartWin();

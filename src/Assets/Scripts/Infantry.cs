@@ -7,8 +7,8 @@ public class Infantry : JumpEnemy
 		base.Init();
 		_healthMax = _health = 2.5f;
 		
-		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = (1f + (Random.value - 0.5f) * 0.3f) / 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];	
 	}
 	
 	public override TorreNor.Box _GetCollider()

@@ -11,11 +11,11 @@ public class Jackson : JumpEnemy
 		base.Init();
 		_healthMax = _health = 13;
 		
-		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = (1f + (Random.value - 0.5f) * 0.3f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];	
 		
-		animLength[6] = (1f + (Random.value - 0.5f) * 0.3f) / 0.5f * 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[6]].speed = anim[_animName[6]].length / animLength[6];	
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE_2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.5f * 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE_2]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE_2]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE_2];	
 	}
 	
 	public override TorreNor.Box _GetCollider()
@@ -26,7 +26,7 @@ public class Jackson : JumpEnemy
 	
 	protected override float PlayAnim(int anim, float time, bool blend)
 	{
-		if (_spc && anim == 2) anim = 6;
+		if (_spc && anim == (int)JUMP_ENEMY_ANIM.MOVE) anim = (int)JUMP_ENEMY_ANIM.MOVE_2;
 		
 		return base.PlayAnim(anim, time, blend);
 	}
@@ -39,7 +39,7 @@ public class Jackson : JumpEnemy
 				
 			_phase = JUMP_ENEMY_PHASE.SPECIAL_START;
 		
-			PlayAnim(10, _time);
+			PlayAnim((int)JUMP_ENEMY_ANIM.SPECIAL_START, _time);
 			
 			PlaySound(specSound);
 			
@@ -83,12 +83,12 @@ public class Jackson : JumpEnemy
 			if (_currentNode.shelf == _nextNode.shelf)
 			{
 				_phase = JUMP_ENEMY_PHASE.MOVE_TO_CELL;
-				PlayAnim(2, _time);
+				PlayAnim((int)JUMP_ENEMY_ANIM.MOVE, _time);
 			}
 			else
 			{
 				_phase = JUMP_ENEMY_PHASE.JUMP_START;
-				PlayAnim(3, _time);
+				PlayAnim((int)JUMP_ENEMY_ANIM.JUMP_START, _time);
 			}
 		}
 		else

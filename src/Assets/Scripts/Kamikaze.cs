@@ -12,8 +12,8 @@ public class Kamikaze : JumpEnemy
 		_healthMax = _health = 4.5f;
 		
 		float speed = (GameLogic.kamikazeParameter.moveSpeed > 0) ? GameLogic.kamikazeParameter.moveSpeed : 0.7f;
-		animLength[2] = 0.5f * (1f + (Random.value - 0.5f) * 0.3f) / speed / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = 0.5f * (1f + (Random.value - 0.5f) * 0.3f) / speed / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];	
 	}
 	
 	public override TorreNor.Box _GetCollider()
@@ -42,7 +42,7 @@ public class Kamikaze : JumpEnemy
 		
 		if (_phase == JUMP_ENEMY_PHASE.JUMP_START && _nextNode.x == 2)
 		{
-			wick.Disable(animLength[4]);
+			wick.Disable(animLength[(int)JUMP_ENEMY_ANIM.JUMP]);
 		}
 	}
 	

@@ -23,8 +23,8 @@ public class Pyrotechnist : JumpEnemy
 		base.Init();
 		_healthMax = _health = 10;
 		
-		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.6f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = (1f + (Random.value - 0.5f) * 0.3f) / 0.6f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];	
 		
 		_wickTime = Random.value * 8f + 10f;
 	}
@@ -46,7 +46,7 @@ public class Pyrotechnist : JumpEnemy
 	protected override void StartEscape()
 	{
 		_phase = JUMP_ENEMY_PHASE.ESCAPE_START;
-		PlayAnim(3, _time);
+		PlayAnim((int)JUMP_ENEMY_ANIM.JUMP_START, _time);
 	}
 	
 	protected override bool StartSpecial()
@@ -76,7 +76,7 @@ public class Pyrotechnist : JumpEnemy
 				
 				_phase = JUMP_ENEMY_PHASE.SPECIAL_START;
 				
-				PlayAnim(10, _time);
+				PlayAnim((int)JUMP_ENEMY_ANIM.SPECIAL_START, _time);
 				
 				PlaySound(spec_sounds[2]);
 				
@@ -164,7 +164,7 @@ public class Pyrotechnist : JumpEnemy
 	{
 		_time = 0f;
 		_phase = JUMP_ENEMY_PHASE.DEATH_SPECIAL;
-		PlayAnim(18, 0f);
+		PlayAnim((int)JUMP_ENEMY_ANIM.DEATH_2, 0f);
 		
 		fire.emit = true;
 		SetDefaultEffect();

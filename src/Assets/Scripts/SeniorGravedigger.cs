@@ -10,11 +10,11 @@ public class SeniorGravedigger : JumpEnemy
         base.Init();
         _healthMax = _health = 7.5f;
 
-        animLength[2] = (1f + (UnityEngine.Random.value * 2f - 1f) * 0.15f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-        anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];
+        animLength[(int)JUMP_ENEMY_ANIM.MOVE] = (1f + (UnityEngine.Random.value * 2f - 1f) * 0.15f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+        anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];
 
-        animLength[6] = (1f + (UnityEngine.Random.value * 2f - 1f) * 0.15f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-        anim[_animName[6]].speed = anim[_animName[6]].length / animLength[6];
+        animLength[(int)JUMP_ENEMY_ANIM.MOVE_2] = (1f + (UnityEngine.Random.value * 2f - 1f) * 0.15f) / 0.5f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+        anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE_2]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE_2]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE_2];
     }
 
     public override TorreNor.Box _GetCollider()
@@ -62,7 +62,7 @@ public class SeniorGravedigger : JumpEnemy
     protected override void StartEscape()
     {
         _phase = JUMP_ENEMY_PHASE.ESCAPE_START;
-        PlayAnim(3, _time);
+        PlayAnim((int)JUMP_ENEMY_ANIM.JUMP_START, _time);
     }
 
     protected override bool StartSpecial()
@@ -73,7 +73,7 @@ public class SeniorGravedigger : JumpEnemy
             {
                 _isItem = false;
                 _phase = JUMP_ENEMY_PHASE.SPECIAL_START;
-                PlayAnim(10, _time);
+                PlayAnim((int)JUMP_ENEMY_ANIM.SPECIAL_START, _time);
                 return true;
             }
         }
