@@ -126,7 +126,7 @@ public class PlateEnemy : BaseEnemy
 	
 	protected override void PhaseUpdate()
 	{
-		if ((int) _phase == 0)
+		if (_phase == PLATE_PHASE.THROW)
 		{
 			var u = Mathf.Clamp(_time / TIME, 0f, 1f);
 			
@@ -153,7 +153,7 @@ public class PlateEnemy : BaseEnemy
 	
 	protected override void StartDeath(bool burn)
 	{
-		if ((int) _phase > -1)
+		if (_phase > PLATE_PHASE.NO)
 		{
 			var eff = Instantiate(Prefabs.fertelizerEffect[5]) as GameObject;
 			eff.transform.parent = transform.parent;

@@ -33,7 +33,7 @@ public class Infantry : JumpEnemy
 		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		
 		bool cond = (_health > 0 && !_isEating) &&
-					((int) _phase >= 0 && (int) _phase <= 2);
+					(_phase >= JUMP_ENEMY_PHASE.LAND_START && _phase <= JUMP_ENEMY_PHASE.LAND_END);
 		
 		bool condInf = (_health > 0 && !_isEating) &&
 					(_phase == JUMP_ENEMY_PHASE.ATTACK_START);

@@ -48,7 +48,7 @@ public class Kamikaze : JumpEnemy
 	
 	public bool WickEnabled()
 	{
-		return ((int)_phase >= 3 && (int)_phase <= 7) && _burnTime <= 0;
+		return (_phase >= JUMP_ENEMY_PHASE.MOVE_IN_CELL && _phase <= JUMP_ENEMY_PHASE.JUMP_END) && _burnTime <= 0;
 	}
 	
 	public void FireWick()

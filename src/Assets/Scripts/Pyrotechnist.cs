@@ -128,7 +128,7 @@ public class Pyrotechnist : JumpEnemy
 				b.localScale = Vector3.zero;
 			}
 		}
-		else if (!GameLogic.isPause && (int) _phase <= 7)
+		else if (!GameLogic.isPause && _phase <= JUMP_ENEMY_PHASE.JUMP_END)
 		{
 			var wickLive = _wickTime > 0f;
 			_wickTime -= Time.deltaTime;
@@ -156,7 +156,7 @@ public class Pyrotechnist : JumpEnemy
 	public bool WickEnabled()
 	{
 		return _wickTime < 0f && 
-				((int)_phase <= 7) &&
+				(_phase <= JUMP_ENEMY_PHASE.JUMP_END) &&
 				_burnTime <= 0;
 	}
 	
