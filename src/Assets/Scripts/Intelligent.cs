@@ -10,9 +10,9 @@ public class Intelligent : BirdEnemy
 		
 		_speed = 1.4f * (1f + (Random.value - 0.5f) * 2f * 0.2f) * CONST.FLY_SPEED_MUL[APvDZ_Progress.complexity + 2];
 		
-		animLength[0] = animLength[1] = CONST.CELL_SIZE.x / _speed;
+		animLength[(int)BIRD_ENEMY_PHASE.MOVE] = animLength[(int)BIRD_ENEMY_PHASE.MOVE_2] = CONST.CELL_SIZE.x / _speed;
 		
-		anim[animName[0]].speed = anim[animName[0]].length / animLength[0];
-		anim[animName[1]].speed = anim[animName[1]].length / animLength[1];
+		anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].speed = anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].length / animLength[(int)BIRD_ENEMY_PHASE.MOVE];
+		anim[animName[(int)BIRD_ENEMY_PHASE.MOVE_2]].speed = anim[animName[(int)BIRD_ENEMY_PHASE.MOVE_2]].length / animLength[(int)BIRD_ENEMY_PHASE.MOVE_2];
 	}
 }

@@ -9,8 +9,8 @@ public class SturdyFellow : BirdEnemy
 		
 		_speed = 0.6f * (1f + (Random.value - 0.5f) * 2f * 0.2f) * CONST.FLY_SPEED_MUL[APvDZ_Progress.complexity + 2];
 		
-		animLength[0] = 0.5f * CONST.CELL_SIZE.x / _speed;
-		anim[animName[0]].speed = anim[animName[0]].length / animLength[0];
+		animLength[(int)BIRD_ENEMY_PHASE.MOVE] = 0.5f * CONST.CELL_SIZE.x / _speed;
+		anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].speed = anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].length / animLength[(int)BIRD_ENEMY_PHASE.MOVE];
 	}
 	
 	public override void OnDestroy()

@@ -63,7 +63,7 @@ public class BirdEnemy : BaseEnemy
 	{
 		_phase = BIRD_ENEMY_PHASE.MOVE;
 		_time = 0f;
-		PlayAnim(0, _time);
+		PlayAnim((int)BIRD_ENEMY_PHASE.MOVE, _time);
 	}
 
 	protected override void StartAttack()
@@ -84,7 +84,7 @@ public class BirdEnemy : BaseEnemy
 		base.StartDeath(false);
 		_time = 0f;
 		_phase = BIRD_ENEMY_PHASE.DEATH;
-		PlayAnim(7, _time);
+		PlayAnim((int)BIRD_ENEMY_PHASE.DEATH, _time);
 
 		transform.rotation = Quaternion.Euler(Vector3.zero);
 
@@ -119,7 +119,7 @@ public class BirdEnemy : BaseEnemy
 					}
 
 					bool enableSpecial = false;
-					if (animLength[2] > 0) // enable special
+					if (animLength[(int)BIRD_ENEMY_PHASE.SPECIAL_START] > 0) // enable special
 					{
 						enableSpecial = (_number == _specialNumber);
 					}
@@ -128,7 +128,7 @@ public class BirdEnemy : BaseEnemy
 
 					if (!enableSpecial)
 					{
-						PlayAnim((animLength[1] > 0f && Random.value <= 0.2f) ? 1 : 0, _time);
+						PlayAnim((animLength[(int)BIRD_ENEMY_PHASE.MOVE_2] > 0f && Random.value <= 0.2f) ? (int)BIRD_ENEMY_PHASE.MOVE_2 : (int)BIRD_ENEMY_PHASE.MOVE, _time);
 					}
 					else
 					{
@@ -282,7 +282,7 @@ public class BirdEnemy : BaseEnemy
 		{
 			_time = 0.26f;
 			_phase = BIRD_ENEMY_PHASE.DEATH;
-			PlayAnim(7, _time);
+			PlayAnim((int)BIRD_ENEMY_PHASE.DEATH, _time);
 
 			transform.rotation = Quaternion.Euler(Vector3.zero);
 
@@ -334,13 +334,13 @@ public class BirdEnemy : BaseEnemy
 	{
 		if (_animSpeed == null)
 		{
-			if (animLength[1] > 0f)
+			if (animLength[(int)BIRD_ENEMY_PHASE.MOVE_2] > 0f)
 			{
-				_animSpeed = new float[] { anim[animName[0]].speed, anim[animName[1]].speed };
+				_animSpeed = new float[] { anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].speed, anim[animName[(int)BIRD_ENEMY_PHASE.MOVE_2]].speed };
 			}
 			else
 			{
-				_animSpeed = new float[] { anim[animName[0]].speed };
+				_animSpeed = new float[] { anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].speed };
 			}
 		}
 	}
@@ -350,11 +350,11 @@ public class BirdEnemy : BaseEnemy
 		SaveDefaultValues();
 		base.SetSlowdownEffect();
 
-		anim[animName[0]].speed = _animSpeed[0] * 0.5f;
+		anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].speed = _animSpeed[0] * 0.5f;
 
-		if (animLength[1] > 0f)
+		if (animLength[(int)BIRD_ENEMY_PHASE.MOVE_2] > 0f)
 		{
-			anim[animName[1]].speed = _animSpeed[1] * 0.5f;
+			anim[animName[(int)BIRD_ENEMY_PHASE.MOVE_2]].speed = _animSpeed[1] * 0.5f;
 		}
 	}
 
@@ -364,11 +364,11 @@ public class BirdEnemy : BaseEnemy
 
 		if (_animSpeed != null)
 		{
-			anim[animName[0]].speed = _animSpeed[0];
+			anim[animName[(int)BIRD_ENEMY_PHASE.MOVE]].speed = _animSpeed[0];
 
-			if (animLength[1] > 0f)
+			if (animLength[(int)BIRD_ENEMY_PHASE.MOVE_2] > 0f)
 			{
-				anim[animName[1]].speed = _animSpeed[1];
+				anim[animName[(int)BIRD_ENEMY_PHASE.MOVE_2]].speed = _animSpeed[1];
 			}
 		}
 	}
@@ -441,7 +441,7 @@ public class BirdEnemy : BaseEnemy
 				{
 					_time = 0.26f;
 					_phase = BIRD_ENEMY_PHASE.DEATH;
-					PlayAnim(7, _time);
+					PlayAnim((int)BIRD_ENEMY_PHASE.DEATH, _time);
 
 					transform.rotation = Quaternion.Euler(Vector3.zero);
 
@@ -465,7 +465,7 @@ public class BirdEnemy : BaseEnemy
 				{
 					_time = 0.26f;
 					_phase = BIRD_ENEMY_PHASE.DEATH;
-					PlayAnim(7, _time);
+					PlayAnim((int)BIRD_ENEMY_PHASE.DEATH, _time);
 
 					transform.rotation = Quaternion.Euler(Vector3.zero);
 
