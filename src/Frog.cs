@@ -61,7 +61,7 @@ public class Frog : InputElementBase
 		Init();
 		++_Count;
 		transform.localScale *= CONST.CHARACTER_SIZE_MULTIPLIER;
-		PlayAnim(1, 0.0f);
+		PlayAnim((int)FROG_PHASE.IDLE_1, 0.0f);
 	}
 
 	public override void OnDestroy()
@@ -387,8 +387,8 @@ public class Frog : InputElementBase
 		PlaySound(FROG_SOUND.ATTACK);
 
 		Vector2 d = _targetEnemy.GetCollider().center - (Vector2) mouth.position;
-		animLength[5] = d.magnitude / 15.0f / CONST.CELL_RADIUS;
-		anim[animName[5]].speed = anim[animName[5]].length / animLength[5];
+		animLength[(int)FROG_PHASE.SPECIAL_LOOP] = d.magnitude / 15.0f / CONST.CELL_RADIUS;
+		anim[animName[(int)FROG_PHASE.SPECIAL_LOOP]].speed = anim[animName[(int)FROG_PHASE.SPECIAL_LOOP]].length / animLength[(int)FROG_PHASE.SPECIAL_LOOP];
 
 		GameLogic.AddPoints(0, "FROG EAT");
 

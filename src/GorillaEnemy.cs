@@ -65,8 +65,8 @@ public class GorillaEnemy : BaseEnemy
 
 		_isBig = animLength[(int) GORILLA_PHASE.SPECIAL_START] > 0.0f;
 		_health = _healthMax = (_isBig ? 10f : 9f);
-		animLength[0] /= CONST.OTHER_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[0]].speed = anim[_animName[0]].length / animLength[0];
+		animLength[(int)GORILLA_PHASE.MOVE] /= CONST.OTHER_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)GORILLA_PHASE.MOVE]].speed = anim[_animName[(int)GORILLA_PHASE.MOVE]].length / animLength[(int)GORILLA_PHASE.MOVE];
 	}
 
 	public override void Appearance()
@@ -88,7 +88,7 @@ public class GorillaEnemy : BaseEnemy
 		_phase = GORILLA_PHASE.MOVE;
 		_time = 0.0f;
 		_moveLoopTotalCount = _moveLoopCount = (Mathf.Max(Mathf.RoundToInt((_isBig ? 3f : 4f) / speedScale), 1));
-		PlayAnim(0, _time);
+		PlayAnim((int)GORILLA_PHASE.MOVE, _time);
 	}
 
 	protected override void PhaseUpdate()

@@ -20,8 +20,8 @@ public class Dracula : DefaultBoss {
   public override void Init() {
     base.Init();
     
-    animLength = new float[8];
-    for (byte i = 0; i < 8; i++) {
+    animLength = new float[(byte)DRACULA_PHASE.ALL];
+    for (byte i = 0; i < (byte)DRACULA_PHASE.ALL; i++) {
       if(anim[animName[i]]) {
         animLength[i] = anim[animName[i]].length;
       }

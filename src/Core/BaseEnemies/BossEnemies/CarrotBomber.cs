@@ -39,8 +39,8 @@ public class CarrotBomber : BaseEnemy
 	{
 		base.Init();
 
-		animLength = new float[4];
-		for (byte i = 0; i < 4; i++)
+		animLength = new float[(int)BOMBER_ANIM.ALL];
+		for (byte i = 0; i < (int)BOMBER_ANIM.ALL; i++)
 		{
 			if (anim[_animName[i]])
 			{
@@ -139,7 +139,7 @@ public class CarrotBomber : BaseEnemy
 				break;
 
 			case BOMBER_PHASE.DESCENT:
-				if (_time > animLength[1])
+				if (_time > animLength[(int)BOMBER_ANIM.ATTACK])
 				{
 					if (_descentCount <= 0)
 					{
@@ -154,10 +154,10 @@ public class CarrotBomber : BaseEnemy
 				goto case BOMBER_PHASE.MOVE;
 
 			case BOMBER_PHASE.DEATH_START:
-				if (_time > animLength[2])
+				if (_time > animLength[(int)BOMBER_ANIM.DEATH_START])
 				{
 					_phase = BOMBER_PHASE.DEATH_LOOP;
-					PlayAnim(3, 0f);
+					PlayAnim((int)BOMBER_ANIM.DEATH_LOOP, 0f);
 				}
 				goto case BOMBER_PHASE.DEATH_LOOP;
 
@@ -186,7 +186,7 @@ public class CarrotBomber : BaseEnemy
 	{
 		_phase = BOMBER_PHASE.MOVE;
 		_time = 0f;
-		PlayAnim(0, _time);
+		PlayAnim((int)BOMBER_ANIM.MOVE, _time);
 	}
 
 	private void StartDescent(byte position)
@@ -196,7 +196,7 @@ public class CarrotBomber : BaseEnemy
 		(carrotBox as CarrotBox).boxType = boxType;
 
 		_time = 0f;
-		PlayAnim(1, _time);
+		PlayAnim((int)BOMBER_ANIM.ATTACK, _time);
 		_phase = BOMBER_PHASE.DESCENT;
 		--_descentCount;
 	}
@@ -206,7 +206,7 @@ public class CarrotBomber : BaseEnemy
 		_startEscapePosition = transform.position;
 		_startEscapeVelocity = 1.5f * Vector3.right * _speed * CONST.CELL_SIZE.x;
 		_time = 0f;
-		PlayAnim(0, _time);
+		PlayAnim((int)BOMBER_ANIM.MOVE, _time);
 		_phase = BOMBER_PHASE.ESCAPE;
 	}
 
@@ -217,7 +217,7 @@ public class CarrotBomber : BaseEnemy
 		_startDeathVelocity = -Vector3.right * _speed * CONST.CELL_SIZE.x;
 		_time = 0f;
 		_phase = BOMBER_PHASE.DEATH_START;
-		PlayAnim(2, _time);
+		PlayAnim((int)BOMBER_ANIM.DEATH_START, _time);
 	}
 
 	public override bool CanCollide()
@@ -268,7 +268,7 @@ public class CarrotBomber : BaseEnemy
 	{
 		if (_animSpeed == null)
 		{
-			_animSpeed = new float[] { anim[animName[0]].speed, anim[animName[1]].speed };
+			_animSpeed = new float[] { anim[animName[(int)BOMBER_ANIM.MOVE]].speed, anim[animName[(int)BOMBER_ANIM.ATTACK]].speed };
 		}
 	}
 
@@ -277,8 +277,8 @@ public class CarrotBomber : BaseEnemy
 		SaveDefaultValues();
 		base.SetSlowdownEffect();
 
-		anim[animName[0]].speed = _animSpeed[0] * 0.5f;
-		anim[animName[1]].speed = _animSpeed[1] * 0.5f;
+		anim[animName[(int)BOMBER_ANIM.MOVE]].speed = _animSpeed[0] * 0.5f;
+		anim[animName[(int)BOMBER_ANIM.ATTACK]].speed = _animSpeed[1] * 0.5f;
 	}
 
 	public override void Poison(float time)
@@ -295,8 +295,8 @@ public class CarrotBomber : BaseEnemy
 
 		if (_animSpeed != null)
 		{
-			anim[animName[0]].speed = _animSpeed[0];
-			anim[animName[1]].speed = _animSpeed[1];
+			anim[animName[(int)BOMBER_ANIM.MOVE]].speed = _animSpeed[0];
+			anim[animName[(int)BOMBER_ANIM.ATTACK]].speed = _animSpeed[1];
 		}
 	}
 
