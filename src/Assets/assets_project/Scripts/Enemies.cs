@@ -205,14 +205,14 @@ public class Enemies : MonoBehaviour
             return null;
         }
         BaseEnemy baseEnemy = null;
-        if ((int)type >= 21 && (int)type <= 26)
+        if (type >= ENEMY_TYPE.BOX_PEPPER && type <= ENEMY_TYPE.BOX_CORN)
         {
-            baseEnemy = Instantiate(Prefabs.enemyPrefabs[21]) as BaseEnemy;
-            (baseEnemy as AeroEnemy)._id = (int)type - 21;
+            baseEnemy = Instantiate(Prefabs.enemyPrefabs[(int)ENEMY_TYPE.BOX_PEPPER]) as BaseEnemy;
+            (baseEnemy as AeroEnemy)._id = type - ENEMY_TYPE.BOX_PEPPER;
         }
         else if (type == ENEMY_TYPE.CARROT_BOMBER_GADGET || type == ENEMY_TYPE.CARROT_BOMBER_COIN)
         {
-            baseEnemy = Instantiate(Prefabs.enemyPrefabs[6]) as BaseEnemy;
+            baseEnemy = Instantiate(Prefabs.enemyPrefabs[(int)ENEMY_TYPE.CARROT_BOMBER_GADGET]) as BaseEnemy;
             (baseEnemy as CarrotBomber).boxType = type == ENEMY_TYPE.CARROT_BOMBER_GADGET ? CARROT_BOX_TYPE.GADGET : CARROT_BOX_TYPE.COINS;
         }
         else
