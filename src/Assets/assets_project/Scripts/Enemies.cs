@@ -111,8 +111,8 @@ public class Enemies : MonoBehaviour
         _this._currentAppearanceLoopEnemy = 0;
         _this._carrotKillCount = GameLogic.carrotKillCount;
 
-        BOSS_TYPE boss_type = GameLogic.bossType;
-        if (boss_type == BOSS_TYPE.DYSON)
+        BOSS_TYPE bossType = GameLogic.bossType;
+        if (bossType == BOSS_TYPE.DYSON)
         {
             if (GameLogic.enemyAppearances != null)
             {
@@ -121,26 +121,26 @@ public class Enemies : MonoBehaviour
                     if (GameLogic.enemyAppearances[i].enemyType == ENEMY_TYPE.CARROT_BOMBER_GADGET
                         || GameLogic.enemyAppearances[i].enemyType == ENEMY_TYPE.CARROT_BOMBER_COIN)
                     {
-                        boss_type = BOSS_TYPE.SECRET;
+                        bossType = BOSS_TYPE.SECRET;
                         break;
                     }
                 }
             }
 
-            if (boss_type == BOSS_TYPE.DYSON && GameLogic.enemyLoopAppearances != null)
+            if (bossType == BOSS_TYPE.DYSON && GameLogic.enemyLoopAppearances != null)
             {
                 for (int i = 0; i < GameLogic.enemyLoopAppearances.Length; i++)
                 {
                     if (GameLogic.enemyLoopAppearances[i].enemyType == ENEMY_TYPE.CARROT_BOMBER_GADGET
                        || GameLogic.enemyLoopAppearances[i].enemyType == ENEMY_TYPE.CARROT_BOMBER_COIN)
                     {
-                        boss_type = BOSS_TYPE.SECRET;
+                        bossType = BOSS_TYPE.SECRET;
                         break;
                     }
                 }
             }
         }
-        switch (boss_type)
+        switch (bossType)
         {
             case BOSS_TYPE.NONE: _this._boss = null; break;
             case BOSS_TYPE.DEFAULT: _this._boss = Instantiate(Prefabs.bossPrefabs[1]) as DefaultBoss; break;
@@ -163,18 +163,18 @@ public class Enemies : MonoBehaviour
         }
 
         _this.levelTime = 0;
-        List<float> list = new List<float>();
+        List<float> waveTimes = new List<float>();
         foreach (var app in GameLogic.enemyAppearances)
         {
             _this.levelTime += app.deltaTime;
             if (app.enemyType == ENEMY_TYPE.WAVE)
             {
-                list.Add(_this.levelTime);
+                waveTimes.Add(_this.levelTime);
             }
         }
-        list.Add(_this.levelTime);
+        waveTimes.Add(_this.levelTime);
 
-        (InputManager.Interface as InterfaceAPvDZ).Init(list.ToArray());
+        (InputManager.Interface as InterfaceAPvDZ).Init(waveTimes.ToArray());
 
         _this.enabled = true;
         _this._carrotCount = 0;
