@@ -8,7 +8,7 @@ public class Bonuses : MonoBehaviour {
 	public static bool canShake = false;
 
 	private float _aeroBonusTime = 0f;
-	private float _reloatTime  = 0f;
+	private float _reloadTime  = 0f;
 
 	private static Bonuses _this = null;
 
@@ -34,7 +34,7 @@ public class Bonuses : MonoBehaviour {
 		goldCount = 0;
 		silverCount = 0;
 		canShake = false;
-		_this._reloatTime = 0f;
+		_this._reloadTime = 0f;
 	}
 	
 	// Update is called once per frame
@@ -63,22 +63,22 @@ public class Bonuses : MonoBehaviour {
 				_aeroBonusTime =  chanses.minTime + (chanses.maxTime - chanses.minTime)*Random.value;
 			}
 		}
-		if(_reloatTime > 0f)
-			_reloatTime -= Time.deltaTime;
+		if(_reloadTime > 0f)
+			_reloadTime -= Time.deltaTime;
 	}
 
 	private static BonusChanses GetChanses() {
 		BonusChanses chanses = new BonusChanses(GameLogic.bonusChanses);
 		if(Fertilizer.GetCount() == 6)
-			chanses[1] = 0f;
+			chanses[(int)BONUS_TYPE.HEALTH] = 0f;
 		else if(Fertilizer.GetCount() <= 2)
-			chanses[1] *= CONST.FERTILIZER_EXTRA_MUL;
+			chanses[(int)BONUS_TYPE.HEALTH] *= CONST.FERTILIZER_EXTRA_MUL;
 		if(chanses.coinSilverCount > 0 && silverCount >= chanses.coinSilverCount)
-			chanses[4] = 0f;
+			chanses[(int)BONUS_TYPE.COIN_SILVER] = 0f;
 		if(chanses.coinGoldCount > 0 && goldCount >= chanses.coinGoldCount)
-			chanses[5] = 0f;
+			chanses[(int)BONUS_TYPE.COIN_GOLD] = 0f;
 		if (canShake)
-			chanses[7] = 0f;
+			chanses[(int)BONUS_TYPE.EARTHQUAKE] = 0f;
 		chanses.Normalize();
 		return chanses;
 	}
@@ -87,7 +87,7 @@ public class Bonuses : MonoBehaviour {
 		float rnd = Random.value;
 		float sum = 0f;
 		BonusChanses chanses = GetChanses();
-		for (int i = 0; i < 8; i++) {
+		for (int i = 0; i < (int)BONUS_TYPE.TOTAL; i++) {
 			sum += chanses[i];
 			if(rnd <= sum) {
 				if(i==(int)BONUS_TYPE.COIN_SILVER)
@@ -102,12 +102,12 @@ public class Bonuses : MonoBehaviour {
 	}
 
 	public static void Reload() {
-		_this._reloatTime = 10f;
+		_this._reloadTime = 10f;
 	}
 
 	public static bool isReload {
 		get {
-			return _this._reloatTime > 0f;
+			return _this._reloadTime > 0f;
 		}
 	}
 }
