@@ -9,7 +9,7 @@ public class PilotBase : BaseEnemy
 	
 	protected PILOT_PHASE _phase = PILOT_PHASE.NO;
   
-  private int d_num = 6;
+  private int _descentIndex = 6;
   private bool[] descentPosition = new bool[6];
 
   private bool wasView = false;
@@ -40,7 +40,7 @@ public class PilotBase : BaseEnemy
     _descentCount = (this.GetType() == typeof(Pilot)) ? GameLogic.descentParameter.countPilot : GameLogic.descentParameter.countBaron;
     for (int i = 0; i < _descentCount; i++) {
       for (;;) {
-        int d = Random.Range(0, d_num);
+        int d = Random.Range(0, _descentIndex);
         if (!descentPosition[d]) {
           descentPosition[d] = true;
           break;
@@ -72,13 +72,13 @@ public class PilotBase : BaseEnemy
         if (transform.position.x < PathClass.XToCellCenterX(-2f)) {
           Destroy(gameObject);
         }
-        if (transform.position.x < PathClass.XToCellCenterX(d_num + 3.25f)) {
-          if (transform.position.x > PathClass.XToCellCenterX(d_num + 2.25f) && d_num > 0) {
+        if (transform.position.x < PathClass.XToCellCenterX(_descentIndex + 3.25f)) {
+          if (transform.position.x > PathClass.XToCellCenterX(_descentIndex + 2.25f) && _descentIndex > 0) {
             if (_retireStarted) {
               StartEscape();
             }
-            else if (descentPosition[--d_num]) {
-              StartDescent((byte)d_num);
+            else if (descentPosition[--_descentIndex]) {
+              StartDescent((byte)_descentIndex);
             }
           }
         }

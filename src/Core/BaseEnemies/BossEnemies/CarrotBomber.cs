@@ -20,7 +20,7 @@ public class CarrotBomber : BaseEnemy
 	public CARROT_BOX_TYPE boxType;
 
 	protected BOMBER_PHASE _phase = BOMBER_PHASE.NO;
-	private int d_num = -1;
+	private int _descentIndex = -1;
 	private bool[] descentPosition = new bool[6];
 
 	private Vector3 _startEscapePosition = Vector3.zero;
@@ -107,13 +107,13 @@ public class CarrotBomber : BaseEnemy
 					Destroy(gameObject);
 				}
 
-				if (position.x > PathClass.XToCellCenterX(d_num + 4.25f))
+				if (position.x > PathClass.XToCellCenterX(_descentIndex + 4.25f))
 				{
-					if (position.x < PathClass.XToCellCenterX(d_num + 5.25f) && d_num < 5)
+					if (position.x < PathClass.XToCellCenterX(_descentIndex + 5.25f) && _descentIndex < 5)
 					{
-						if (descentPosition[++d_num])
+						if (descentPosition[++_descentIndex])
 						{
-							StartDescent((byte)d_num);
+							StartDescent((byte)_descentIndex);
 						}
 					}
 				}
