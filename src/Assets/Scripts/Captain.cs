@@ -14,7 +14,7 @@ public class Captain : DefaultBoss {
 
   private int _dmg = 0;
   
-  private float _time_ = 0;
+  private float _animTimeLeft = 0;
   private float _timeIdle = 0f;
   
   private float[] _percent = new float[] { 0.75f, 0.5f, 0.25f};
@@ -53,10 +53,10 @@ public class Captain : DefaultBoss {
     base.ApplyDamage(value, false);
     if (_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
     int countStepsAfterDamage = Mathf.FloorToInt(_health / healthMax / step);
-    if (countSteps != countStepsAfterDamage && _time_ <= 0) {
+    if (countSteps != countStepsAfterDamage && _animTimeLeft <= 0) {
       _audio.audio.clip = sounds[(byte)CaptainSounds.WOUND];
       _audio.audio.Play();
-      _time_ = PlayAnim((byte)CaptainAnims.WOUND, 0);
+      _animTimeLeft = PlayAnim((byte)CaptainAnims.WOUND, 0);
     }
     
     if (_dmg < _percent.Length && _health / _healthMax < _percent[_dmg]) {
@@ -83,32 +83,32 @@ public class Captain : DefaultBoss {
   protected override void Death() {
     CameraDebug.Shake();
     if (CONST.MUST_BOSS_DIE(BOSS_TYPE.DEFAULT, GameLogic.locationNumber, GameLogic.levelNumber)) {
-      _time_ = PlayAnim((byte)CaptainAnims.DEATH, 0);
+      _animTimeLeft = PlayAnim((byte)CaptainAnims.DEATH, 0);
     }
     else {
-      _time_ = PlayAnim((byte)CaptainAnims.RETIRE, 0);
+      _animTimeLeft = PlayAnim((byte)CaptainAnims.RETIRE, 0);
     }
   }
 
   protected override void PhaseUpdate() {
     base.PhaseUpdate();
     if (_health <= 0) {
-      _time_ -= Time.deltaTime;
-      if (_time_ <= 0) {
+      _animTimeLeft -= Time.deltaTime;
+      if (_animTimeLeft <= 0) {
         GameLogic.GameOver(true);
       }
     }
     else {
-      if (_time_ > 0) {
-        _time_ -= Time.deltaTime;
-        if (_time_ <= 0) {
+      if (_animTimeLeft > 0) {
+        _animTimeLeft -= Time.deltaTime;
+        if (_animTimeLeft <= 0) {
           PlayAnim((byte)CaptainAnims.IDLE, 0);
         }
       }
       else {
         _timeIdle += Time.deltaTime;
         if (_timeIdle >= 15) {
-          _time_ = PlayAnim((byte)CaptainAnims.IDLE3, 0);
+          _animTimeLeft = PlayAnim((byte)CaptainAnims.IDLE3, 0);
           _timeIdle = 0;
           _audio.audio.clip = sounds[(byte)CaptainSounds.SIGH];
           _audio.audio.Play();
@@ -118,8 +118,8 @@ public class Captain : DefaultBoss {
   }
   
   public static void AirHelp() {
-    if (_this != null && _this._time_ <= 0) {
-      _this._time_ = _this.PlayAnim((byte)CaptainAnims.IDLE2, 0);
+    if (_this != null && _this._animTimeLeft <= 0) {
+      _this._animTimeLeft = _this.PlayAnim((byte)CaptainAnims.IDLE2, 0);
       _this._audio.audio.clip = _this.sounds[(byte)CaptainSounds.ATTACK];
       _this._audio.audio.Play();
     }

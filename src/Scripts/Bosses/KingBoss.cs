@@ -315,10 +315,10 @@ public class KingBoss : DefaultBoss
         Mesh mesh = Instantiate(smr.sharedMesh)as Mesh;
 
                 var uv = mesh.uv;
-                int[] a1 = mesh.GetIndices(1);
+                int[] submeshIndices = mesh.GetIndices(1);
                 for (int i = 0; i < uv.Length; ++i)
                 {
-                    if(System.Array.IndexOf(a1, i) < 0)
+                    if(System.Array.IndexOf(submeshIndices, i) < 0)
                         uv[i] += Vector2.right * 0.25f;
                 }
                 mesh.uv = uv;

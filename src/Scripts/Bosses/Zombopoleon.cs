@@ -182,20 +182,20 @@ public class Zombopoleon : DefaultBoss
         else
             StartReload();        
 
-        ZombopoleonBullet bullet_1 = Instantiate(bullet) as ZombopoleonBullet;
-        bullet_1.transform.position = boomFx.transform.position;
-        bullet_1.transform.parent = transform.parent;
-        bullet_1.Fall();
+        ZombopoleonBullet newBullet = Instantiate(bullet) as ZombopoleonBullet;
+        newBullet.transform.position = boomFx.transform.position;
+        newBullet.transform.parent = transform.parent;
+        newBullet.Fall();
     }
     private void Shot()
     {
         boomSound.Play();
         boomFx.Emit();
 
-        ZombopoleonBullet bullet_1 = Instantiate(bullet) as ZombopoleonBullet;
-        bullet_1.transform.position = boomFx.transform.position;
-        bullet_1.transform.parent = transform.parent;
-        bullet_1.Shot();
+        ZombopoleonBullet newBullet = Instantiate(bullet) as ZombopoleonBullet;
+        newBullet.transform.position = boomFx.transform.position;
+        newBullet.transform.parent = transform.parent;
+        newBullet.Shot();
     }
 
 

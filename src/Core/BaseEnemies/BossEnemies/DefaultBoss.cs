@@ -10,8 +10,8 @@ public class DefaultBoss : BaseEnemy
 		"Houston, Houston.\nWe've got a Problem!!!"
 	};
 
-	private int _dmg_;
-	private float[] _percent_ = new float[] { 0.75f, 0.5f, 0.25f };
+	private int _dmg;
+	private float[] _percent = new float[] { 0.75f, 0.5f, 0.25f };
 
 	public virtual void Start()
 	{
@@ -26,9 +26,9 @@ public class DefaultBoss : BaseEnemy
 		{
 			return;
 		}
-		if (_dmg_ < _percent_.Length && _health / _healthMax < _percent_[_dmg_])
+		if (_dmg < _percent.Length && _health / _healthMax < _percent[_dmg])
 		{
-			++_dmg_;
+			++_dmg;
 		}
 		base.ApplyDamage(value, false);
 
