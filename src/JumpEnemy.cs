@@ -532,7 +532,7 @@ public class JumpEnemy : BaseEnemy
 			}
 			if (GetType() == typeof(Kamikaze))
 			{
-				(this as Kamikaze).wick._MustFire();
+				(this as Kamikaze).wick.MustFire();
 			}
 		}
 		_phase = JUMP_ENEMY_PHASE.MOVE_IN_CELL;

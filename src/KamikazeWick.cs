@@ -8,7 +8,7 @@ public class KamikazeWick : InputElementBase
 	public Renderer mr;
 	private float _time;
 	private bool _neverStopFire = false;
-	private float _timeScalse = 1f;
+	private float _timeScale = 1f;
 	
 	public override PRIORITY priority {
 		get {
@@ -61,13 +61,13 @@ public class KamikazeWick : InputElementBase
 			} else {
 				_time = -1.75f;
 			}
-			_timeScalse = 0.75f/time;
+			_timeScale = 0.75f/time;
 		} else {
-			_timeScalse = 0f;
+			_timeScale = 0f;
 		}
 	}
 
-	public void _MustFire() {
+	public void MustFire() {
 		if(_time > 0f)
 			_time = 1.5f;
 		_neverStopFire = true;
@@ -81,10 +81,10 @@ public class KamikazeWick : InputElementBase
 		if (!kamikaze.WickEnabled())
 			return;
 
-		float time = _time;
-		_time -= Time.deltaTime*_timeScalse;
+		float prevTime = _time;
+		_time -= Time.deltaTime*_timeScale;
 
-		if(time*_time <= 0f) {
+		if(prevTime*_time <= 0f) {
 			FireWick();
 		}
 
@@ -106,7 +106,7 @@ public class KamikazeWick : InputElementBase
 				c.a = 1f;
 
 				if(_neverStopFire) {
-					if(time > -0.75f) {
+					if(prevTime > -0.75f) {
 						((InterfaceAPvDZ)InputManager.Interface).SetHint(5);
 					}
 					if(_time <= -3.25f) {

@@ -218,7 +218,7 @@ public class PlayTests
         Kamikaze kamikaze = Come<Kamikaze>();
         Host.Frame();
         // (after the wick's Start) lit as a new enemy's first sight does (JumpEnemy.StartMoveInCell), it shows its hint, and takes a tap when it has burnt a while
-        kamikaze.wick._MustFire();
+        kamikaze.wick.MustFire();
         Until(() => Iface.hints[5].IsActive(), 200);
         Host.Frames(20);
         TapAt(kamikaze.wick.center.position);
