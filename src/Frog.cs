@@ -23,12 +23,12 @@ public class Frog : InputElementBase
 	private int _visibleCount = 5;
 	private int _chewCount = 1;
 
-	private static int _Count = 0;
+	private static int _count = 0;
 	public static int Count
 	{
 		get
 		{
-			return _Count;
+			return _count;
 		}
 	}
 	
@@ -59,7 +59,7 @@ public class Frog : InputElementBase
 	{
 		base.Awake();
 		Init();
-		++_Count;
+		++_count;
 		transform.localScale *= CONST.CHARACTER_SIZE_MULTIPLIER;
 		PlayAnim((int)FROG_PHASE.IDLE_1, 0.0f);
 	}
@@ -67,7 +67,7 @@ public class Frog : InputElementBase
 	public override void OnDestroy()
 	{
 		base.OnDestroy();
-		--_Count;
+		--_count;
 	}
 
 	public void Appearance()
@@ -220,23 +220,23 @@ public class Frog : InputElementBase
 		++_phase;
 		if (_phase == FROG_PHASE.JUMP_START && Node.all != null)
 		{
-			List<Node> list = new List<Node>();
+			List<Node> freeNodes = new List<Node>();
 			foreach (Node candidate in Node.all)
 			{
 				if ((candidate.y == 5 || candidate.y == 6) && (candidate.x > 2 && candidate.x < 11 && !candidate.isBusy))
 				{
-					list.Add(candidate);
+					freeNodes.Add(candidate);
 				}
 			}
 
-			if (list.Count == 0)
+			if (freeNodes.Count == 0)
 			{
 				Debug.LogError("FROG: No position");
 				UnityEngine.Object.Destroy(gameObject);
 				return;
 			}
 			
-			node = list[UnityEngine.Random.Range(0, list.Count)];
+			node = freeNodes[UnityEngine.Random.Range(0, freeNodes.Count)];
 			node.isBusy = true;
 			transform.position = PathClass.NodeToCellBottom(node) - Vector3.forward * 6.5f;
 		}
@@ -297,8 +297,8 @@ public class Frog : InputElementBase
 			return false;
 		}
 
-		Vector2 vector = new Vector2(transform.position.x, transform.position.y + 0.5f * CONST.CELL_SIZE.y) - position;
-		if (vector.sqrMagnitude > 0.3f)
+		Vector2 offset = new Vector2(transform.position.x, transform.position.y + 0.5f * CONST.CELL_SIZE.y) - position;
+		if (offset.sqrMagnitude > 0.3f)
 		{
 			return false;
 		}
@@ -334,21 +334,21 @@ public class Frog : InputElementBase
 
 	private bool StartSpecial()
 	{
-		List<BaseEnemy> list = new List<BaseEnemy>();
+		List<BaseEnemy> edibleEnemies = new List<BaseEnemy>();
 		foreach (BaseEnemy baseEnemy in BaseEnemy.all)
 		{
 			if (baseEnemy.CanEat())
 			{
-				list.Add(baseEnemy);
+				edibleEnemies.Add(baseEnemy);
 			}
 		}
 
-		if (list.Count > 0)
+		if (edibleEnemies.Count > 0)
 		{
 			bool first = true;
 			float distance = 0.0f;
 			
-			foreach (BaseEnemy enemy in list)
+			foreach (BaseEnemy enemy in edibleEnemies)
 			{
 				float mag = (enemy.GetCollider().center - (Vector2) mouth.position).magnitude;
 				if (first)
@@ -397,10 +397,10 @@ public class Frog : InputElementBase
 
 	private void AddAudio()
 	{
-		GameObject gameObject = new GameObject("Sound");
-		gameObject.transform.parent = transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+		GameObject soundObject = new GameObject("Sound");
+		soundObject.transform.parent = transform;
+		soundObject.transform.localPosition = Vector3.zero;
+		AudioSource audioSource = soundObject.AddComponent<AudioSource>();
 		audioSource.maxDistance = 20.0f;
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
 		_audio = audioSource;
