@@ -19,11 +19,11 @@ public class Bonus : InputElementBase
 			new Vector2(0f,0.25f),
 		};
 
-	public static void Add(Bonus enemy) {
-		all.Add(enemy);
+	public static void Add(Bonus bonus) {
+		all.Add(bonus);
 	}
-	public static void Remove(Bonus enemy) {
-		all.Remove(enemy);
+	public static void Remove(Bonus bonus) {
+		all.Remove(bonus);
 	}
 	
 	public override void Awake() {
@@ -63,7 +63,7 @@ public class Bonus : InputElementBase
 		transform.localScale = Vector3.one*CONST.CHARACTER_SIZE_MULTIPLIER*0.5f;
 	}
 
-	private static float getFlastValue(float position) {
+	private static float GetFlashValue(float position) {
 		float result = 0f;
 		for (byte i = 1; i < CONST.BONUS_FLASH_TIMES.Length; i++) {
 			if(position <= CONST.BONUS_FLASH_TIMES[i]) {
@@ -112,7 +112,7 @@ public class Bonus : InputElementBase
 		}
 		
 		Color c = renderer.material.color;
-		c.a = getFlastValue(flashTime);
+		c.a = GetFlashValue(flashTime);
 		renderer.material.color = c;
 	}
 

@@ -32,20 +32,20 @@ public class Infantry : JumpEnemy
 	{
 		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		
-		bool cond = (_health > 0 && !_isEating) &&
+		bool wasDescending = (_health > 0 && !_isEating) &&
 					(_phase >= JUMP_ENEMY_PHASE.LAND_START && _phase <= JUMP_ENEMY_PHASE.LAND_END);
 		
-		bool condInf = (_health > 0 && !_isEating) &&
+		bool wasThrowing = (_health > 0 && !_isEating) &&
 					(_phase == JUMP_ENEMY_PHASE.ATTACK_START);
 		
 		base.ApplyDamage(value, burn);
 		
-		if (cond && _health <= 0.0)
+		if (wasDescending && _health <= 0.0)
 		{
 			APvDZ_Progress.IncParam(ACHIEVEMENT.DESCENT);
 		}
 		
-		if (condInf && _health <= 0.0)
+		if (wasThrowing && _health <= 0.0)
 		{
 			APvDZ_Progress.IncParam(ACHIEVEMENT.INFANTRY_GRENADE);
 		}

@@ -101,11 +101,11 @@ public class Jackson : JumpEnemy
 	{
 		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		
-		bool cond = (_health > 0 && !_isEating) && _spc;
+		bool wasFast = (_health > 0 && !_isEating) && _spc;
 		
 		base.ApplyDamage(value, burn);
 		
-		if (cond && _health <= 0.0)
+		if (wasFast && _health <= 0.0)
 		{
 			APvDZ_Progress.IncParam(ACHIEVEMENT.FAST_JACKSON);
 		}

@@ -57,7 +57,7 @@ public class PilotAmmoBase : BaseAmmo
 	{
 		base.Impact(enemy);
 
-		int id = MakeSplashDamage(true);
+		int killCount = MakeSplashDamage(true);
 		GameObject.Destroy(gameObject);
 
 		if (isPilot)
@@ -66,7 +66,7 @@ public class PilotAmmoBase : BaseAmmo
 		}
 		else
 		{
-			GameLogic.AddPoints(CONST.ANNIHILATION_POINTS * id, "ANNIHILATION HIT");
+			GameLogic.AddPoints(CONST.ANNIHILATION_POINTS * killCount, "ANNIHILATION HIT");
 		}
 	}
 }

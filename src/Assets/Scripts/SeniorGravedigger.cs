@@ -131,9 +131,9 @@ public class SeniorGravedigger : JumpEnemy
             _time = normalizedTime * animLength[_currentAnim];
             PlayAnim(_currentAnim, _time, false);
 
-            GameObject o = (GameObject)Instantiate(Prefabs.fertelizerEffect[5]);
-            o.transform.parent = transform.parent;
-            o.transform.position = transform.position + new Vector3(-.3f * CONST.CELL_RADIUS, CONST.CELL_RADIUS, -1f);
+            GameObject effect = (GameObject)Instantiate(Prefabs.fertelizerEffect[5]);
+            effect.transform.parent = transform.parent;
+            effect.transform.position = transform.position + new Vector3(-.3f * CONST.CELL_RADIUS, CONST.CELL_RADIUS, -1f);
         }
     }
 

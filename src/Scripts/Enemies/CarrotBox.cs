@@ -12,7 +12,7 @@ public class CarrotBox : JumpEnemy
 
     public static List<CarrotBox> all = new List<CarrotBox>();
 
-    private int SelectTargeet()
+    private int SelectTarget()
     {
         int curLevel = 0;
         int count = 0;
@@ -147,21 +147,21 @@ public class CarrotBox : JumpEnemy
     protected override void StartAttack()
     {
 
-        int levelOfTarget = SelectTargeet();
+        int levelOfTarget = SelectTarget();
 
         
         _back = false;
         _phase = JUMP_ENEMY_PHASE.MOVE_IN_CELL;
 
-        var s = transform.localScale;
-        s.x *= -1;
-        transform.localScale = s;
+        var scale = transform.localScale;
+        scale.x *= -1;
+        transform.localScale = scale;
 
         _currentNode = _nextNode;
         NextPhase(false);
 
-        var m = box.mesh;
-		var uv = m.uv;
+        var mesh = box.mesh;
+		var uv = mesh.uv;
         Debug.Log(boxType);
         if(boxType != CARROT_BOX_TYPE.COINS)
         {
@@ -169,8 +169,8 @@ public class CarrotBox : JumpEnemy
 				uv[i] += new Vector2(1, 1);
             glows[levelOfTarget - 1].SetActive(true);
         }
-        m.uv = uv;
-        box.mesh = m;
+        mesh.uv = uv;
+        box.mesh = mesh;
     }
 
     protected override float PlayAnim(int anim, float time, bool blend)
