@@ -78,8 +78,7 @@ public class Frog : InputElementBase
 	public void Init()
 	{
 		animLength = new float[12];
-		byte i;
-		for (i = 0; i < 12; ++i)
+		for (byte i = 0; i < 12; ++i)
 		{
 			if (anim[animName[i]])
 			{
@@ -120,7 +119,7 @@ public class Frog : InputElementBase
 
 		if (anim != null)
 		{
-			if (_currentAnimPos >= 0.0d)
+			if (_currentAnimPos >= 0.0f)
 			{
 				PlayAnim(_currentAnim, _currentAnimPos);
 				_currentAnimPos = -1.0f;
@@ -168,7 +167,7 @@ public class Frog : InputElementBase
 		case FROG_PHASE.IDLE_3:
 			if (--_visibleCount > 0)
 			{
-				_phase = (FROG_PHASE)((int)Mathf.Min(UnityEngine.Random.value * 6.0f, 2.0f) + 1 - 1);
+				_phase = (FROG_PHASE)(int)Mathf.Min(UnityEngine.Random.value * 6.0f, 2.0f);
 			}
 			else
 			{

@@ -46,8 +46,7 @@ public class GoodPilotBase : MonoBehaviour
 	public virtual void Init()
 	{
 		animLength = new float[2];
-		byte i;
-		for (i = 0; i < 2; ++i)
+		for (byte i = 0; i < 2; ++i)
 		{
 			if (anim[animName[i]])
 			{
@@ -106,7 +105,7 @@ public class GoodPilotBase : MonoBehaviour
 				return;
 			}
 
-			if (_currentAnimPos >= 0.0d)
+			if (_currentAnimPos >= 0.0f)
 			{
 				PlayAnim(_currentAnim, _currentAnimPos);
 				_currentAnimPos = -1.0f;
@@ -155,15 +154,13 @@ public class GoodPilotBase : MonoBehaviour
 		
 	public void StartAttack()
 	{
-		BaseAmmo ammo = null;
-		ammo = (BaseAmmo) UnityEngine.Object.Instantiate(this.ammo);
-		ammo.transform.position = transform.position - CONST.CELL_SIZE.x * 0.5f * Vector3.right * _side;
-		ammo.transform.parent = transform.parent;
-		ammo.Throw(Vector3.zero);
+		BaseAmmo bomb = (BaseAmmo) UnityEngine.Object.Instantiate(ammo);
+		bomb.transform.position = transform.position - CONST.CELL_SIZE.x * 0.5f * Vector3.right * _side;
+		bomb.transform.parent = transform.parent;
+		bomb.Throw(Vector3.zero);
 		GameLogic.AddPoints(-75, "BOMB SHOT");
 
-		var pilotAmmo = ammo as PilotAmmoBase;
-		pilotAmmo.isPilot = true;
+		(bomb as PilotAmmoBase).isPilot = true;
 
 		_time = 0.0f;
 		PlayAnim(1, _time);

@@ -50,8 +50,7 @@ public class GorillaEnemy : BaseEnemy
 	{
 		base.Init();
 		animLength = new float[animName.Length];
-		byte i;
-		for (i = 0; i < animName.Length; ++i)
+		for (byte i = 0; i < animName.Length; ++i)
 		{
 			if (anim[animName[i]])
 			{

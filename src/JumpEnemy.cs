@@ -326,8 +326,7 @@ public class JumpEnemy : BaseEnemy
 				StartMoveInCell(_currentNode);
 				break;
 			case JUMP_ENEMY_PHASE.MOVE_IN_CELL:
-				List<Node> nodes = null;
-				nodes = _currentNode.shelfNodes[_back ? 3 : _target];
+				List<Node> nodes = _currentNode.shelfNodes[_back ? 3 : _target];
 				if (nodes.Count <= 0 && _target < 2)
 				{
 					nodes = _currentNode.shelfNodes[1 - _target];
@@ -794,6 +793,6 @@ public class JumpEnemy : BaseEnemy
 	public override void StartEat()
 	{
 		base.StartEat();
-		anim[animName[(int)_currentAnim]].speed = 0;
+		anim[animName[_currentAnim]].speed = 0;
 	}
 }

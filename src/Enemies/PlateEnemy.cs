@@ -102,7 +102,7 @@ public class PlateEnemy : BaseEnemy
 		
 		_y = node.y;
 		
-		EnemyDepthSort.AddItem(this as BaseEnemy);
+		EnemyDepthSort.AddItem(this);
 	}
 	
 	public override TorreNor.Box _GetCollider()

@@ -66,11 +66,10 @@ public class Jackson : JumpEnemy
 			return;
 		}
 		
-		var path = null as List<Node>;
-		path = _currentNode.shelfNodes[(int)_target];
-		if (path.Count <= 0) path = _currentNode.shelfNodes[1 - (int)_target]; //to other place
+		List<Node> path = _currentNode.shelfNodes[_target];
+		if (path.Count <= 0) path = _currentNode.shelfNodes[1 - _target]; //to other place
 		
-		var justNeighbour = null as Node;
+		Node justNeighbour = null;
 		foreach (var n in path)
 		{
 			if (n.shelf == _currentNode.shelf) justNeighbour = n;

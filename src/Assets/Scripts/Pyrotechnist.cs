@@ -53,7 +53,7 @@ public class Pyrotechnist : JumpEnemy
 	{
 		if (_isItem && _wickTime > 0f)
 		{
-			var rocketNode = null as Node;
+			Node rocketNode = null;
 			foreach (var n in Node.all)
 			{
 				if (n.y == _nextNode.y &&

@@ -61,7 +61,7 @@ public class KingBoss : DefaultBoss
             mustFall = false;
 
             _phase = KING_PHASE.FALL;
-            PlayAnim((int)(_phase = KING_PHASE.FALL), _time = 0);
+            PlayAnim((int)_phase, _time = 0);
         }
     }	   			  
     
@@ -300,7 +300,7 @@ public class KingBoss : DefaultBoss
             }
         }
         
-        if(_dmg < _percent.Length && (_health / (float)_healthMax) < _percent[_dmg])
+        if(_dmg < _percent.Length && (_health / _healthMax) < _percent[_dmg])
         {
             _dmg++;
             ChangeState();

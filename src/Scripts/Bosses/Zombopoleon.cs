@@ -224,7 +224,7 @@ public class Zombopoleon : DefaultBoss
         if(_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
             return;
 
-        if(_dmg < _percent.Length && (_health / (float)_healthMax) < _percent[_dmg])
+        if(_dmg < _percent.Length && (_health / _healthMax) < _percent[_dmg])
         {
             _dmg++;
 

@@ -48,7 +48,7 @@ public class AeroEnemy : BaseEnemy
 
 	public override void Appearance()
 	{
-		transform.position = _startPosition = PathClass.XYToCellCenter((int)(Random.value * 0x06) + 0x04, -2f) - (7.6f + 0.2f * Random.value) * Vector3.forward;
+		transform.position = _startPosition = PathClass.XYToCellCenter((int)(Random.value * 6) + 4, -2f) - (7.6f + 0.2f * Random.value) * Vector3.forward;
 		_speed *= (Random.value * 0.2f + 0.9f) * CONST.FLY_SPEED_MUL[APvDZ_Progress.complexity + 2];
 		transform.localScale = Vector3.one * CONST.CHARACTER_SIZE_MULTIPLIER * SIZE;
 		box.renderer.material.mainTextureOffset = new Vector2(0.25f * (_id % 4), (1 - _id / 4) * 0.25f);
