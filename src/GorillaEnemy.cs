@@ -121,7 +121,7 @@ public class GorillaEnemy : BaseEnemy
 				else
 				{
 					time = (_moveLoopCount - time) / _moveLoopTotalCount;
-					float angle = time * 3.1415927f / 3.0f;
+					float angle = time * Mathf.PI / 3.0f;
 					Vector3 pos = PathClass.XYToCellBottom(5.0f, 4.0f) + 10.0f * (Vector3.up + new Vector3(Mathf.Sin(angle), -Mathf.Cos(angle), 0.0f)) * CONST.CELL_RADIUS;
 					pos.z = transform.position.z;
 					transform.position = pos;
