@@ -186,12 +186,12 @@ public class BaseEnemy : MonoBehaviour
 	public virtual void ApplyDamage(float value, bool burn) {
 		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) 
 			return;
-		float prevH = _health;
+		float prevHealth = _health;
 		_health -= value;
 		if (_health <= 0) {
 			StartDeath(burn);
 		}
-		else if (prevH > 0.5f * _healthMax && _health <= 0.5f * _healthMax) { // смена состояния (с полного Хп на половину) - смена скинки
+		else if (prevHealth > 0.5f * _healthMax && _health <= 0.5f * _healthMax) { // смена состояния (с полного Хп на половину) - смена скинки
 			ChangeState();
 		}
 	}
@@ -216,14 +216,14 @@ public class BaseEnemy : MonoBehaviour
 	}
 
 	public static int SlowdownAll() {
-		int res = 0;
-		foreach (BaseEnemy enemy in all) if (enemy.Slowdown(6)) res ++;
-		return res;
+		int count = 0;
+		foreach (BaseEnemy enemy in all) if (enemy.Slowdown(6)) count ++;
+		return count;
 	}
 	public static int FreezeAll() {
-		int res = 0;
-		foreach (BaseEnemy enemy in all) if (enemy.Freeze(8)) res ++;
-		return res;
+		int count = 0;
+		foreach (BaseEnemy enemy in all) if (enemy.Freeze(8)) count ++;
+		return count;
 	}
 	public static void PoisonAll() {
 		foreach (BaseEnemy enemy in all) enemy.Poison(10);
