@@ -23,12 +23,12 @@ public class Frog : InputElementBase
 	private int _visibleCount = 5;
 	private int _chewCount = 1;
 
-	private static int _Count = 0;
+	private static int _count = 0;
 	public static int Count
 	{
 		get
 		{
-			return _Count;
+			return _count;
 		}
 	}
 	
@@ -53,21 +53,21 @@ public class Frog : InputElementBase
 	public AudioClip attackSound;
 	public AudioClip chewSound;
 	public AudioClip splitSound;
-	private ZeroZed _audio;
+	private AudioSource _audio;
 
 	public override void Awake()
 	{
 		base.Awake();
 		Init();
-		++_Count;
+		++_count;
 		transform.localScale *= CONST.CHARACTER_SIZE_MULTIPLIER;
-		PlayAnim(1, 0.0f);
+		PlayAnim((int)FROG_PHASE.IDLE_1, 0.0f);
 	}
 
 	public override void OnDestroy()
 	{
 		base.OnDestroy();
-		--_Count;
+		--_count;
 	}
 
 	public void Appearance()
@@ -78,8 +78,7 @@ public class Frog : InputElementBase
 	public void Init()
 	{
 		animLength = new float[12];
-		byte i;
-		for (i = 0; i < 12; ++i)
+		for (byte i = 0; i < 12; ++i)
 		{
 			if (anim[animName[i]])
 			{
@@ -120,7 +119,7 @@ public class Frog : InputElementBase
 
 		if (anim != null)
 		{
-			if (_currentAnimPos >= 0.0d)
+			if (_currentAnimPos >= 0.0f)
 			{
 				PlayAnim(_currentAnim, _currentAnimPos);
 				_currentAnimPos = -1.0f;
@@ -168,7 +167,7 @@ public class Frog : InputElementBase
 		case FROG_PHASE.IDLE_3:
 			if (--_visibleCount > 0)
 			{
-				_phase = (FROG_PHASE)((int)Mathf.Min(UnityEngine.Random.value * 6.0f, 2.0f) + 1 - 1);
+				_phase = (FROG_PHASE)(int)Mathf.Min(UnityEngine.Random.value * 6.0f, 2.0f);
 			}
 			else
 			{
@@ -220,23 +219,23 @@ public class Frog : InputElementBase
 		++_phase;
 		if (_phase == FROG_PHASE.JUMP_START && Node.all != null)
 		{
-			List<Node> list = new List<Node>();
+			List<Node> freeNodes = new List<Node>();
 			foreach (Node candidate in Node.all)
 			{
 				if ((candidate.y == 5 || candidate.y == 6) && (candidate.x > 2 && candidate.x < 11 && !candidate.isBusy))
 				{
-					list.Add(candidate);
+					freeNodes.Add(candidate);
 				}
 			}
 
-			if (list.Count == 0)
+			if (freeNodes.Count == 0)
 			{
 				Debug.LogError("FROG: No position");
 				UnityEngine.Object.Destroy(gameObject);
 				return;
 			}
 			
-			node = list[UnityEngine.Random.Range(0, list.Count)];
+			node = freeNodes[UnityEngine.Random.Range(0, freeNodes.Count)];
 			node.isBusy = true;
 			transform.position = PathClass.NodeToCellBottom(node) - Vector3.forward * 6.5f;
 		}
@@ -297,8 +296,8 @@ public class Frog : InputElementBase
 			return false;
 		}
 
-		Vector2 vector = new Vector2(transform.position.x, transform.position.y + 0.5f * CONST.CELL_SIZE.y) - position;
-		if (vector.sqrMagnitude > 0.3f)
+		Vector2 offset = new Vector2(transform.position.x, transform.position.y + 0.5f * CONST.CELL_SIZE.y) - position;
+		if (offset.sqrMagnitude > 0.3f)
 		{
 			return false;
 		}
@@ -334,21 +333,21 @@ public class Frog : InputElementBase
 
 	private bool StartSpecial()
 	{
-		List<BaseEnemy> list = new List<BaseEnemy>();
+		List<BaseEnemy> edibleEnemies = new List<BaseEnemy>();
 		foreach (BaseEnemy baseEnemy in BaseEnemy.all)
 		{
 			if (baseEnemy.CanEat())
 			{
-				list.Add(baseEnemy);
+				edibleEnemies.Add(baseEnemy);
 			}
 		}
 
-		if (list.Count > 0)
+		if (edibleEnemies.Count > 0)
 		{
 			bool first = true;
 			float distance = 0.0f;
 			
-			foreach (BaseEnemy enemy in list)
+			foreach (BaseEnemy enemy in edibleEnemies)
 			{
 				float mag = (enemy.GetCollider().center - (Vector2) mouth.position).magnitude;
 				if (first)
@@ -387,8 +386,8 @@ public class Frog : InputElementBase
 		PlaySound(FROG_SOUND.ATTACK);
 
 		Vector2 d = _targetEnemy.GetCollider().center - (Vector2) mouth.position;
-		animLength[5] = d.magnitude / 15.0f / CONST.CELL_RADIUS;
-		anim[animName[5]].speed = anim[animName[5]].length / animLength[5];
+		animLength[(int)FROG_PHASE.SPECIAL_LOOP] = d.magnitude / 15.0f / CONST.CELL_RADIUS;
+		anim[animName[(int)FROG_PHASE.SPECIAL_LOOP]].speed = anim[animName[(int)FROG_PHASE.SPECIAL_LOOP]].length / animLength[(int)FROG_PHASE.SPECIAL_LOOP];
 
 		GameLogic.AddPoints(0, "FROG EAT");
 
@@ -397,13 +396,13 @@ public class Frog : InputElementBase
 
 	private void AddAudio()
 	{
-		GameObject gameObject = new GameObject("Sound");
-		gameObject.transform.parent = transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		_audio = gameObject.AddComponent<ZeroZed>();
-		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+		GameObject soundObject = new GameObject("Sound");
+		soundObject.transform.parent = transform;
+		soundObject.transform.localPosition = Vector3.zero;
+		AudioSource audioSource = soundObject.AddComponent<AudioSource>();
 		audioSource.maxDistance = 20.0f;
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
+		_audio = audioSource;
 	}
 
 	private void PlaySound(FROG_SOUND sound)

@@ -50,8 +50,7 @@ public class GorillaEnemy : BaseEnemy
 	{
 		base.Init();
 		animLength = new float[animName.Length];
-		byte i;
-		for (i = 0; i < animName.Length; ++i)
+		for (byte i = 0; i < animName.Length; ++i)
 		{
 			if (anim[animName[i]])
 			{
@@ -65,8 +64,8 @@ public class GorillaEnemy : BaseEnemy
 
 		_isBig = animLength[(int) GORILLA_PHASE.SPECIAL_START] > 0.0f;
 		_health = _healthMax = (_isBig ? 10f : 9f);
-		animLength[0] /= CONST.OTHER_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[0]].speed = anim[_animName[0]].length / animLength[0];
+		animLength[(int)GORILLA_PHASE.MOVE] /= CONST.OTHER_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)GORILLA_PHASE.MOVE]].speed = anim[_animName[(int)GORILLA_PHASE.MOVE]].length / animLength[(int)GORILLA_PHASE.MOVE];
 	}
 
 	public override void Appearance()
@@ -88,7 +87,7 @@ public class GorillaEnemy : BaseEnemy
 		_phase = GORILLA_PHASE.MOVE;
 		_time = 0.0f;
 		_moveLoopTotalCount = _moveLoopCount = (Mathf.Max(Mathf.RoundToInt((_isBig ? 3f : 4f) / speedScale), 1));
-		PlayAnim(0, _time);
+		PlayAnim((int)GORILLA_PHASE.MOVE, _time);
 	}
 
 	protected override void PhaseUpdate()
@@ -122,7 +121,7 @@ public class GorillaEnemy : BaseEnemy
 				else
 				{
 					time = (_moveLoopCount - time) / _moveLoopTotalCount;
-					float angle = time * 3.1415927f / 3.0f;
+					float angle = time * Mathf.PI / 3.0f;
 					Vector3 pos = PathClass.XYToCellBottom(5.0f, 4.0f) + 10.0f * (Vector3.up + new Vector3(Mathf.Sin(angle), -Mathf.Cos(angle), 0.0f)) * CONST.CELL_RADIUS;
 					pos.z = transform.position.z;
 					transform.position = pos;

@@ -7,8 +7,8 @@ public class Infantry : JumpEnemy
 		base.Init();
 		_healthMax = _health = 2.5f;
 		
-		animLength[2] = (1f + (Random.value - 0.5f) * 0.3f) / 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
-		anim[_animName[2]].speed = anim[_animName[2]].length / animLength[2];	
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = (1f + (Random.value - 0.5f) * 0.3f) / 0.4f / CONST.JUMP_SPEED_MUL[APvDZ_Progress.complexity + 2];
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length / animLength[(int)JUMP_ENEMY_ANIM.MOVE];	
 	}
 	
 	public override TorreNor.Box _GetCollider()
@@ -30,22 +30,22 @@ public class Infantry : JumpEnemy
 	
 	public override void ApplyDamage(float value, bool burn)
 	{
-		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < 10000f)) return;
+		if (_health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		
-		bool cond = (_health > 0 && !_isEating) &&
-					((int) _phase >= 0 && (int) _phase <= 2);
+		bool wasDescending = (_health > 0 && !_isEating) &&
+					(_phase >= JUMP_ENEMY_PHASE.LAND_START && _phase <= JUMP_ENEMY_PHASE.LAND_END);
 		
-		bool condInf = (_health > 0 && !_isEating) &&
+		bool wasThrowing = (_health > 0 && !_isEating) &&
 					(_phase == JUMP_ENEMY_PHASE.ATTACK_START);
 		
 		base.ApplyDamage(value, burn);
 		
-		if (cond && _health <= 0.0)
+		if (wasDescending && _health <= 0.0)
 		{
 			APvDZ_Progress.IncParam(ACHIEVEMENT.DESCENT);
 		}
 		
-		if (condInf && _health <= 0.0)
+		if (wasThrowing && _health <= 0.0)
 		{
 			APvDZ_Progress.IncParam(ACHIEVEMENT.INFANTRY_GRENADE);
 		}

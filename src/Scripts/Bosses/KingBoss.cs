@@ -61,7 +61,7 @@ public class KingBoss : DefaultBoss
             mustFall = false;
 
             _phase = KING_PHASE.FALL;
-            PlayAnim((int)(_phase = KING_PHASE.FALL), _time = 0);
+            PlayAnim((int)_phase, _time = 0);
         }
     }	   			  
     
@@ -265,7 +265,7 @@ public class KingBoss : DefaultBoss
     {
         base.ApplyDamage(value, false);
 
-        if(_health <= 0 || (GameLogic.isEnd && value < 10000))
+        if(_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
             return;
 
         if(_prevHealth <= 0)
@@ -300,7 +300,7 @@ public class KingBoss : DefaultBoss
             }
         }
         
-        if(_dmg < _percent.Length && (_health / (float)_healthMax) < _percent[_dmg])
+        if(_dmg < _percent.Length && (_health / _healthMax) < _percent[_dmg])
         {
             _dmg++;
             ChangeState();
@@ -315,10 +315,10 @@ public class KingBoss : DefaultBoss
         Mesh mesh = Instantiate(smr.sharedMesh)as Mesh;
 
                 var uv = mesh.uv;
-                int[] a1 = mesh.GetIndices(1);
+                int[] submeshIndices = mesh.GetIndices(1);
                 for (int i = 0; i < uv.Length; ++i)
                 {
-                    if(System.Array.IndexOf(a1, i) < 0)
+                    if(System.Array.IndexOf(submeshIndices, i) < 0)
                         uv[i] += Vector2.right * 0.25f;
                 }
                 mesh.uv = uv;

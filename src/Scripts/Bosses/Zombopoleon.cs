@@ -182,20 +182,20 @@ public class Zombopoleon : DefaultBoss
         else
             StartReload();        
 
-        ZombopoleonBullet bullet_1 = Instantiate(bullet) as ZombopoleonBullet;
-        bullet_1.transform.position = boomFx.transform.position;
-        bullet_1.transform.parent = transform.parent;
-        bullet_1.Fall();
+        ZombopoleonBullet newBullet = Instantiate(bullet) as ZombopoleonBullet;
+        newBullet.transform.position = boomFx.transform.position;
+        newBullet.transform.parent = transform.parent;
+        newBullet.Fall();
     }
     private void Shot()
     {
         boomSound.Play();
         boomFx.Emit();
 
-        ZombopoleonBullet bullet_1 = Instantiate(bullet) as ZombopoleonBullet;
-        bullet_1.transform.position = boomFx.transform.position;
-        bullet_1.transform.parent = transform.parent;
-        bullet_1.Shot();
+        ZombopoleonBullet newBullet = Instantiate(bullet) as ZombopoleonBullet;
+        newBullet.transform.position = boomFx.transform.position;
+        newBullet.transform.parent = transform.parent;
+        newBullet.Shot();
     }
 
 
@@ -221,10 +221,10 @@ public class Zombopoleon : DefaultBoss
     {   
         base.ApplyDamage(value, false);
 
-        if(_health <= 0 || (GameLogic.isEnd && value < 10000))
+        if(_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE))
             return;
 
-        if(_dmg < _percent.Length && (_health / (float)_healthMax) < _percent[_dmg])
+        if(_dmg < _percent.Length && (_health / _healthMax) < _percent[_dmg])
         {
             _dmg++;
 
