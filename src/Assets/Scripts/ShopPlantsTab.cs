@@ -99,9 +99,9 @@ public class ShopPlantsTab : MonoBehaviour
                     continue;
                 }
                 bool forSale = false;
-                for (int m = 0; m < 7; m++)
+                for (int j = 0; j < 7; j++)
                 {
-                    if (Upgrade.GetValue((UPGRADE_ENTITY)m) < 2)
+                    if (Upgrade.GetValue((UPGRADE_ENTITY)j) < 2)
                     {
                         forSale = true;
                         break;

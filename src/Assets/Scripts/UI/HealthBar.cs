@@ -23,26 +23,26 @@ public class HealthBar : MonoBehaviour
 		{
 			int seconds = 1 + Upgrade.GetNextSeconds();
 			timer.text = (seconds / 60).ToString("00") + ":" + (seconds % 60).ToString("00");
-			for (int j = 0; j < showTimers.Length; j++)
+			for (int i = 0; i < showTimers.Length; i++)
 			{
-				showTimers[j].SetActive(value: true);
+				showTimers[i].SetActive(true);
 			}
 		}
 		else
 		{
 			timer.text = "MAX";
-			for (int k = 0; k < showTimers.Length; k++)
+			for (int i = 0; i < showTimers.Length; i++)
 			{
-				showTimers[k].SetActive(value: false);
+				showTimers[i].SetActive(false);
 			}
 		}
-		for (int l = 0; l < noLifes.Length; l++)
+		for (int i = 0; i < noLifes.Length; i++)
 		{
-			noLifes[l].SetActive(Upgrade.GetLifes() <= 0);
+			noLifes[i].SetActive(Upgrade.GetLifes() <= 0);
 		}
-		for (int m = 0; m < isLifes.Length; m++)
+		for (int i = 0; i < isLifes.Length; i++)
 		{
-			isLifes[m].SetActive(Upgrade.GetLifes() > 0);
+			isLifes[i].SetActive(Upgrade.GetLifes() > 0);
 		}
 	}
 }
